@@ -1,7 +1,6 @@
 namespace CloudBox.Context
 {
     using CloudBox.Disk;
-    using CloudBox.FileSystem.Remote;
     public class DownstreamCommand : ICommand
     {
         protected long size;

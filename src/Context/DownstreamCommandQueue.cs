@@ -1,6 +1,5 @@
 #region Using Directives
 
-using CloudBox.FileSystem.Remote;
 
 #endregion Using Directives
 

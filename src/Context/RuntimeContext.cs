@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CloudBox.Disk;
-using CloudBox.Dispatcher;
 using log4net;
 using CloudBox.Helpers;
 

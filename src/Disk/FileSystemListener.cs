@@ -79,7 +79,7 @@ namespace CloudBox.Disk {
         /// needs (file id, target parent id). With a different param count those fields become "".
         /// A param that is not a string becomes null. An unknown tag queues nothing.
         /// </summary>
-        public void PushToDownPreamble(SyncFoldUnit parent, String actionType, String parentId, params Object[] param) {
+        public void PushToDownPreamble(SyncFoldUnit parent, String actionType, String parentId, params object[] param) {
             DownPreambleTask action = null;
             if ("[changed]".Equals(actionType)) {
                 string fileId = param != null && param.Length == 1 ? param[0] as string : "";

@@ -176,7 +176,7 @@ namespace CloudBox.Disk
             {
                 return;
             }
-            String fromPath = syncFoldUnit.SyncFoldInfo.LocalFoldPath;
+            String fromPath = syncFoldUnit.syncFoldInfo.LocalFoldPath;
             // The unit is taken out of the shared list before DeleteSync runs, and the "no sync"
             // status is sent as soon as the list becomes empty.
             RuntimeContext.GetContext().syncFoldUnitList.Remove(syncFoldUnit);

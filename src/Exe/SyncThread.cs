@@ -198,7 +198,7 @@ namespace CloudBox.Exe
         /// </summary>
         private ICommand GetNextAvailableCommand()
         {
-            var result = RuntimeContext.GetContext().DownstreamQ.Dequeue();
+            ICommand result = RuntimeContext.GetContext().DownstreamQ.Dequeue();
             if (result == null)
             {
                 result = RuntimeContext.GetContext().UpstreamQ.Dequeue();

@@ -3,8 +3,6 @@ namespace CloudBox.Helpers
     using CloudBox.Connection;
     using CloudBox.Context;
     using CloudBox.Disk;
-    using CloudBox.Dtos;
-    using CloudBox.Model;
     using CloudBox.Utils;
     using log4net;
     using System;

@@ -403,7 +403,7 @@ namespace CloudBox.GUI.Dialog
                             }
                             else
                             {
-                                CommonUtils.ShowMessageBox(result.msg, Controls.ExtendedControls.MessageBox.MyMessageBoxIcon.Error, this);
+                                CommonUtils.ShowMessageBox(result.msg, CloudBox.GUI.Controls.ExtendedControls.MessageBox.MyMessageBoxIcon.Error, this);
                             }
                         }
                     }
@@ -442,7 +442,7 @@ namespace CloudBox.GUI.Dialog
         {
             if (string.IsNullOrEmpty(txtGroupName.Text))
             {
-                CommonUtils.ShowMessageBox("请输入群组名称", Controls.ExtendedControls.MessageBox.MyMessageBoxIcon.Warning, this);
+                CommonUtils.ShowMessageBox("请输入群组名称", CloudBox.GUI.Controls.ExtendedControls.MessageBox.MyMessageBoxIcon.Warning, this);
                 return;
             }
             // A second click while a request is in flight is ignored rather than queued.

@@ -1,10 +1,8 @@
 using CloudBox.Context;
 using CloudBox.GUI.Controls.ExtendedControls;
 using CloudBox.Helpers;
-using CloudBox.Model;
 using CloudBox.Utils;
 using Newtonsoft.Json.Linq;
-using SimpleUpdater.Log;
 using System;
 using System.ComponentModel;
 using System.IO;

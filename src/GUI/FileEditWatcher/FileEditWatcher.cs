@@ -9,11 +9,8 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Timers;
 using CloudBox.Utils;
-using CloudBox.Entity;
 using CloudBox.GUI;
 using log4net;
-using CloudBox.Model;
-using CloudBox.Native;
 using CloudBox.GUI.FileEditWatcher;
 using CloudBox.Helpers;
 #endregion

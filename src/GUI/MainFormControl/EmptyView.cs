@@ -6,8 +6,6 @@ using System.Resources;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using CloudBox.Utils;
-using CloudBox.Model;
-using CloudBox.GUI.control;
 
 #endregion
 namespace CloudBox.GUI.MainFormControl

@@ -382,11 +382,11 @@ namespace CloudBox.GUI.MainFormControl
             // Collection uses the recent-visit check.
             if (RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.COLLECTION)
             {
-                resp = RequestHelper.CollectionCheckOpen(file.id);
+                resp = RequestHelper.CollectionCheckOpen(file.id, false, false);
             }
             else
             {
-                resp = RequestHelper.LatestVisitCheckOpen(file.id);
+                resp = RequestHelper.LatestVisitCheckOpen(file.id, false, false);
             }
             if (resp != null)
             {

@@ -5,25 +5,17 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CCWin.SkinControl;
-using CloudBox.Common;
 using CloudBox.Context;
 using CloudBox.Disk;
 using CloudBox.GUI;
 using CloudBox.GUI.Controls.ExtendedControls;
 using CloudBox.GUI.Dialog;
-using CloudBox.GUI.Dialog.Share;
-using CloudBox.GUI.MainFormControl.Dialog;
-using CloudBox.Http;
 using CloudBox.Helpers;
 using CloudBox.Utils;
 using log4net;
 using Newtonsoft.Json.Linq;
 using System.Drawing;
-using CloudBox.GUI.MainFormControl.Dialog.CloudOffice;
 using CloudBox.GUI.Controls;
-using CloudBox.Control;
-using CloudBox.Domain.Jsonp.PermissionModel;
-using CloudBox.Helpers.FileSystemHelper;
 
 namespace CloudBox.GUI.MainFormControl
 {
@@ -508,7 +500,7 @@ namespace CloudBox.GUI.MainFormControl
                     if (collectionFile != null)
                     {
                         string parentId = string.Empty;
-                        workSpace = CheckFileExist(collectionFile, out parentId);
+                        workSpace = CheckFileExist(collectionFile, ref parentId);
                         // Stop when the file no longer exists (NONE) or the user has no download
                         // permission on its parent.
                         if (workSpace == WorkSpaceEnum.NONE || !CommonUtils.IsDownloadPermission(parentId))

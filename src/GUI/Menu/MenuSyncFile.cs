@@ -24,7 +24,7 @@ namespace CloudBox.GUI.Menu
 
         public void UpdateMenu(Object obj)
         {
-            WorkSpace workSpace = RuntimeContext.GetContext().currentWorkSpace;
+            WorkSpaceEnum workSpace = RuntimeContext.GetContext().currentWorkSpace;
             bool isSelectFile = false;
             try
             {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 namespace CloudBox.GUI.Controls.ExtendedControls
 {
+    using RoundStyle = CCWin.SkinClass.RoundStyle;
 
     public partial class BasicDialog : CCWin.CCSkinMain
     {

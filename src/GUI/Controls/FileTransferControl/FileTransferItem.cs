@@ -1,11 +1,7 @@
 using CCWin.SkinClass;
 using CCWin.SkinControl;
 using CloudBox.Context;
-using CloudBox.GUI.Controls.FileTransferControl.SocketClient;
-using CloudBox.GUI.Controls.StatusControl;
 using CloudBox.Helpers;
-using CloudBox.Model;
-using CloudBox.Pojo;
 using CloudBox.Utils;
 using log4net;
 using System;
@@ -384,9 +380,9 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.labelFileIcon = new System.Windows.Forms.Label();
             this.labelSpeed = new CCWin.SkinControl.SkinLabel();
-            this.btnOpen = new CloudBox.GUI.Controls.StatusControl.GlassButton();
-            this.btnDelete = new CloudBox.GUI.Controls.StatusControl.GlassButton();
-            this.btnStatus = new CloudBox.GUI.Controls.StatusControl.GlassButton();
+            this.btnOpen = new CloudBox.GUI.Controls.GlassButton();
+            this.btnDelete = new CloudBox.GUI.Controls.GlassButton();
+            this.btnStatus = new CloudBox.GUI.Controls.GlassButton();
             this.skinPanel2.SuspendLayout();
             this.panel2.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();

@@ -1,0 +1,7 @@
+namespace CloudBox.NamedPipeServerImpl
+{
+    public class IconOverlayServer
+    {
+        public void Start() { }
+    }
+}

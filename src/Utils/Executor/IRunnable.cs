@@ -1,0 +1,7 @@
+namespace CloudBox.Utils.Executor
+{
+    public interface IRunnable
+    {
+        void Run();
+    }
+}
