@@ -950,7 +950,7 @@ namespace CloudBox.GUI.Dialog
         {
             this.selectPerNode = this.treeViewPer.SelectedNode;
 
-            if (this.selectPerNode != null && this.selectPerNode.GetNodeCount(true) == 0)
+            if (this.selectPerNode != null && this.selectPerNode.GetNodeCount(true) == 0 && !bgWorker1.IsBusy)
             {
                 bgWorker1.RunWorkerAsync();
             }
@@ -961,7 +961,7 @@ namespace CloudBox.GUI.Dialog
         {
             this.selectComNode = this.treeViewCom.SelectedNode;
 
-            if (this.selectComNode != null && this.selectComNode.GetNodeCount(true) == 0)
+            if (this.selectComNode != null && this.selectComNode.GetNodeCount(true) == 0 && !bgWorker2.IsBusy)
             {
                 bgWorker2.RunWorkerAsync();
             }
@@ -971,7 +971,7 @@ namespace CloudBox.GUI.Dialog
         {
             this.selectShareNode = this.treeViewShare.SelectedNode;
 
-            if (this.selectShareNode != null && this.selectShareNode.GetNodeCount(true) == 0)
+            if (this.selectShareNode != null && this.selectShareNode.GetNodeCount(true) == 0 && !bgWorker3.IsBusy)
             {
                 bgWorker3.RunWorkerAsync();
             }
@@ -1195,7 +1195,6 @@ namespace CloudBox.GUI.Dialog
             this.treeViewShare.TabIndex = 3;
             this.treeViewShare.TabStop = false;
             this.treeViewShare.Visible = false;
-            this.treeViewShare.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeViewCom_NodeMouseDoubleClick);
             this.treeViewShare.NodeMouseDoubleClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeViewShare_NodeMouseDoubleClick);
             this.treeViewShare.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewShare_AfterSelect);
             // 

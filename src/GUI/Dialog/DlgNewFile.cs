@@ -105,7 +105,7 @@ namespace CloudBox.GUI.Dialog
             ResultResponse result;
             if (dlgType != 4 && dlgType != 5)
             {
-                if (ws == WorkSpaceEnum.NONE || ws == WorkSpaceEnum.MYSHARE_SUB)
+                if (ws == WorkSpaceEnum.NONE || ws == WorkSpaceEnum.PERSON_FILE || ws == WorkSpaceEnum.MYSHARE_SUB)
                 {
                     if (dlgType == 0)
                     {
@@ -119,7 +119,7 @@ namespace CloudBox.GUI.Dialog
                     }
 
                 }
-                else if (ws == WorkSpaceEnum.OTHERSHARE_SUB)
+                else if (ws == WorkSpaceEnum.OTHERSHARE_SUB || ws == WorkSpaceEnum.SHARE_OTHER_SPACE)
                 {
                     if (dlgType == 0)
                     {
@@ -144,7 +144,7 @@ namespace CloudBox.GUI.Dialog
             }
             else
             {
-                if (ws == WorkSpaceEnum.NONE || ws == WorkSpaceEnum.MYSHARE_SUB)
+                if (ws == WorkSpaceEnum.NONE || ws == WorkSpaceEnum.PERSON_FILE || ws == WorkSpaceEnum.MYSHARE_SUB)
                 {
                     result = RequestHelper.PersonReName(name + labelSuffix.Text, parentId, false);
                 }

@@ -81,6 +81,7 @@ namespace CloudBox.GUI.FileEditWatcher
             // during an upload are not sent until the next call.
             if (!this.backgroundWorker.IsBusy)
             {
+                this.IsUploading = true;
                 this.backgroundWorker.RunWorkerAsync();
             }
         }
@@ -91,6 +92,7 @@ namespace CloudBox.GUI.FileEditWatcher
             // nothing keeps its previous IsValid value.
             bool uploadSuccess = false;
             string msg = "";
+            this.IsUploading = false;
             try
             {
                 ResultResponse response = (ResultResponse)e.Result;

@@ -208,6 +208,7 @@ namespace CloudBox.GUI.FileEditWatcher
             if (task.IsReadOnly)
             {
               RemoveFileEditTask(task);
+              return;
             }
             if (File.Exists(task.LocalPath))
             {

@@ -650,8 +650,8 @@ namespace CloudBox.GUI.MainFormControl
                                     {
                                         break;
                                     }
-                                    this.bgWorkerOtherOp.RunWorkerAsync(item);
                                     action = BackgroundWorkerAction.Check;
+                                    this.bgWorkerOtherOp.RunWorkerAsync(item);
                                 }
                                 else
                                 {

@@ -412,7 +412,7 @@ namespace CloudBox.GUI.MainFormControl
                         }
                         else if (type == 2)
                         {
-                            space = WorkSpaceEnum.OTHER_SHARE;
+                            space = WorkSpaceEnum.OTHERSHARE_SUB;
                         }
                     }
                 }

@@ -57,10 +57,9 @@ namespace CloudBox.GUI.MainFormControl
                                 id = "";
                                 fileId = info.fileId;
                                 fileSize = Convert.ToInt64(info.fileSize);
-                                // The save folder is the last segment of the parent id path, slash
-                                // included; for a value such as "a/b/c" it is "/c", and without a
-                                // slash it is empty.
-                                fileSaveFolder = info.parentIds == null ? "" : (info.parentIds.Contains("/") ? info.parentIds.Substring(info.parentIds.LastIndexOf('/')) : "");
+                                // The save folder is the parent's id, the last segment of the parent
+                                // id path: for "a/b/c" it is "c".
+                                fileSaveFolder = info.parentIds == null ? "" : info.parentIds.Substring(info.parentIds.LastIndexOf('/') + 1);
                             }
                             else
                             {
@@ -795,11 +794,11 @@ namespace CloudBox.GUI.MainFormControl
                         {
 
                             //需要把同步记录里面删除
-                            if (RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.My_SYNC && this.fileListView.SelectedItems.Count == 1)
+                            if (RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.My_SYNC)
                             {
-                                if (this.fileListView.SelectedItems[0].Tag != null)
+                                foreach (ListViewItem item in this.fileListView.CheckedItems)
                                 {
-                                    SyncFoldInfo info = this.fileListView.SelectedItems[0].Tag as SyncFoldInfo;
+                                    SyncFoldInfo info = item.Tag as SyncFoldInfo;
                                     if (info != null)
                                     {
                                         SyncFileModel.DeleteSyncFold(info);
@@ -843,10 +842,8 @@ namespace CloudBox.GUI.MainFormControl
             this.Init_bgWorkerOtherOp();
             if (!bgWorkerOtherOp.IsBusy)
             {
-                bgWorkerOtherOp.RunWorkerAsync(type);
-                // The action is recorded after the worker starts, so the completion handler relies
-                // on it being set before it runs.
                 action = BackgroundWorkerAction.AddToCollection;
+                bgWorkerOtherOp.RunWorkerAsync(type);
             }
         }
     }

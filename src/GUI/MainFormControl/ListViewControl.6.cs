@@ -126,10 +126,8 @@ namespace CloudBox.GUI.MainFormControl
                     }
                     Init_bgWorkerOtherOp();
                     if (!bgWorkerOtherOp.IsBusy) {
-                        bgWorkerOtherOp.RunWorkerAsync(slinkFileinfo.id);
-                        // action is set after RunWorkerAsync is called. The completion handler
-                        // reads it, and it runs later on the UI thread.
                         action = BackgroundWorkerAction.LinkGetConf;
+                        bgWorkerOtherOp.RunWorkerAsync(slinkFileinfo.id);
                     }
                 }
             }
@@ -257,8 +255,8 @@ namespace CloudBox.GUI.MainFormControl
                 if (result == DialogResult.OK) {
                     Init_bgWorkerOtherOp();
                     if (!bgWorkerOtherOp.IsBusy) {
-                        bgWorkerOtherOp.RunWorkerAsync(idlist);
                         action = BackgroundWorkerAction.Delete;
+                        bgWorkerOtherOp.RunWorkerAsync(idlist);
                     }
                 }
             } else if (eWorkSpace == WorkSpaceEnum.RECYCLE || eWorkSpace == WorkSpaceEnum.COMPANY_RECYCLE) {
@@ -266,8 +264,8 @@ namespace CloudBox.GUI.MainFormControl
                 if (result == DialogResult.OK) {
                     Init_bgWorkerOtherOp();
                     if (!bgWorkerOtherOp.IsBusy) {
-                        bgWorkerOtherOp.RunWorkerAsync();
                         action = BackgroundWorkerAction.Delete;
+                        bgWorkerOtherOp.RunWorkerAsync();
                     }
                 }
             }
@@ -288,8 +286,8 @@ namespace CloudBox.GUI.MainFormControl
             if (result == DialogResult.OK) {
                 Init_bgWorkerOtherOp();
                 if (!bgWorkerOtherOp.IsBusy) {
-                    bgWorkerOtherOp.RunWorkerAsync(idlist);
                     action = BackgroundWorkerAction.Restore;
+                    bgWorkerOtherOp.RunWorkerAsync(idlist);
                 }
             }
         }
@@ -311,8 +309,8 @@ namespace CloudBox.GUI.MainFormControl
             int isLocked = (int)obj;
             Init_bgWorkerOtherOp();
             if (!bgWorkerOtherOp.IsBusy) {
-                bgWorkerOtherOp.RunWorkerAsync(isLocked);
                 action = BackgroundWorkerAction.LockFile;
+                bgWorkerOtherOp.RunWorkerAsync(isLocked);
             }
         }
 
