@@ -102,9 +102,14 @@ namespace CloudBoxServer
         string PathOf(Node n) { return n == null ? "" : n.Parent == null ? (n.Name == "" ? "" : "/" + n.Name) : PathOf(n.Parent) + "/" + n.Name; }
         int OwnerType(User u, Node n) { var r = Root(n); return r.Team != null ? 1 : r.Owner == u.Id ? 0 : 2; }
 
-        Node Add(User u, Node dir, string name, bool isDir)
+        static string Valid(string name)
         {
             if (string.IsNullOrWhiteSpace(name) || name.IndexOfAny("/\\:*?\"<>|".ToCharArray()) >= 0) throw E("文件名不合法");
+            return name;
+        }
+        Node Add(User u, Node dir, string name, bool isDir)
+        {
+            Valid(name);
             var n = new Node { Id = NewId(), Name = name, Dir = isDir, Parent = dir, Creator = u.Id, Ctime = Now(), Mtime = Now() };
             dir.Kids.Add(n); Nodes[n.Id] = n; dir.Mtime = n.Mtime; return n;
         }
@@ -117,11 +122,13 @@ namespace CloudBoxServer
         static string n0(string name) { int i = name.LastIndexOf('.'); return i > 0 ? name.Substring(0, i) : name; }
 
         // ---- permissions (6 characters: admin, upload, download, preview, edit, forbid) ----
-        bool InDept(User u, string deptId)
+        /// <summary>True when department d is anc or lies below it (the company id is above every department).</summary>
+        bool DeptUnder(string d, string anc)
         {
-            for (var d = Depts.FirstOrDefault(x => x.Id == u.Dept); d != null; d = Depts.FirstOrDefault(x => x.Id == d.Pid)) if (d.Id == deptId) return true;
-            return deptId == CompanyId;
+            for (var x = d; x != null; x = Depts.Where(y => y.Id == x).Select(y => y.Pid).FirstOrDefault()) if (x == anc) return true;
+            return false;
         }
+        bool InDept(User u, string deptId) { return DeptUnder(u.Dept, deptId); }
         string Match(User u, List<PerView> perms)
         {
             foreach (var t in new[] { 0, 3, 1, 2 })
@@ -140,7 +147,10 @@ namespace CloudBoxServer
                 foreach (var s in Shares.Where(s => s.Node == x && s.Owner != u.Id && !s.Out.Contains(u.Id)))
                     if ((p = Match(u, s.Perms)) != null) return p;
             }
-            return root.Team != null && !string.IsNullOrEmpty(root.Team.Dept) && InDept(u, root.Team.Dept) ? EDIT : "";
+            if (root.Team == null) return "";
+            if (!string.IsNullOrEmpty(root.Team.Dept) && InDept(u, root.Team.Dept)) return EDIT;
+            // a team member with rights only further down may see (preview) the folders on the way there
+            return Tree(n).Any(x => x.Perms != null && (p = Match(u, x.Perms)) != null && p.Length == 6 && p[5] != '1') ? "000100" : "";
         }
         /// <summary>bit 0 admin, 1 upload, 2 download, 3 preview, 4 edit; -1 any right at all.</summary>
         bool Can(User u, Node n, int bit)
@@ -222,8 +232,8 @@ namespace CloudBoxServer
         void Visit(User u, Node n)
         {
             if (n.Dir) return;
-            Recs.RemoveAll(r => r.Kind == "latest" && r.User == u.Id && r.Node == n);
-            Recs.Insert(0, new Rec { Id = NewId(), User = u.Id, Kind = "latest", Node = n, Time = Now() });
+            var e = Recs.FirstOrDefault(r => r.Kind == "latest" && r.User == u.Id && r.Node == n) ?? new Rec { Id = NewId(), User = u.Id, Kind = "latest", Node = n };
+            Recs.Remove(e); Recs.Insert(0, e); e.Time = Now();
         }
         void Tell(string userId, string msgType, string content)
         {
