@@ -743,8 +743,13 @@ namespace CloudBox.GUI.MainFormControl
             }
             else if (workSpace == WorkSpaceEnum.OTHER_SHARE)
             {
-                // Only the first checked id is sent when leaving a share.
-                e.Result = RequestHelper.ShareExit(checkedIds[0]);
+                // ShareExit takes one id, so the checked shares are left one by one until one fails.
+                foreach (string id in checkedIds)
+                {
+                    ResultResponse exit = RequestHelper.ShareExit(id);
+                    e.Result = exit;
+                    if (exit == null || !exit.success) break;
+                }
             }
             else if (workSpace == WorkSpaceEnum.SHARE_LINK)
             {
