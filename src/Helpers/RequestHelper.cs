@@ -2957,6 +2957,10 @@ namespace CloudBox.Helpers
                             // computed from it. The final block may be shorter than 4 MiB.
                             skip += p;
                             limit = Math.Min(SIZE_BREAK_BLOCK, totalSize - skip);
+                            if (totalSize == 0)
+                            {
+                                break;
+                            }
                         }
                         catch (Exception ex)
                         {
