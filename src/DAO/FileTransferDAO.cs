@@ -29,12 +29,11 @@ namespace CloudBox.DAO
 
         internal static void CreateTable(SQLOperator instance)
         {
-            // Each call adds the id to the current value once more. With id "42", the first call
-            // gives "FileTransferInfo42" and a second call would give "FileTransferInfo4242", so
-            // this runs once per signed-in user.
+            // Each call names the tables after the signed-in user: with id "42", "FileTransferInfo42"
+            // and "FileTransferHisInfo42", also after a change of user in the same process.
             string userId = RuntimeContext.GetContext().UserInfo.userId;
-            TABLE_FILETRANSFER_INFO = TABLE_FILETRANSFER_INFO + userId;
-            TABLE_FILETRANSFERHIS_INFO = TABLE_FILETRANSFERHIS_INFO + userId;
+            TABLE_FILETRANSFER_INFO = "FileTransferInfo" + userId;
+            TABLE_FILETRANSFERHIS_INFO = "FileTransferHisInfo" + userId;
 
             instance.ExecuteSQLRequest<bool>(createTableOp(TABLE_FILETRANSFER_INFO), false);
             instance.ExecuteSQLRequest<bool>(createTableOp(TABLE_FILETRANSFERHIS_INFO), false);

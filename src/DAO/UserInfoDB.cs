@@ -28,6 +28,10 @@ namespace CloudBox.DAO
                 {
                     AlterLoginTable();
                 }
+                if (dbVersion < 2)
+                {
+                    AddStatusToTransTable(dbVersion);
+                }
             }
             catch (Exception ex)
             {

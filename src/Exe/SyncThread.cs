@@ -46,6 +46,7 @@ namespace CloudBox.Exe
         /// of running commands. It starts true and is set again by a pause.
         /// </summary>
         private bool isAkeyFlag = true;
+        private volatile bool stopped;
 
         public SyncThread()
         {
@@ -61,7 +62,7 @@ namespace CloudBox.Exe
             syncThread.Name = THREAD_NAME;
         }
 
-        private void Init()
+        public void Init()
         {
             ShellHelper.OpenSyncRootsRefresher();
             shellExtServer.Start();
@@ -238,11 +239,11 @@ namespace CloudBox.Exe
         private void MainLoop()
         {
             // The thread does nothing until syncing is first unpaused.
-            while (RuntimeContext.GetContext().IsPaused)
+            while (RuntimeContext.GetContext().IsPaused && !stopped)
             {
                 Thread.Sleep(1000);
             }
-            while (true)
+            while (!stopped)
             {
                 if (RuntimeContext.GetContext().IsPaused)
                 {
@@ -313,6 +314,14 @@ namespace CloudBox.Exe
         {
             // A Thread can be started only once, so a second call throws ThreadStateException.
             syncThread.Start();
+        }
+
+        /// <summary>
+        /// Ends the loop after the current pass (on logout); the thread is not started again.
+        /// </summary>
+        public void StopSync()
+        {
+            stopped = true;
         }
 
         /// <summary>

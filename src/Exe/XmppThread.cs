@@ -40,6 +40,7 @@ namespace CloudBox.Exe
         // Xmpp客户端连接
         //----------------------------------
         private XmppClientConnection XmppCon;
+        private volatile bool stopped;
 
         public XmppThread(SyncThread syncThread)
         {
@@ -59,10 +60,11 @@ namespace CloudBox.Exe
             this.InitAutoLogin();
             RuntimeContext.GetContext().isOnline = true;
             this.connect();
-            while (true)
+            while (!stopped)
             {
                 Thread.Sleep(1000);
             }
+            this.XmppCon.Close();
         }
 
 
@@ -72,6 +74,14 @@ namespace CloudBox.Exe
         public void Start()
         {
             this.thread.Start();
+        }
+
+        /// <summary>
+        /// 断开连接并结束线程（登出时）
+        /// </summary>
+        public void Stop()
+        {
+            stopped = true;
         }
 
         #region 初始化Xmpp客户端

@@ -82,11 +82,20 @@ namespace agsXMPP
 #pragma warning restore 67
 
         private Stream stream;
+        private TcpClient tcpClient;
 
         /// <summary>Connects and logs in on a background thread; the outcome arrives through the events.</summary>
         public void Open()
         {
             new Thread(Run) { IsBackground = true, Name = "agsXMPP" }.Start();
+        }
+
+        /// <summary>Ends the stream and closes the connection.</summary>
+        public void Close()
+        {
+            try { Send("</stream>"); }
+            catch (Exception) { }
+            tcpClient?.Close();
         }
 
         private void Run()
@@ -108,6 +117,7 @@ namespace agsXMPP
             {
                 client = new TcpClient();
                 client.Connect(host, port);
+                tcpClient = client;
                 socketStream = new SocketStream(client.GetStream(), this);
                 stream = socketStream;
                 SetState(XmppConnectionState.Connected);

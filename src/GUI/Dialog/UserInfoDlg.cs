@@ -142,7 +142,7 @@ namespace CloudBox.GUI.Dialog
         private void tsbExit_Click(object sender, EventArgs e)
         {
             //退出登录
-            CloudBoxHelper.SendMessage(null, eFrom.Exit_Program);
+            CloudBoxHelper.SendMessage(null, eFrom.LoginOut);
         }
 
         private void tsbOpenWeb_Click(object sender, EventArgs e)
