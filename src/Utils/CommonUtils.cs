@@ -309,8 +309,8 @@ namespace CloudBox.Utils
         {
             // The id is cached for the life of the process and rebuilt only while it is null or
             // empty. Every exception is swallowed. A failure before the install date is read
-            // leaves null. A failure after that leaves only the install-date part, and that part
-            // is then cached.
+            // (where WMI isn't had, as under Mono) leaves the machine name. A failure after that
+            // leaves only the install-date part, and that part is then cached.
             if (machineId == null || machineId.Equals(""))
             {
                 try
@@ -350,6 +350,10 @@ namespace CloudBox.Utils
                 }
                 catch (System.Exception)
                 {
+                    if (string.IsNullOrEmpty(machineId))
+                    {
+                        machineId = Environment.MachineName;
+                    }
                 }
             }
 
