@@ -36,7 +36,8 @@ namespace CloudBox
             InitializeComponent();
             RuntimeContext.GetContext().MainForm = this;
             CloudBoxHelper.eventSend += new SendHandler(ReceiveMessage);
-            labelUser.Text = RuntimeContext.GetContext().UserInfo.userNickName ?? RuntimeContext.GetContext().UserInfo.userName;
+            UserLoginInfo user = RuntimeContext.GetContext().UserInfo;
+            labelUser.Text = string.IsNullOrEmpty(user.userNickName) ? user.userName : user.userNickName;
         }
 
         public SyncThread getSyncInstance()
@@ -195,6 +196,8 @@ namespace CloudBox
         /// </summary>
         private void StartServices()
         {
+            // The transfers may still hold the offline state of the last session.
+            NetConnectedState = true;
             UserInfoDB.Instance.CreateFileTransderTable();
             FileTransferManage.Instance.LoadFileTransferInfo();
             Directory.CreateDirectory(DirectoryUtils.CLOUDBOX_TEMP);
