@@ -22,6 +22,15 @@ namespace CloudBox
             this.functionMenuControl = new CloudBox.GUI.Controls.FunctionMenuControl();
             this.panelMain = new System.Windows.Forms.Panel();
             this.listViewControl = new CloudBox.GUI.MainFormControl.ListViewControl();
+            this.panelMenu = new System.Windows.Forms.Panel();
+            this.menuFile = new CloudBox.GUI.Menu.MenuFile();
+            this.menuMyFavorities = new CloudBox.GUI.Menu.MenuMyFavorities();
+            this.menuMyShareFile = new CloudBox.GUI.Menu.MenuMyShareFile();
+            this.menuRecycle = new CloudBox.GUI.Menu.MenuRecycle();
+            this.menuShareLink = new CloudBox.GUI.Menu.MenuShareLink();
+            this.menuSyncFile = new CloudBox.GUI.Menu.MenuSyncFile();
+            this.textSearch = new CCWin.SkinControl.SkinWaterTextBox();
+            this.pictureUser = new System.Windows.Forms.PictureBox();
             this.panelTop.SuspendLayout();
             this.panelMain.SuspendLayout();
             this.SuspendLayout();
@@ -31,7 +40,9 @@ namespace CloudBox
             this.panelTop.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(139)))), ((int)(((byte)(236)))));
             this.panelTop.Controls.Add(this.labelAddress);
             this.panelTop.Controls.Add(this.labelNetState);
+            this.panelTop.Controls.Add(this.textSearch);
             this.panelTop.Controls.Add(this.labelUser);
+            this.panelTop.Controls.Add(this.pictureUser);
             this.panelTop.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelTop.Name = "panelTop";
             this.panelTop.Padding = new System.Windows.Forms.Padding(12, 0, 12, 0);
@@ -70,6 +81,36 @@ namespace CloudBox
             this.labelUser.Padding = new System.Windows.Forms.Padding(0, 13, 0, 0);
             this.labelUser.Click += new System.EventHandler(this.labelUser_Click);
             // 
+            // textSearch
+            this.textSearch.Dock = System.Windows.Forms.DockStyle.Right;
+            this.textSearch.Margin = new System.Windows.Forms.Padding(0, 12, 12, 12);
+            this.textSearch.Name = "textSearch";
+            this.textSearch.Size = new System.Drawing.Size(200, 24);
+            this.textSearch.WaterColor = System.Drawing.Color.Gray;
+            this.textSearch.WaterText = "搜索文件";
+            this.textSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textSearch_KeyDown);
+            // pictureUser
+            this.pictureUser.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pictureUser.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pictureUser.Name = "pictureUser";
+            this.pictureUser.Size = new System.Drawing.Size(40, 48);
+            this.pictureUser.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureUser.Click += new System.EventHandler(this.labelUser_Click);
+            // panelMenu: the menu of the current workspace, one at a time
+            this.panelMenu.Controls.Add(this.menuFile);
+            this.panelMenu.Controls.Add(this.menuMyFavorities);
+            this.panelMenu.Controls.Add(this.menuMyShareFile);
+            this.panelMenu.Controls.Add(this.menuRecycle);
+            this.panelMenu.Controls.Add(this.menuShareLink);
+            this.panelMenu.Controls.Add(this.menuSyncFile);
+            this.panelMenu.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelMenu.Name = "panelMenu";
+            this.panelMenu.Size = new System.Drawing.Size(916, 44);
+            foreach (System.Windows.Forms.Control menu in this.panelMenu.Controls)
+            {
+                menu.Dock = System.Windows.Forms.DockStyle.Fill;
+                menu.Visible = false;
+            }
             // functionMenuControl
             // 
             this.functionMenuControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(247)))), ((int)(((byte)(250)))));
@@ -81,6 +122,7 @@ namespace CloudBox
             // panelMain
             // 
             this.panelMain.Controls.Add(this.listViewControl);
+            this.panelMain.Controls.Add(this.panelMenu);
             this.panelMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelMain.Name = "panelMain";
             this.panelMain.TabIndex = 2;
@@ -121,5 +163,14 @@ namespace CloudBox
         private CloudBox.GUI.Controls.FunctionMenuControl functionMenuControl;
         private System.Windows.Forms.Panel panelMain;
         private CloudBox.GUI.MainFormControl.ListViewControl listViewControl;
+        private System.Windows.Forms.Panel panelMenu;
+        private CloudBox.GUI.Menu.MenuFile menuFile;
+        private CloudBox.GUI.Menu.MenuMyFavorities menuMyFavorities;
+        private CloudBox.GUI.Menu.MenuMyShareFile menuMyShareFile;
+        private CloudBox.GUI.Menu.MenuRecycle menuRecycle;
+        private CloudBox.GUI.Menu.MenuShareLink menuShareLink;
+        private CloudBox.GUI.Menu.MenuSyncFile menuSyncFile;
+        private CCWin.SkinControl.SkinWaterTextBox textSearch;
+        private System.Windows.Forms.PictureBox pictureUser;
     }
 }

@@ -38,6 +38,7 @@ namespace CloudBox
             CloudBoxHelper.eventSend += new SendHandler(ReceiveMessage);
             UserLoginInfo user = RuntimeContext.GetContext().UserInfo;
             labelUser.Text = string.IsNullOrEmpty(user.userNickName) ? user.userName : user.userNickName;
+            pictureUser.LoadAsync(RequestHelper.GetUserImageUrl());
         }
 
         public SyncThread getSyncInstance()
@@ -164,6 +165,7 @@ namespace CloudBox
         private void LoadList(string id)
         {
             listViewControl.BringToFront();
+            listViewControl.IsSearchView = false;
             listViewControl.CurrentPage = 1;
             listViewControl.DoWorkStart(id);
         }
@@ -183,11 +185,88 @@ namespace CloudBox
             LoadList(holdingFolder ? (ids.Length > 0 ? ids[ids.Length - 1] : "") : info.fileId);
         }
 
-        // TODO(issue 11/12): the menus and the transfer view fill these hooks.
-        private void ChangeMenuBar(object checkedItems) { }
-        private void ChangeMenuBarByPar(CommonFileInfo parent) { }
-        private void PopMenu(object args) { }
-        private void MenuChangeBySync(object isSync) { }
+        /// <summary>
+        /// Shows the menu of the current workspace and hides the others: personal, team, shared and recent files share one.
+        /// </summary>
+        private Control ShowMenu()
+        {
+            Control current;
+            switch (RuntimeContext.GetContext().currentWorkSpace)
+            {
+                case WorkSpaceEnum.MY_SHARE: current = menuMyShareFile; break;
+                case WorkSpaceEnum.COLLECTION: current = menuMyFavorities; break;
+                case WorkSpaceEnum.SHARE_LINK: current = menuShareLink; break;
+                case WorkSpaceEnum.RECYCLE:
+                case WorkSpaceEnum.COMPANY_RECYCLE: current = menuRecycle; break;
+                case WorkSpaceEnum.My_SYNC: current = menuSyncFile; break;
+                default: current = menuFile; break;
+            }
+            foreach (Control menu in panelMenu.Controls)
+            {
+                menu.Visible = menu == current;
+            }
+            return current;
+        }
+
+        /// <summary>
+        /// The selection changed (the checked items' tags, or null): the current menu shows what they allow.
+        /// </summary>
+        private void ChangeMenuBar(object checkedItems)
+        {
+            Control menu = ShowMenu();
+            if (menu == menuFile) menuFile.UpdateMenu(checkedItems);
+            else if (menu == menuMyFavorities) menuMyFavorities.UpdateMenu(checkedItems);
+            else if (menu == menuMyShareFile) menuMyShareFile.UpdateMenu(checkedItems);
+            else if (menu == menuRecycle) menuRecycle.UpdateMenu(checkedItems);
+            else if (menu == menuShareLink) menuShareLink.UpdateMenu(checkedItems);
+            else menuSyncFile.UpdateMenu(checkedItems);
+        }
+
+        /// <summary>
+        /// A folder was opened: its permission decides what the file menu offers with nothing selected.
+        /// </summary>
+        private void ChangeMenuBarByPar(CommonFileInfo parent)
+        {
+            if (ShowMenu() == menuFile) menuFile.UpdateMenu(parent);
+        }
+
+        /// <summary>
+        /// A right click on an item: the list and the point in it.
+        /// </summary>
+        private void PopMenu(object args)
+        {
+            object[] objs = (object[])args;
+            Control control = (Control)objs[0];
+            System.Drawing.Point point = (System.Drawing.Point)objs[1];
+            Control menu = ShowMenu();
+            if (menu == menuFile) menuFile.PopMenu(control, point);
+            else if (menu == menuMyFavorities) menuMyFavorities.PopMenu(control, point);
+            else if (menu == menuMyShareFile) menuMyShareFile.PopMenu(control, point);
+            else if (menu == menuRecycle) menuRecycle.PopMenu(control, point);
+            else if (menu == menuShareLink) menuShareLink.PopMenu(control, point);
+            else menuSyncFile.PopMenu(control, point);
+        }
+
+        private void MenuChangeBySync(object isHasSync)
+        {
+            menuSyncFile.UpdateMenu((bool)isHasSync);
+        }
+
+        /// <summary>
+        /// Enter in the search box: the list shows what matches the key in the current workspace.
+        /// </summary>
+        private void textSearch_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Enter || string.IsNullOrEmpty(textSearch.Text.Trim()))
+            {
+                return;
+            }
+            listViewControl.BringToFront();
+            listViewControl.IsSearchView = true;
+            listViewControl.CurrentPage = 1;
+            listViewControl.DoWorkStart(textSearch.Text.Trim());
+        }
+
         private void UpdateTransferView(object arg) { }
         private void DoFileTransfer(object objectType) { }
 
