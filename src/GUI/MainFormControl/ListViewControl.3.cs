@@ -427,7 +427,8 @@ namespace CloudBox.GUI.MainFormControl
                 ListView me = (ListView)sender;
                 ListViewItem myItem = me.GetItemAt(e.Location.X, e.Location.Y);
 
-                object item = myItem.Tag;
+                // A click on blank space has no item: the menu still pops up, and no check changes.
+                object item = myItem == null ? null : myItem.Tag;
                 if (e.Button == MouseButtons.Right)
                 {
                     // In search results for these workspaces the search menu is used instead of
@@ -460,7 +461,7 @@ namespace CloudBox.GUI.MainFormControl
                         // Right-clicking an unchecked item replaces the checked set with just that
                         // item. Right-clicking a checked item keeps the whole checked set, so the
                         // menu acts on all of it.
-                        if (myItem.Checked == false)
+                        if (myItem != null && myItem.Checked == false)
                         {
                             //多选状态，清除其他选中文件
                             foreach (ListViewItem tmpItem in this.fileListView.CheckedItems)
@@ -472,7 +473,7 @@ namespace CloudBox.GUI.MainFormControl
                         CloudBoxHelper.SendMessage(objs, eFrom.Pop_Menu);
                     }
                 }
-                else
+                else if (myItem != null)
                 {
                     isSelectAll = false;
                     Point point = e.Location;
@@ -554,6 +555,8 @@ namespace CloudBox.GUI.MainFormControl
 
         private void fileListView_DoubleClick(object sender, EventArgs e)
         {
+            // 与菜单的“打开”相同
+            CloudBoxHelper.SendFileOptMsg(null, eFileOpt.OpenFileOrFolder);
         }
 
         private void OpenFileOrFolder()
