@@ -58,7 +58,8 @@ namespace CloudBox.GUI.Controls.ExtendedControls
             // 第 0 列的 Bounds 可能是整行，只画到该列的宽度
             if (e.ColumnIndex == 0 && Columns.Count > 0) r.Width = Columns[0].Width;
             Graphics g = e.Graphics;
-            Color back = item.Selected ? SelectedColor : item.BackColor;
+            // 勾选即选中（列表单击时改的是勾选），勾选或选中的行用选中底色
+            Color back = item.Selected || item.Checked ? SelectedColor : item.BackColor;
             using (SolidBrush brush = new SolidBrush(back)) g.FillRectangle(brush, r);
             int textLeft = r.X + 4;
             if (e.ColumnIndex == 0)
