@@ -15,7 +15,6 @@ namespace CloudBox.GUI.Controls
     {
         private static readonly Image[] Dots = { Resources.circle_blue, Resources.circle_green, Resources.circle_orange, Resources.circle_purple, Resources.circle_red };
         private static readonly Color TextColor = Color.FromArgb(81, 81, 81), GreyColor = Color.FromArgb(153, 153, 153);
-        private readonly Font boldFont = new Font("Microsoft YaHei", 9F, FontStyle.Bold);
         private object data;
         private Image icon;
         private int index;
@@ -65,12 +64,15 @@ namespace CloudBox.GUI.Controls
                     g.DrawImage(icon, new Rectangle(left, 8, 24, 24));
                     left += 30;
                 }
-                string name = dynamic.sendName ?? "";
-                int nameWidth = TextRenderer.MeasureText(g, name, boldFont).Width;
-                TextRenderer.DrawText(g, name, boldFont, new Rectangle(left, 4, Math.Min(nameWidth, Width - left), 20), TextColor, flags);
-                TextRenderer.DrawText(g, dynamic.content, Font, new Rectangle(left + nameWidth, 4, Math.Max(0, Width - left - nameWidth - 4), 20), TextColor, flags);
-                string file = string.IsNullOrEmpty(dynamic.oldName) || dynamic.oldName == dynamic.fileName ? dynamic.fileName : dynamic.oldName + " → " + dynamic.fileName;
-                TextRenderer.DrawText(g, file, Font, new Rectangle(left, 23, Math.Max(0, Width - left - 4), 20), Color.FromArgb(45, 140, 240), flags);
+                // 动态内容可能已是整句（含操作人和文件名），缺什么补什么
+                string text = dynamic.content ?? "";
+                if (!string.IsNullOrEmpty(dynamic.sendName) && !text.StartsWith(dynamic.sendName)) text = dynamic.sendName + " " + text;
+                if (!string.IsNullOrEmpty(dynamic.fileName) && !text.Contains(dynamic.fileName))
+                {
+                    text += " " + (string.IsNullOrEmpty(dynamic.oldName) || dynamic.oldName == dynamic.fileName ? dynamic.fileName : dynamic.oldName + " → " + dynamic.fileName);
+                }
+                TextRenderer.DrawText(g, text, Font, new Rectangle(left, 4, Math.Max(0, Width - left - 4), 38), TextColor,
+                    TextFormatFlags.Left | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
                 TextRenderer.DrawText(g, dynamic.cTime, Font, new Rectangle(left, 42, Math.Max(0, Width - left - 4), 20), GreyColor, flags);
             }
             else if (permission != null)
@@ -85,12 +87,6 @@ namespace CloudBox.GUI.Controls
                     g.DrawLine(line, 0, Height - 1, Width, Height - 1);
                 }
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) boldFont.Dispose();
-            base.Dispose(disposing);
         }
     }
 }

@@ -13,56 +13,56 @@ namespace CloudBox.GUI.Controls.FileTransferControl
     public class CompleteItem : UserControl
     {
         private static readonly ILog log = LogManager.GetLogger(typeof(CompleteItem));
-        private readonly PictureBox picIcon = new PictureBox();
-        private readonly Label labelName = new Label();
-        private readonly Label labelSize = new Label();
-        private readonly Label labelInfo = new Label();
         private readonly LinkLabel linkOpen = new LinkLabel();
         private CompleteTask task;
+        private Image icon;
 
         public CompleteItem()
         {
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             BackColor = Color.White;
             Font = new Font("Microsoft YaHei", 9F);
             Margin = new Padding(0);
-            Size = new Size(926, 60);
-            picIcon.Size = new Size(37, 37);
-            picIcon.Location = new Point(4, 12);
-            picIcon.SizeMode = PictureBoxSizeMode.Zoom;
-            labelName.Location = new Point(48, 8);
-            labelName.Size = new Size(420, 22);
-            labelName.AutoEllipsis = true;
-            labelName.ForeColor = Color.FromArgb(81, 81, 81);
-            labelName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            labelSize.Location = new Point(48, 32);
-            labelSize.Size = new Size(120, 20);
-            labelSize.ForeColor = Color.FromArgb(153, 153, 153);
-            labelInfo.Location = new Point(Width - 330, 20);
-            labelInfo.Size = new Size(260, 20);
-            labelInfo.TextAlign = ContentAlignment.MiddleRight;
-            labelInfo.AutoEllipsis = true;
-            labelInfo.ForeColor = Color.FromArgb(102, 102, 102);
-            labelInfo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            Size = new Size(600, 60);
             linkOpen.Text = "打开";
             linkOpen.AutoSize = true;
-            linkOpen.Location = new Point(Width - 56, 21);
-            linkOpen.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             linkOpen.LinkClicked += new LinkLabelLinkClickedEventHandler(linkOpen_LinkClicked);
-            Controls.AddRange(new Control[] { picIcon, labelName, labelSize, labelInfo, linkOpen });
+            Controls.Add(linkOpen);
         }
 
         public void ResetData(CompleteTask task, ImageList imageList)
         {
             this.task = task;
-            if (imageList != null && imageList.Images.Count > 0)
-            {
-                picIcon.Image = imageList.Images[Math.Min(CommonUtils.GetFileIconId(task.GetFileExt()), imageList.Images.Count - 1)];
-            }
-            labelName.Text = task.GetFileName();
-            labelSize.Text = CommonUtils.CalculateFileSize(task.FileSize.ToString());
-            string done = task.IsDownloadFile() ? "下载完成" : "上传完成";
-            labelInfo.Text = string.IsNullOrEmpty(task.TransferInfo) ? done + "  " + task.TransferTime : task.TransferInfo + "  " + task.TransferTime;
+            icon = imageList != null && imageList.Images.Count > 0
+                ? imageList.Images[Math.Min(CommonUtils.GetFileIconId(task.GetFileExt()), imageList.Images.Count - 1)] : null;
             linkOpen.Visible = task.IsDownloadFile();
+            Invalidate();
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            linkOpen.Location = new Point(Width - linkOpen.Width - 12, (Height - linkOpen.Height) / 2);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (task == null) return;
+            Graphics g = e.Graphics;
+            if (icon != null) g.DrawImage(icon, new Rectangle(6, (Height - 36) / 2, 36, 36));
+            string done = (string.IsNullOrEmpty(task.TransferInfo) ? (task.IsDownloadFile() ? "下载完成" : "上传完成") : task.TransferInfo) + "  " + task.TransferTime;
+            int right = Width - (linkOpen.Visible ? linkOpen.Width + 20 : 12);
+            int doneWidth = TextRenderer.MeasureText(g, done, Font).Width;
+            TextFormatFlags flags = TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix;
+            TextRenderer.DrawText(g, task.GetFileName(), Font, new Rectangle(50, 8, Math.Max(0, right - doneWidth - 58), 22), Color.FromArgb(81, 81, 81), flags);
+            TextRenderer.DrawText(g, CommonUtils.CalculateFileSize(task.FileSize.ToString()), Font, new Rectangle(50, 32, 160, 20), Color.FromArgb(153, 153, 153), flags);
+            TextRenderer.DrawText(g, done, Font, new Rectangle(right - doneWidth, 0, doneWidth, Height), Color.FromArgb(102, 102, 102),
+                TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+            using (Pen line = new Pen(Color.FromArgb(238, 238, 238)))
+            {
+                g.DrawLine(line, 0, Height - 1, Width, Height - 1);
+            }
         }
 
         private void linkOpen_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
