@@ -200,6 +200,10 @@ namespace CloudBox.GUI.MainFormControl
             this.fileListView.AllowDrop = true;
             this.fileListView.BackColor = System.Drawing.Color.White;
             this.fileListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.fileListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            new System.Windows.Forms.ColumnHeader() { Text = "文件名称", Width = 598, TextAlign = System.Windows.Forms.HorizontalAlignment.Center },
+            new System.Windows.Forms.ColumnHeader() { Text = "文件大小", Width = 100, TextAlign = System.Windows.Forms.HorizontalAlignment.Center },
+            new System.Windows.Forms.ColumnHeader() { Text = "修改时间", Width = 150, TextAlign = System.Windows.Forms.HorizontalAlignment.Center }});
             this.fileListView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.fileListView.Font = new System.Drawing.Font("Microsoft YaHei", 9F);
             this.fileListView.FullRowSelect = true;
