@@ -167,6 +167,8 @@ namespace CloudBox
             listViewControl.BringToFront();
             listViewControl.IsSearchView = false;
             listViewControl.CurrentPage = 1;
+            listViewControl.InitHeaderBar();
+            listViewControl.InitListView(id);
             listViewControl.DoWorkStart(id);
         }
 
@@ -264,6 +266,8 @@ namespace CloudBox
             listViewControl.BringToFront();
             listViewControl.IsSearchView = true;
             listViewControl.CurrentPage = 1;
+            listViewControl.InitHeaderBar();
+            listViewControl.InitListView();
             listViewControl.DoWorkStart(textSearch.Text.Trim());
         }
 

@@ -23,6 +23,8 @@ namespace CloudBox.GUI.MainFormControl
 
         protected override void Dispose(bool disposing)
         {
+            // The message event is static: a disposed list must not go on taking file jobs.
+            CloudBox.Helpers.CloudBoxHelper.fileSend -= new CloudBox.Helpers.SendOptHandler(ReceiveParam);
             if (disposing && (components != null))
             {
                 components.Dispose();
