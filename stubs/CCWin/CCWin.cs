@@ -31,6 +31,18 @@ namespace CCWin
         public bool ShowDrawIcon { get; set; } = true;
         public Color TitleColor { get; set; }
         public Point TitleOffset { get; set; }
+
+        // A skin form has no system frame: it draws its own caption.
+        public CCSkinMain()
+        {
+            FormBorderStyle = FormBorderStyle.None;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            TextRenderer.DrawText(e.Graphics, Text, CaptionFont ?? Font, new Point(8 + TitleOffset.X, 6 + TitleOffset.Y), TitleColor.IsEmpty ? ForeColor : TitleColor);
+        }
     }
 }
 
