@@ -53,7 +53,7 @@ internal class DownstreamCommandProcessor
 
           // File info is refreshed before the download, so SyncFile_Down works from current
           // metadata.
-          if (command.DownEventType == DownEventType.Null || command.DownEventType == DownEventType.Created)
+          if (command.DownEventType == DownEventType.Null || command.DownEventType == DownEventType.Created || command.DownEventType == DownEventType.Changed)
           {
               parent.UpdateFileObjInfo(command.ParentId,command.FileId);
               SyncResult result = parent.SyncFile_Down(command.ParentId, command.FileId);

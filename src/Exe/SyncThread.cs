@@ -61,7 +61,10 @@ namespace CloudBox.Exe
             syncThread.Name = THREAD_NAME;
         }
 
-        private void Init()
+        /// <summary>
+        /// 启动 explorer 图标服务，由启动者在 StartSync 之前调用一次
+        /// </summary>
+        public void Init()
         {
             ShellHelper.OpenSyncRootsRefresher();
             shellExtServer.Start();
@@ -102,6 +105,7 @@ namespace CloudBox.Exe
                           // Units set to download only never run upstream commands.
                           if (cmd.Parent.syncFoldInfo.SyncType == (int)SyncType.DOWN_ONLY)
                           {//只下载文件未开启上传文件--文档里有说明（20160620_12 文件下载下来不要受自动同步上传限制）
+                              RuntimeContext.GetContext().CurrentCommand = null;
                               return;
                           }
                           // The command runs only while its unit's root id is still found in some
@@ -129,6 +133,7 @@ namespace CloudBox.Exe
                       {
                           if (cmd.Parent.syncFoldInfo.SyncType == (int)SyncType.UP_ONLY)
                           {//只上传文档未开启下载文件--文档里有说明（20160620_12 文件下载下来不要受自动同步上传限制）
+                              RuntimeContext.GetContext().CurrentCommand = null;
                               return;
                           }
                           if (IsSyncing(cmd.Parent.rootFile.CloudFileInfo.id))

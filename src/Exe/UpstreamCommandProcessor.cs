@@ -184,6 +184,7 @@ namespace CloudBox.Exe
                     // Plain failures go to the failed queue only while CanRedo allows it. After
                     // that, the command is dropped.
                     UpstreamCommand newCommand = command.CloneWithNewDest(UpstreamCommandDestination.FailedQueue);
+                    newCommand.Parent = command.Parent;
                     newCommand.FailedRetryCount++;
                     RuntimeContext.GetContext().UpstreamQ.Enqueue(newCommand);
                 }
@@ -198,6 +199,7 @@ namespace CloudBox.Exe
                     }
 
                     UpstreamCommand newCommand = command.CloneWithNewDest(UpstreamCommandDestination.FailedQueue);
+                    newCommand.Parent = command.Parent;
                     newCommand.FailedRetryCount++;
                     RuntimeContext.GetContext().UpstreamQ.Enqueue(newCommand);
                 }

@@ -320,6 +320,8 @@ namespace CloudBox.Exe
                     fileInfo.Attributes = fileInfo.Attributes | FileAttributes.ReadOnly;
                     return;
                 }
+                fileInfo.Attributes = fileInfo.Attributes & ~FileAttributes.ReadOnly;
+                return;
             }
         }
 
@@ -346,7 +348,7 @@ namespace CloudBox.Exe
 
             foreach (var syncUnit in RuntimeContext.GetContext().syncFoldUnitList)
             {
-                var folderId = syncUnit.rootFile.CloudFileInfo.id;
+                var folderId = syncUnit.rootFile.CloudFileInfo == null ? syncUnit.syncFoldInfo.CloudFoldId : syncUnit.rootFile.CloudFileInfo.id;
                 if (!string.Equals(fileId, folderId))//遍历所有的本地监控文件夹
                     continue;
                 if (strs.Length == 6)
