@@ -31,14 +31,9 @@ namespace CloudBox.NamedPipeServerImpl
             {
                 return;
             }
-            NamedPipeServerStream pipe;
-            try
+            NamedPipeServerStream pipe = NewPipe();
+            if (pipe == null)
             {
-                pipe = new NamedPipeServerStream(PIPE_NAME, PipeDirection.InOut, 1);
-            }
-            catch (Exception e)
-            {
-                log.Warn("icon overlay pipe not started: " + e.Message);
                 return;
             }
             thread = new Thread(() => Serve(pipe));
@@ -47,13 +42,31 @@ namespace CloudBox.NamedPipeServerImpl
             thread.Start();
         }
 
+        private static NamedPipeServerStream NewPipe()
+        {
+            try
+            {
+                return new NamedPipeServerStream(PIPE_NAME, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
+            }
+            catch (Exception e)
+            {
+                log.Warn("icon overlay pipe not started: " + e.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 下一个管道实例在当前连接关闭前建好，客户端随时都能连上
+        /// </summary>
         private void Serve(NamedPipeServerStream pipe)
         {
-            while (true)
+            while (pipe != null)
             {
+                NamedPipeServerStream next = null;
                 try
                 {
                     pipe.WaitForConnection();
+                    next = NewPipe();
                     StreamReader reader = new StreamReader(pipe);
                     StreamWriter writer = new StreamWriter(pipe);
                     writer.AutoFlush = true;
@@ -66,17 +79,14 @@ namespace CloudBox.NamedPipeServerImpl
                 catch (Exception e)
                 {
                     log.Info("icon overlay pipe: " + e.Message);
+                    if (next == null)
+                    {
+                        Thread.Sleep(1000);
+                        next = NewPipe();
+                    }
                 }
                 pipe.Dispose();
-                try
-                {
-                    pipe = new NamedPipeServerStream(PIPE_NAME, PipeDirection.InOut, 1);
-                }
-                catch (Exception e)
-                {
-                    log.Warn("icon overlay pipe stopped: " + e.Message);
-                    return;
-                }
+                pipe = next;
             }
         }
 

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Threading;
+using CloudBox.Context;
+using CloudBox.DAO;
+using CloudBox.Disk;
+using CloudBox.Disk.Object;
+using CloudBox.Exe;
+using CloudBox.Helpers;
+using CloudBox.NamedPipeServerImpl;
+using CloudBox.Utils;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace CloudBox.Tests
+{
+    /// <summary>
+    /// The sync engine as the main form starts it: one SyncThread (Init, StartSync) and an XmppThread after login. A sync is
+    /// set up as DlgSyncSetting completes it; local changes are queued as PreambleTask queues them (its kernel32 path lookup
+    /// is not had under Mono).
+    /// </summary>
+    public class SyncTests
+    {
+        private static SyncThread engine;
+
+        private static SyncThread Engine()
+        {
+            lock (typeof(SyncTests))
+            {
+                if (engine == null)
+                {
+                    TestServer.Login();
+                    DirectoryUtils.PrepareEnvironmentForCreatingFile(DirectoryUtils.CLOUDBOX_DB_FILE);
+                    SyncInfoDB.Instance.CreateTable();
+                    engine = new SyncThread();
+                    engine.Init();
+                    engine.StartSync();
+                    new XmppThread(engine).Start();
+                }
+                return engine;
+            }
+        }
+
+        private static string NewCloudFolder(string parentId, string name)
+        {
+            ResultResponse r = RequestHelper.PersonCreateFold(parentId, name, false);
+            Assert.True(r.success, r.msg);
+            return CommonUtils.ObjToString(((JObject)r.data)["id"]);
+        }
+
+        private static string Upload(string parentId, string name, string text)
+        {
+            string file = Path.Combine(TestServer.NewLocalFolder("src"), name);
+            File.WriteAllText(file, text);
+            ResultResponse r = RequestHelper.UploadFile(0, file, name, parentId, null);
+            Assert.True(r.success, r.msg);
+            return CommonUtils.ObjToString(((JObject)r.data)["id"]);
+        }
+
+        private static Dictionary<string, string> CloudNames(string foldId)
+        {
+            ResultResponse r = RequestHelper.PersonGetFileList(foldId, -1, -1, "mtime", "desc", false, false);
+            return ((JArray)((JObject)r.data)["datas"]).ToDictionary(j => (string)j["fileName"], j => (string)j["id"]);
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 120 && !done(); i++)
+            {
+                Thread.Sleep(500);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>What DlgSyncSetting does once /sync/create has answered.</summary>
+        private static SyncFoldUnit CreateSync(string cloudFoldId, string localPath, SyncType type)
+        {
+            ResultResponse r = RequestHelper.SyncCreate(cloudFoldId, "0", CommonUtils.GetMachineId(), localPath);
+            Assert.True(r.success, r.msg);
+            JObject j = (JObject)r.data;
+            SyncFoldInfo info = new SyncFoldInfo { Id = CommonUtils.ObjToString(j["id"]), UserId = CommonUtils.ObjToString(j["userId"]),
+                ParentIds = CommonUtils.ObjToString(j["cloudFoldPath"]), CloudFoldId = CommonUtils.ObjToString(j["cloudFoldId"]),
+                LocalFoldPath = localPath, FoldName = Path.GetFileName(localPath), OwnerType = 0, SyncType = (int)type };
+            SyncFoldUnit.SqlDeleteTable(SyncFoldUnit.TableName(info));
+            Assert.Equal(1, SyncFileDAO.InsertSynInfo(info));
+            SyncFoldUnit unit = new SyncFoldUnit(info);
+            Engine().fsListener.PushToDownPreamble(unit, "[created]", null, new object[] { info.CloudFoldId });
+            RuntimeContext.GetContext().syncFoldUnitList.Add(unit);
+            return unit;
+        }
+
+        private static void LocalChange(string oldPath, string path, WatcherChangeTypes type)
+        {
+            UpstreamCommand command = new UpstreamFileChangeCommand(oldPath, path, UpstreamCommandDestination.ExecutionQueueTail, type);
+            command.Parent = new PreambleTask(oldPath, path, EventType.FILE_CHANGE, type).GetSyncUnitFromPath(path);
+            RuntimeContext.GetContext().UpstreamQ.Enqueue(command);
+        }
+
+        private static string AskOverlay(string path)
+        {
+            using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", IconOverlayServer.PIPE_NAME, PipeDirection.InOut))
+            {
+                pipe.Connect(5000);
+                StreamWriter writer = new StreamWriter(pipe) { AutoFlush = true };
+                writer.WriteLine(path);
+                return new StreamReader(pipe).ReadLine();
+            }
+        }
+
+        [Fact]
+        public void LocalFolderGoesUpAndLocalChangesFollow()
+        {
+            Engine();
+            string local = TestServer.NewLocalFolder("up");
+            File.WriteAllText(local + "\\a.txt", "alpha");
+            File.WriteAllText(local + "\\b.txt", "beta");
+            string foldId = NewCloudFolder("", Path.GetFileName(local));
+            CreateSync(foldId, local, SyncType.BOTH);
+            WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "a.txt", "b.txt" }));
+            WaitFor(() => AskOverlay(local + "\\a.txt") == IconOverlayServer.SYNCED);
+            Assert.Equal(IconOverlayServer.NONE, AskOverlay(TestServer.Root));
+
+            File.WriteAllText(local + "\\c.txt", "gamma");
+            LocalChange(local + "\\c.txt", local + "\\c.txt", WatcherChangeTypes.Created);
+            WaitFor(() => CloudNames(foldId).ContainsKey("c.txt"));
+            string id = CloudNames(foldId)["c.txt"];
+
+            File.Move(local + "\\c.txt", local + "\\d.txt");
+            LocalChange(local + "\\c.txt", local + "\\d.txt", WatcherChangeTypes.Renamed);
+            WaitFor(() => CloudNames(foldId).ContainsKey("d.txt") && !CloudNames(foldId).ContainsKey("c.txt"));
+            Assert.Equal(id, CloudNames(foldId)["d.txt"]);
+
+            File.Delete(local + "\\d.txt");
+            LocalChange(local + "\\d.txt", local + "\\d.txt", WatcherChangeTypes.Deleted);
+            WaitFor(() => !CloudNames(foldId).ContainsKey("d.txt"));
+        }
+
+        [Fact]
+        public void CloudFolderComesDownAndPushedChangesFollow()
+        {
+            Engine();
+            string foldName = "down" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string foldId = NewCloudFolder("", foldName);
+            string xId = Upload(foldId, "x.txt", "x1");
+            Upload(NewCloudFolder(foldId, "sub"), "y.txt", "y1");
+            string local = TestServer.NewLocalFolder("downparent") + "\\" + foldName;
+            Directory.CreateDirectory(local);
+            SyncFoldUnit unit = CreateSync(foldId, local, SyncType.DOWN_ONLY);
+            WaitFor(() => File.Exists(local + "\\x.txt") && File.Exists(local + "\\sub\\y.txt"));
+            Assert.Equal("y1", File.ReadAllText(local + "\\sub\\y.txt"));
+
+            // the watcher's echo of the download: an up-command in a download-only unit must not hold up the queue (X11)
+            LocalChange(local + "\\x.txt", local + "\\x.txt", WatcherChangeTypes.Changed);
+            Upload(foldId, "z.txt", "z1");
+            WaitFor(() => File.Exists(local + "\\z.txt"));
+            Upload(foldId, "x.txt", "x2");
+            WaitFor(() => File.ReadAllText(local + "\\x.txt") == "x2");
+            Assert.True(RequestHelper.PersonReName("w.txt", xId, false).success);
+            WaitFor(() => File.Exists(local + "\\w.txt") && !File.Exists(local + "\\x.txt"));
+            Assert.Equal("w.txt", unit.SearchFileObject(foldId, xId).FileName);
+        }
+
+        [Fact]
+        public void SyncSurvivesARestart()
+        {
+            SyncThread sync = Engine();
+            string local = TestServer.NewLocalFolder("restart");
+            File.WriteAllText(local + "\\keep.txt", "keep");
+            File.WriteAllText(local + "\\gone.txt", "gone");
+            string foldId = NewCloudFolder("", Path.GetFileName(local));
+            CreateSync(foldId, local, SyncType.BOTH);
+            WaitFor(() => CloudNames(foldId).Count == 2);
+
+            // stop: pause the engine and forget the units; change the folder while nothing runs
+            sync.PauseSync();
+            WaitFor(() => RuntimeContext.GetContext().IsPaused && RuntimeContext.GetContext().CurrentCommand == null);
+            RuntimeContext.GetContext().syncFoldUnitList = new List<SyncFoldUnit>();
+            File.Delete(local + "\\gone.txt");
+            File.WriteAllText(local + "\\new.txt", "new");
+
+            // start: units rebuilt from SyncfileInfo and their own tables, then the first pass syncs them
+            Assert.True(SyncFileModel.LoadSyncListData());
+            SyncFoldUnit unit = RuntimeContext.GetContext().syncFoldUnitList.Single(u => u.syncFoldInfo.CloudFoldId == foldId);
+            Assert.NotNull(unit.SearchFileObject(local + "\\gone.txt"));
+            RuntimeContext.GetContext().IsPaused = false;
+            WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "keep.txt", "new.txt" }));
+        }
+    }
+}
