@@ -61,9 +61,6 @@ namespace CloudBox.Exe
             syncThread.Name = THREAD_NAME;
         }
 
-        /// <summary>
-        /// 启动 explorer 图标服务，由启动者在 StartSync 之前调用一次
-        /// </summary>
         public void Init()
         {
             ShellHelper.OpenSyncRootsRefresher();
