@@ -30,9 +30,9 @@ namespace CloudBox.Tests
         {
             lock (typeof(SyncTests))
             {
+                TestServer.Login();
                 if (engine == null)
                 {
-                    TestServer.Login();
                     DirectoryUtils.PrepareEnvironmentForCreatingFile(DirectoryUtils.CLOUDBOX_DB_FILE);
                     SyncInfoDB.Instance.CreateTable();
                     engine = new SyncThread();
