@@ -103,6 +103,7 @@ namespace CloudBox.Exe
                           // Units set to download only never run upstream commands.
                           if (cmd.Parent.syncFoldInfo.SyncType == (int)SyncType.DOWN_ONLY)
                           {//只下载文件未开启上传文件--文档里有说明（20160620_12 文件下载下来不要受自动同步上传限制）
+                              RuntimeContext.GetContext().CurrentCommand = null;
                               return;
                           }
                           // The command runs only while its unit's root id is still found in some
@@ -130,6 +131,7 @@ namespace CloudBox.Exe
                       {
                           if (cmd.Parent.syncFoldInfo.SyncType == (int)SyncType.UP_ONLY)
                           {//只上传文档未开启下载文件--文档里有说明（20160620_12 文件下载下来不要受自动同步上传限制）
+                              RuntimeContext.GetContext().CurrentCommand = null;
                               return;
                           }
                           if (IsSyncing(cmd.Parent.rootFile.CloudFileInfo.id))
