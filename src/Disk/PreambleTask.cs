@@ -61,7 +61,12 @@ namespace CloudBox.Disk {
             StringBuilder longPathBuffer = new StringBuilder(openBufferSize);
 
             do {
-                length = GetLongPathName(path, longPathBuffer, longPathBuffer.Capacity);
+                try {
+                    length = GetLongPathName(path, longPathBuffer, longPathBuffer.Capacity);
+                } catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException) {
+                    // Where kernel32 isn't had (Mono), the call fails like a 0 return.
+                    length = 0;
+                }
                 if (length == 0) {
                     break;
                 } else if (length < longPathBuffer.Capacity) {
