@@ -60,6 +60,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
 
         long returnSize = 0;
 
+        /// <summary>
+        /// Set when Start comes while a paused run is still ending; that run's completion starts again.
+        /// </summary>
+        private bool restartWhenDone;
+
         public int VersionType
         {
             get { return versionType; }
@@ -157,8 +162,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             try
             {
                 startTime = DateTime.Now;
+                // A new run counts its bytes afresh; the worker reports the resume offset as LastExecuteSize.
+                ExecuteSize = LastExecuteSize = 0;
                 TransferStatus = TransferStatusEnum.Running;
                 TaskViewUpdateUI();
+                restartWhenDone = backgroundWorker.IsBusy;
                 if (!backgroundWorker.IsBusy)
                 {
                     backgroundWorker.RunWorkerAsync();
@@ -235,6 +243,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         }
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (restartWhenDone)
+            {
+                Start();
+                return;
+            }
             bool success = false;
             string msg = "";
             WorkSpaceEnum workSpace = RuntimeContext.GetContext().currentWorkSpace;
@@ -387,6 +400,8 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                     CommonUtils.ShowMessageBox("没有应用程序与此操作的指定文件有关联", ExtendedControls.MessageBox.MyMessageBoxIcon.Warning, RuntimeContext.GetContext().MainForm);
                 }
             }
+            // Whatever the outcome, the next queued download may start.
+            FileTransferManage.Instance.StartOneNewDownTask();
         }
 
         /// <summary>
@@ -454,6 +469,7 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             if (isPause)
             {
                 backgroundWorker.CancelAsync();
+                restartWhenDone = false;
             }
         }
 

@@ -254,7 +254,7 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 }
                 else
                 {
-                    this.progressBarValue = (transferTask.LastExecuteSize * 1000L / totalSize) >= 1000L ? (transferTask.IsUploadFile() ? 990 : 1000) : (int)((transferTask.ExecuteSize * 1000L / totalSize));
+                    this.progressBarValue = (num * 1000L / totalSize) >= 1000L ? (transferTask.IsUploadFile() ? 990 : 1000) : (int)((num * 1000L / totalSize));
                     labelSpeed.Text = transferTask.TransferStatus == TransferStatusEnum.Running ? (transferTask.IsUploadFile() ? "正在上传中…" : "正在下载中…") : (transferTask.IsUploadFile() ? "等待上传中…" : "等待下载中…");
                     this.labelTime.Text = "  --";
                 }

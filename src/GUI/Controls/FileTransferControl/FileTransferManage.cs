@@ -114,6 +114,12 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             transferTimer.AutoReset = true;
         }
 
+        /// <summary>
+        /// UI-thread object (the transfer view). Tasks are started on its thread, so their
+        /// BackgroundWorker progress and completion run there too.
+        /// </summary>
+        public System.ComponentModel.ISynchronizeInvoke SynchronizingObject { get; set; }
+
         public static FileTransferManage Instance
         {
             get
@@ -571,6 +577,8 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         {
             if (RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.FILE_UPLOAD)
             {
+                // As in RemoveTransferTask, the running task is told to stop before it leaves the list.
+                uploadTaskList.ForEach(t => t.SetPause(true));
                 uploadTaskList.Clear();
                 FileTransferDAO.DeleteFileTransferList(true);
             }
@@ -581,6 +589,7 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 foreach (TransferTask dTask in downloadTaskList)
                 {
                     task = (DownloadFileTask)dTask;
+                    task.SetPause(true);
                     // Same partial-file path as in RemoveTransferTask. A file that cannot be
                     // deleted is left in place without stopping the clear.
                     sourcePath = task.LocalPath + CommonUtils.GetMachineId();
@@ -664,6 +673,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         /// </summary>
         public void StartOneNewUpTask()
         {
+            if (SynchronizingObject != null && SynchronizingObject.InvokeRequired)
+            {
+                SynchronizingObject.BeginInvoke(new Action(StartOneNewUpTask), null);
+                return;
+            }
             if (!netConnectedState)
             {
                 return;
@@ -711,6 +725,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         /// </summary>
         public void StartOneNewDownTask()
         {
+            if (SynchronizingObject != null && SynchronizingObject.InvokeRequired)
+            {
+                SynchronizingObject.BeginInvoke(new Action(StartOneNewDownTask), null);
+                return;
+            }
             if (!netConnectedState)
             {
                 return;
@@ -868,19 +887,17 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                     }
                 }
                 Thread.Sleep(500);
-                // Returns true when any restored task exists. When uploads exist, only the upload
-                // side is started from here.
+                // Returns true when any restored task exists. Both sides are started from here.
                 if (uploadTaskList.Count > 0)
                 {
                     this.StartOneNewUpTask();
-                    return true;
                 }
                 if (this.downloadTaskList.Count > 0)
                 {
                     this.StartOneNewDownTask();
                     return true;
                 }
-                return false;
+                return uploadTaskList.Count > 0;
             }
             catch (Exception ex)
             {

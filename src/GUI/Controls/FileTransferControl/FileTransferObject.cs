@@ -102,9 +102,10 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             this.LocalPath = task.LocalPath;
             this.ParentPath = "";
             // WorkSpace comes from the task's OwnerType even though OwnerType itself was just set
-            // to 0, so for downloads the two fields can disagree. TransStatus is not set here, so
-            // it keeps its previous value, which is false on a new object.
+            // to 0, so for downloads the two fields can disagree. As for uploads, every status
+            // except Pause counts as running.
             this.WorkSpace = (WorkSpaceEnum)task.OwnerType;
+            this.TransStatus = task.TransferStatus != TransferStatusEnum.Pause;
             this.TotalTime = task.TotalTime;
         }
     }

@@ -65,6 +65,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
 
         private long returnSize;
 
+        /// <summary>
+        /// Set when Start comes while a paused run is still ending; that run's completion starts again.
+        /// </summary>
+        private bool restartWhenDone;
+
         public double UploadedSecond
         {
             get
@@ -141,10 +146,13 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             try
             {
                 this.startTime = DateTime.Now;
+                // A new run counts its bytes afresh; the worker reports the resume offset as LastExecuteSize.
+                ExecuteSize = LastExecuteSize = 0;
                 this.TransferStatus = TransferStatusEnum.Running;
                 this.TaskViewUpdateUI();
                 // RunWorkerAsync throws if the worker is already running, so a second Start only
-                // refreshes the status and the view.
+                // refreshes the status and the view, and the run starts again when the old one ends.
+                restartWhenDone = this.backgroundWorker.IsBusy;
                 if (!this.backgroundWorker.IsBusy)
                 {
                     this.backgroundWorker.RunWorkerAsync();
@@ -230,6 +238,7 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 // Pausing only asks the worker to cancel. The upload stops only when RequestHelper
                 // checks the worker passed to it. Passing false does nothing.
                 this.backgroundWorker.CancelAsync();
+                restartWhenDone = false;
             }
         }
 
@@ -252,6 +261,11 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         /// <param name="e"></param>
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (restartWhenDone)
+            {
+                Start();
+                return;
+            }
             bool success = false;
             string msg = "";
             WorkSpaceEnum space = RuntimeContext.GetContext().currentWorkSpace;
