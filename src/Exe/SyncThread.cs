@@ -46,6 +46,7 @@ namespace CloudBox.Exe
         /// of running commands. It starts true and is set again by a pause.
         /// </summary>
         private bool isAkeyFlag = true;
+        private volatile bool stopped;
 
         public SyncThread()
         {
@@ -61,7 +62,7 @@ namespace CloudBox.Exe
             syncThread.Name = THREAD_NAME;
         }
 
-        private void Init()
+        public void Init()
         {
             ShellHelper.OpenSyncRootsRefresher();
             shellExtServer.Start();
@@ -102,6 +103,7 @@ namespace CloudBox.Exe
                           // Units set to download only never run upstream commands.
                           if (cmd.Parent.syncFoldInfo.SyncType == (int)SyncType.DOWN_ONLY)
                           {//只下载文件未开启上传文件--文档里有说明（20160620_12 文件下载下来不要受自动同步上传限制）
+                              RuntimeContext.GetContext().CurrentCommand = null;
                               return;
                           }
                           // The command runs only while its unit's root id is still found in some
@@ -129,6 +131,7 @@ namespace CloudBox.Exe
                       {
                           if (cmd.Parent.syncFoldInfo.SyncType == (int)SyncType.UP_ONLY)
                           {//只上传文档未开启下载文件--文档里有说明（20160620_12 文件下载下来不要受自动同步上传限制）
+                              RuntimeContext.GetContext().CurrentCommand = null;
                               return;
                           }
                           if (IsSyncing(cmd.Parent.rootFile.CloudFileInfo.id))
@@ -238,11 +241,11 @@ namespace CloudBox.Exe
         private void MainLoop()
         {
             // The thread does nothing until syncing is first unpaused.
-            while (RuntimeContext.GetContext().IsPaused)
+            while (RuntimeContext.GetContext().IsPaused && !stopped)
             {
                 Thread.Sleep(1000);
             }
-            while (true)
+            while (!stopped)
             {
                 if (RuntimeContext.GetContext().IsPaused)
                 {
@@ -313,6 +316,14 @@ namespace CloudBox.Exe
         {
             // A Thread can be started only once, so a second call throws ThreadStateException.
             syncThread.Start();
+        }
+
+        /// <summary>
+        /// Ends the loop after the current pass (on logout); the thread is not started again.
+        /// </summary>
+        public void StopSync()
+        {
+            stopped = true;
         }
 
         /// <summary>
