@@ -9,6 +9,7 @@ using CloudBox.Disk;
 using CloudBox.Exe;
 using CloudBox.GUI.Controls.FileTransferControl;
 using CloudBox.GUI.Dialog;
+using CloudBox.GUI.MainFormControl;
 using CloudBox.Helpers;
 using CloudBox.Utils;
 using log4net;
@@ -24,6 +25,7 @@ namespace CloudBox
         private static readonly ILog log = LogManager.GetLogger(typeof(CloudBoxMainForm));
         private SyncThread syncThread;
         private XmppThread xmppThread;
+        private TransferView transferView;
         private bool netConnectedState = true;
 
         /// <summary>
@@ -34,6 +36,9 @@ namespace CloudBox
         public CloudBoxMainForm()
         {
             InitializeComponent();
+            transferView = new TransferView { Dock = DockStyle.Fill, Visible = false };
+            panelMain.Controls.Add(transferView);
+            transferView.TransferCountChanged += functionMenuControl.ChangeTransferImage;
             RuntimeContext.GetContext().MainForm = this;
             CloudBoxHelper.eventSend += new SendHandler(ReceiveMessage);
             UserLoginInfo user = RuntimeContext.GetContext().UserInfo;
@@ -164,6 +169,8 @@ namespace CloudBox
         /// </summary>
         private void LoadList(string id)
         {
+            transferView.Visible = false;
+            panelMenu.Visible = true;
             listViewControl.BringToFront();
             listViewControl.IsSearchView = false;
             listViewControl.CurrentPage = 1;
@@ -263,6 +270,8 @@ namespace CloudBox
             {
                 return;
             }
+            transferView.Visible = false;
+            panelMenu.Visible = true;
             listViewControl.BringToFront();
             listViewControl.IsSearchView = true;
             listViewControl.CurrentPage = 1;
@@ -271,8 +280,21 @@ namespace CloudBox
             listViewControl.DoWorkStart(textSearch.Text.Trim());
         }
 
-        private void UpdateTransferView(object arg) { }
-        private void DoFileTransfer(object objectType) { }
+        private void UpdateTransferView(object arg)
+        {
+            transferView.UpdateTransferView();
+        }
+
+        /// <summary>
+        /// The transfer view in place of the list, on the list of the given kind.
+        /// </summary>
+        private void DoFileTransfer(object objectType)
+        {
+            transferView.ShowList((ObjectType)objectType);
+            transferView.Visible = true;
+            panelMenu.Visible = false;
+            transferView.BringToFront();
+        }
 
         /// <summary>
         /// After login, once each: transfers left unfinished, the edit watcher, the sync folders, the sync thread and XMPP.
@@ -283,6 +305,7 @@ namespace CloudBox
             NetConnectedState = true;
             UserInfoDB.Instance.CreateFileTransderTable();
             FileTransferManage.Instance.LoadFileTransferInfo();
+            transferView.UpdateTransferView();
             Directory.CreateDirectory(DirectoryUtils.CLOUDBOX_TEMP);
             GUI.FileEditWatcher.FileEditWatcher.Instance.fileSystemWatcher.EnableRaisingEvents = true;
             syncThread = new SyncThread();
@@ -339,6 +362,7 @@ namespace CloudBox
             transfers.DownloadTaskList.Clear();
             transfers.TransferTaskList.Clear();
             transfers.CompleteTaskList.Clear();
+            transferView.UpdateTransferView();
             GUI.FileEditWatcher.FileEditWatcher.Instance.fileSystemWatcher.EnableRaisingEvents = false;
             GUI.FileEditWatcher.FileEditWatcher.Instance.TaskList.Clear();
         }
