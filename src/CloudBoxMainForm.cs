@@ -36,7 +36,8 @@ namespace CloudBox
         public CloudBoxMainForm()
         {
             InitializeComponent();
-            transferView = new TransferView { Dock = DockStyle.Fill, Visible = false };
+            // Shown behind the list rather than hidden: under Mono, showing a hidden view later fails on its text boxes.
+            transferView = new TransferView { Dock = DockStyle.Fill };
             panelMain.Controls.Add(transferView);
             transferView.TransferCountChanged += functionMenuControl.ChangeTransferImage;
             RuntimeContext.GetContext().MainForm = this;
@@ -169,13 +170,13 @@ namespace CloudBox
         /// </summary>
         private void LoadList(string id)
         {
-            transferView.Visible = false;
             panelMenu.Visible = true;
             listViewControl.BringToFront();
             listViewControl.IsSearchView = false;
             listViewControl.CurrentPage = 1;
             listViewControl.InitHeaderBar();
             listViewControl.InitListView(id);
+            ChangeMenuBar(null);
             listViewControl.DoWorkStart(id);
         }
 
@@ -270,7 +271,6 @@ namespace CloudBox
             {
                 return;
             }
-            transferView.Visible = false;
             panelMenu.Visible = true;
             listViewControl.BringToFront();
             listViewControl.IsSearchView = true;
@@ -291,7 +291,6 @@ namespace CloudBox
         private void DoFileTransfer(object objectType)
         {
             transferView.ShowList((ObjectType)objectType);
-            transferView.Visible = true;
             panelMenu.Visible = false;
             transferView.BringToFront();
         }
