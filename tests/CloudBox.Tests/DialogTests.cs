@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text.RegularExpressions;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CloudBox.Context;
@@ -13,6 +11,7 @@ using CloudBox.Disk.Object;
 using CloudBox.GUI.Dialog;
 using CloudBox.GUI.Menu;
 using CloudBox.Helpers;
+using CloudBox.Utils;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -21,44 +20,20 @@ namespace CloudBox.Tests
     /// <summary>
     /// The dialogs against the server stand-in, logged in as the seeded admin (101); 102 and 103 are other users, 11 a department.
     /// </summary>
-    public class DialogTests : IClassFixture<DialogTests.Cloud>, IDisposable
+    public class DialogTests : IDisposable
     {
-        public class Cloud : IDisposable
-        {
-            private readonly Process server;
-
-            public Cloud()
-            {
-                string dir = AppDomain.CurrentDomain.BaseDirectory, exe = null;
-                for (; dir != null && exe == null; dir = Path.GetDirectoryName(dir))
-                {
-                    string candidate = Path.Combine(dir, "stubs", "CloudBoxServer", "bin", "Debug", "net48", "CloudBoxServer.exe");
-                    exe = File.Exists(candidate) ? candidate : null;
-                }
-                Assert.True(exe != null, "build stubs/CloudBoxServer first");
-                string data = Path.Combine(Path.GetTempPath(), "cloudbox-dialogs-" + Guid.NewGuid().ToString("N"));
-                server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 \"" + data + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true });
-                int port = int.Parse(Regex.Match(server.StandardOutput.ReadLine() ?? "", @"http (\d+)").Groups[1].Value);
-                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
-                Assert.True(RequestHelper.UserLogin("admin", "secret", false, "").success);
-                RuntimeContext.GetContext().UserInfo = new UserLoginInfo { userId = "101", userName = "admin", isAdmin = true };
-            }
-
-            public void Dispose()
-            {
-                server.Kill();
-            }
-        }
+        private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
 
         public DialogTests()
         {
+            TestServer.Login("admin");
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             RuntimeContext.GetContext().currentWorkSpace = WorkSpaceEnum.PERSON_FILE;
         }
 
         public void Dispose()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).ToList())
             {
                 form.Dispose();
             }
@@ -92,13 +67,13 @@ namespace CloudBox.Tests
             Until(() => { Find<Button>(dlg, "OKBtn").PerformClick(); return dlg.DialogResult == DialogResult.OK; });
         }
 
-        /// <summary>For a modal dialog: runs step on a timer while the dialog is open, until step returns true.</summary>
+        /// <summary>For a modal dialog: runs step on a timer once the dialog runs modal, until step returns true.</summary>
         private static void WhenOpen<T>(Func<T, bool> step) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                if (Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList().Any(step)) timer.Dispose();
+                if (Application.OpenForms.OfType<T>().Where(f => f.Visible && f.Modal).ToList().Any(step)) timer.Dispose();
             };
             timer.Start();
         }
@@ -109,9 +84,9 @@ namespace CloudBox.Tests
             return dlg;
         }
 
-        private static string NewFolder(string name, string parentId = "")
+        private static string NewFolder(string name)
         {
-            return (string)((JObject)RequestHelper.PersonCreateFold(parentId, name + Guid.NewGuid().ToString("N").Substring(0, 6), false).data)["id"];
+            return (string)((JObject)RequestHelper.PersonCreateFold("", name + Guid.NewGuid().ToString("N").Substring(0, 6), false).data)["id"];
         }
 
         private static string NewFile(string parentId)
@@ -297,7 +272,8 @@ namespace CloudBox.Tests
                 Find<Button>(picker, "OKBtn").PerformClick();
                 return true;
             });
-            Find<Button>(setting, "btnSelect1").PerformClick();
+            // btnSelect1 is a GlassButton (a picture box): raise its Click as a mouse click does.
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Control>(setting, "btnSelect1"), new object[] { EventArgs.Empty });
             Assert.Equal(">" + name, setting.Controls.Find("txtFolder1", true)[0].Text);
         }
 
@@ -305,16 +281,15 @@ namespace CloudBox.Tests
         public void SyncErrorsAreListed()
         {
             string cloudFoldId = Guid.NewGuid().ToString("N");
-            SyncFileDAO.CreateTable("SyncErrorInfo");
+            // The local database as the login dialog prepares it.
+            DirectoryUtils.PrepareEnvironmentForCreatingFile(DirectoryUtils.CLOUDBOX_DB_FILE);
+            UserInfoDB.Instance.CreateTable();
             foreach (string file in new[] { "a.txt", "b.txt" })
             {
                 SyncFileDAO.InsertSynErrorInfo(new SyncErrorInfo { parentId = cloudFoldId, fileId = file, fileName = file, cloudPath = "/同步/" + file,
                     localPath = "/tmp/同步/" + file, errorTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), failMsg = "空间不足" });
             }
-            var host = new Form();
             var menu = new MenuSyncFile();
-            host.Controls.Add(menu);
-            host.Show();
             menu.UpdateMenu(new List<object> { new SyncFoldInfo { CloudFoldId = cloudFoldId } });
             int rows = -1;
             WhenOpen<DlgSyncErrorView>(view =>
@@ -325,7 +300,8 @@ namespace CloudBox.Tests
                 view.Close();
                 return true;
             });
-            Find<Button>(host, "btnSyncRecord").PerformClick();
+            // The sync row's right-click entry "同步异常记录".
+            ((ToolStripItem)typeof(MenuSyncFile).GetField("toolSyncRecord", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu)).PerformClick();
             Assert.Equal(2, rows);
         }
     }

@@ -37,11 +37,11 @@ namespace CloudBox.GUI.Dialog
             this.labelMembers.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(107)))), ((int)(((byte)(115)))), ((int)(((byte)(130)))));
             this.labelMembers.Location = new System.Drawing.Point(24, 60);
             this.labelMembers.Name = "labelMembers";
-            this.labelMembers.Text = "选择成员或部门";
+            this.labelMembers.Text = "选择成员";
             // 
             // userTree
             // 
-            this.userTree.DlgType = 0;
+            this.userTree.DlgType = 1;
             this.userTree.Location = new System.Drawing.Point(24, 85);
             this.userTree.Name = "userTree";
             this.userTree.Size = new System.Drawing.Size(300, 250);

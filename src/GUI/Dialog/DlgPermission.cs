@@ -15,7 +15,7 @@ namespace CloudBox.GUI.Dialog
 {
     /// <summary>
     /// 共享设置：文件共享给哪些用户、部门、公司和群组及各自的权限；在团队空间中是团队文件夹的权限。
-    /// 成员从 UserTree 勾选，群组从我的群组勾选，也可在此新建或编辑群组
+    /// 成员从 UserTree 勾选（勾选部门即勾选其下人员），群组从我的群组勾选，也可在此新建或编辑群组
     /// </summary>
     public partial class DlgPermission : BasicDialog
     {
@@ -118,7 +118,7 @@ namespace CloudBox.GUI.Dialog
         }
 
         /// <summary>
-        /// UserTree's message 4 (as DlgGroup reads it): a user, department or the company was checked or unchecked.
+        /// UserTree's message 4 (as DlgGroup reads it): a user was checked or unchecked.
         /// </summary>
         private void ReceiveParam(object sender, object msg)
         {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using CCWin.SkinControl;
 using CloudBox.Context;
 using CloudBox.GUI.Controls.ExtendedControls;
+using CloudBox.GUI.Controls.ExtendedControls.MessageBox;
 using CloudBox.Helpers;
 using CloudBox.Utils;
 using log4net;
@@ -35,7 +36,7 @@ namespace CloudBox.GUI.Dialog
             CreateOKButton(btnOk, this);
             if (string.IsNullOrEmpty(fileId))
             {
-                CommonUtils.ShowMessageBox("请选择一个文件或文件夹", CloudBox.GUI.Controls.ExtendedControls.MessageBox.MyMessageBoxIcon.Warning, this);
+                CommonUtils.ShowMessageBox("请选择一个文件或文件夹", MyMessageBoxIcon.Warning, this);
                 return;
             }
             bgWorker = new BackgroundWorker();
