@@ -30,6 +30,7 @@ namespace CloudBox.GUI.Controls.ExtendedControls.MessageBox
             }
             using (Form box = CreateBox(text, caption, icon, buttons))
             {
+                box.StartPosition = owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
                 if (timeout > 0)
                 {
                     CloseAfter(box, timeout);
