@@ -199,7 +199,13 @@ namespace CloudBox.Disk
             {
                 return rootFile;
             }
-            return rootFile.FindChildByPath(path);
+            FileObject node = rootFile.FindChildByPath(path);
+            if (node == null && path.StartsWith(rootFile.LocalPath))
+            {
+                // Mono's watchers report "/" below the root, where the tree holds "\\".
+                node = rootFile.FindChildByPath(rootFile.LocalPath + path.Substring(rootFile.LocalPath.Length).Replace('/', '\\'));
+            }
+            return node;
         }
 
         public FileObject SearchFileObject(string parentId, string fileId)

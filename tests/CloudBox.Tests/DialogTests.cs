@@ -14,6 +14,7 @@ using CloudBox.Helpers;
 using CloudBox.Utils;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static CloudBox.Tests.Ui;
 
 namespace CloudBox.Tests
 {
@@ -39,43 +40,10 @@ namespace CloudBox.Tests
             }
         }
 
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>Pumps messages until done holds (workers report back on this thread).</summary>
-        private static void Until(Func<bool> done)
-        {
-            for (var clock = Stopwatch.StartNew(); !done(); Thread.Sleep(20))
-            {
-                Assert.True(clock.ElapsedMilliseconds < 15000, "timed out; open: " + string.Join(" | ", Application.OpenForms.Cast<Form>()
-                    .Select(f => f.Text + " " + string.Join(",", f.Controls.OfType<Label>().Select(l => l.Text)))));
-                Application.DoEvents();
-            }
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            var clock = Stopwatch.StartNew();
-            Until(() => clock.ElapsedMilliseconds > milliseconds);
-        }
-
         /// <summary>Clicks OK until the dialog closes with OK (a click while its worker is busy is ignored).</summary>
         private static void Confirm(Form dlg)
         {
             Until(() => { Find<Button>(dlg, "OKBtn").PerformClick(); return dlg.DialogResult == DialogResult.OK; });
-        }
-
-        /// <summary>For a modal dialog: runs step on a timer once the dialog runs modal, until step returns true.</summary>
-        private static void WhenOpen<T>(Func<T, bool> step) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                if (Application.OpenForms.OfType<T>().Where(f => f.Visible && f.Modal).ToList().Any(step)) timer.Dispose();
-            };
-            timer.Start();
         }
 
         private static T Show<T>(T dlg) where T : Form

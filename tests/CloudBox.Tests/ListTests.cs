@@ -11,6 +11,7 @@ using CloudBox.GUI.MainFormControl;
 using CloudBox.Helpers;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static CloudBox.Tests.Ui;
 
 namespace CloudBox.Tests
 {
@@ -46,12 +47,7 @@ namespace CloudBox.Tests
 
         private T Field<T>(string name)
         {
-            return (T)typeof(ListViewControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+            return Ui.Field<T>(list, name);
         }
 
         /// <summary>Lets the list load: pumps messages until its worker is done.</summary>

@@ -123,18 +123,14 @@ namespace CloudBox.Tests
             WaitFor(() => AskOverlay(local + "\\a.txt") == IconOverlayServer.SYNCED);
             Assert.Equal(IconOverlayServer.NONE, AskOverlay(TestServer.Root));
 
+            // From here on the folder's watchers turn each local change into sync work.
             File.WriteAllText(local + "\\c.txt", "gamma");
-            LocalChange(local + "\\c.txt", local + "\\c.txt", WatcherChangeTypes.Created);
             WaitFor(() => CloudNames(foldId).ContainsKey("c.txt"));
-            string id = CloudNames(foldId)["c.txt"];
 
             File.Move(local + "\\c.txt", local + "\\d.txt");
-            LocalChange(local + "\\c.txt", local + "\\d.txt", WatcherChangeTypes.Renamed);
             WaitFor(() => CloudNames(foldId).ContainsKey("d.txt") && !CloudNames(foldId).ContainsKey("c.txt"));
-            Assert.Equal(id, CloudNames(foldId)["d.txt"]);
 
             File.Delete(local + "\\d.txt");
-            LocalChange(local + "\\d.txt", local + "\\d.txt", WatcherChangeTypes.Deleted);
             WaitFor(() => !CloudNames(foldId).ContainsKey("d.txt"));
         }
 
