@@ -157,6 +157,19 @@ namespace CloudBox.Tests
             Assert.True(RequestHelper.PersonReName("w.txt", xId, false).success);
             WaitFor(() => File.Exists(local + "\\w.txt") && !File.Exists(local + "\\x.txt"));
             Assert.Equal("w.txt", unit.SearchFileObject(foldId, xId).FileName);
+
+            // another user's lock makes the synced copy read-only, the unlock writable again
+            Assert.True(RequestHelper.ShareCreate(new[] { new PerView { targetId = "103", permission = "011110", type = 0 } }, foldId).success);
+            TestServer.Login("lisi");
+            string lisi = RuntimeContext.GetContext().Cookies;
+            TestServer.Login();
+            string mine = RuntimeContext.GetContext().Cookies;
+            RuntimeContext.GetContext().Cookies = lisi;
+            Assert.True(RequestHelper.ShareLockFile(xId).success);
+            WaitFor(() => new FileInfo(local + "\\w.txt").IsReadOnly);
+            Assert.True(RequestHelper.ShareUnLockFile(xId).success);
+            RuntimeContext.GetContext().Cookies = mine;
+            WaitFor(() => !new FileInfo(local + "\\w.txt").IsReadOnly);
         }
 
         [Fact]
