@@ -4,11 +4,13 @@ using System.IO;
 using System.IO.Pipes;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using CloudBox.Context;
 using CloudBox.DAO;
 using CloudBox.Disk;
 using CloudBox.Disk.Object;
 using CloudBox.Exe;
+using CloudBox.GUI.MainFormControl;
 using CloudBox.Helpers;
 using CloudBox.NamedPipeServerImpl;
 using CloudBox.Utils;
@@ -170,6 +172,39 @@ namespace CloudBox.Tests
             Assert.True(RequestHelper.ShareUnLockFile(xId).success);
             RuntimeContext.GetContext().Cookies = mine;
             WaitFor(() => !new FileInfo(local + "\\w.txt").IsReadOnly);
+        }
+
+        [Fact]
+        public void RemovingSeveralSyncsFromTheListStopsEachUnit()
+        {
+            Engine();
+            var units = new List<SyncFoldUnit>();
+            for (int i = 0; i < 2; i++)
+            {
+                string local = TestServer.NewLocalFolder("remove");
+                units.Add(CreateSync(NewCloudFolder("", Path.GetFileName(local)), local, SyncType.BOTH));
+            }
+            RuntimeContext.GetContext().currentWorkSpace = WorkSpaceEnum.My_SYNC;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (var form = new Form())
+            {
+                var list = new ListViewControl { Dock = DockStyle.Fill };
+                form.Controls.Add(list);
+                form.Show();
+                list.InitHeaderBar();
+                list.InitListView();
+                list.DoWorkStart();
+                ListView view = Ui.Field<ListView>(list, "fileListView");
+                Ui.Until(() => !Ui.Field<System.ComponentModel.BackgroundWorker>(list, "bgWorker").IsBusy && view.Items.Count >= 2);
+                foreach (ListViewItem item in view.Items)
+                {
+                    item.Checked = units.Any(u => ((SyncFoldInfo)item.Tag).Id == u.syncFoldInfo.Id);
+                }
+                Ui.WhenOpen<Form>(box => { ((Button)box.AcceptButton).PerformClick(); return true; });
+                CloudBoxHelper.SendFileOptMsg(null, eFileOpt.DeleteFile);
+                Ui.Until(() => !units.Any(RuntimeContext.GetContext().syncFoldUnitList.Contains));
+            }
+            Assert.All(units, u => Assert.Null(SyncFileDAO.GetSynInfoById(u.syncFoldInfo.Id)));
         }
 
         [Fact]
