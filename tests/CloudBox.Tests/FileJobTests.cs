@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -8,7 +9,9 @@ using System.Windows.Forms;
 using CloudBox.Context;
 using CloudBox.GUI.Dialog;
 using CloudBox.GUI.MainFormControl;
+using CloudBox.GUI.FileEditWatcher;
 using CloudBox.Helpers;
+using CloudBox.Utils;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static CloudBox.Tests.Ui;
@@ -28,6 +31,7 @@ namespace CloudBox.Tests
         private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
         private readonly Form form = new Form { Width = 1000, Height = 640 };
         private readonly ListViewControl list = new ListViewControl { Dock = DockStyle.Fill };
+        private readonly List<System.Windows.Forms.Timer> timers = new List<System.Windows.Forms.Timer>();
 
         public FileJobTests()
         {
@@ -43,6 +47,8 @@ namespace CloudBox.Tests
                 Assert.True(RequestHelper.ShareCreate(new[] { new PerView { targetId = "102", type = 0, permission = "011110" } }, sharedRoot).success);
             }
             TestServer.Login("zhangsan");
+            // As the main form starts the services: the temp folder exists before the edit watcher is made.
+            Directory.CreateDirectory(DirectoryUtils.CLOUDBOX_TEMP);
             // Only this list hears the messages: lists of other tests (or a closed main form) stay subscribed.
             fileSend.SetValue(null, Delegate.CreateDelegate(typeof(SendOptHandler), list, "ReceiveParam"));
             form.Controls.Add(list);
@@ -52,6 +58,7 @@ namespace CloudBox.Tests
         public void Dispose()
         {
             fileSend.SetValue(null, others);
+            timers.ForEach(t => t.Dispose());
             foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList()) f.Dispose();
             form.Dispose();
         }
@@ -75,13 +82,13 @@ namespace CloudBox.Tests
                 : ws == WorkSpaceEnum.OTHERSHARE_SUB ? RequestHelper.ShareCreateFold(sharedRoot, name, false) : RequestHelper.PersonCreateFold("", name, false));
         }
 
-        /// <summary>As the main form loads a folder of a workspace (LoadList), waiting for the list's worker.</summary>
+        /// <summary>As the main form loads a folder of a workspace (LoadList) or a search (then folderId is the key), waiting for the list's worker.</summary>
         private ListView Open(WorkSpaceEnum ws, string folderId)
         {
             RuntimeContext.GetContext().currentWorkSpace = ws;
             list.CurrentPage = 1;
             list.InitHeaderBar();
-            list.InitListView(folderId);
+            list.InitListView(list.IsSearchView ? null : folderId);
             list.DoWorkStart(folderId);
             BackgroundWorker worker = Ui.Field<BackgroundWorker>(list, "bgWorker");
             Until(() => !worker.IsBusy);
@@ -193,15 +200,24 @@ namespace CloudBox.Tests
             return ((JArray)((JObject)r.data)["datas"]).Select(j => (string)j["fileName"]).OrderBy(n => n).ToArray();
         }
 
-        /// <summary>Answers the next confirmation (MyMessageBox "请确认") with OK.</summary>
-        private static void Agree()
+        /// <summary>Answers the next confirmation (MyMessageBox "请确认") with OK, or counts and cancels each one.</summary>
+        private void Agree(List<string> asked = null)
         {
-            WhenOpen<Form>(box =>
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timers.Add(timer);
+            timer.Tick += (s, e) =>
             {
-                if (box.Text != "请确认") return false;
-                box.DialogResult = DialogResult.OK;
-                return true;
-            });
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "请确认" && f.Modal);
+                if (box == null) return;
+                box.DialogResult = asked == null ? DialogResult.OK : DialogResult.Cancel;
+                if (asked == null) timer.Dispose(); else asked.Add(box.Controls.OfType<Label>().Single().Text);
+            };
+            timer.Start();
+        }
+
+        private static string[] Bin(string type)
+        {
+            return Kids(RequestHelper.RecycleGetFiles(type, null, null, 1, -1, ""));
         }
 
         /// <summary>The texts of the toasts (CommonUtils.ShowMessageBox) open now, or of those over owner.</summary>
@@ -277,7 +293,7 @@ namespace CloudBox.Tests
             Target("labelPer", new[] { personal });
             Send(0, eFileOpt.RemoveOrCopy);
             Until(() => View.Items.Count == 0 && Toasts().Contains("移动成功"));
-            Assert.Equal(both, Kids(RequestHelper.PersonGetFileList(to, -1, 1, null, null, false, false)));
+            Assert.Equal(both, Kids(Personal(to)));
 
             Open(WorkSpaceEnum.PERSON_FILE, to);
             Pick(both);
@@ -296,6 +312,231 @@ namespace CloudBox.Tests
             Target("labelPer", new[] { personal, "丙" }, refusals);
             Send(0, eFileOpt.RemoveOrCopy);
             Assert.Equal(new[] { "不能移动或复制到自身或其子文件夹" }, refusals);
+        }
+
+        [Fact]
+        public void DeleteToTheRecycleBinInPersonalTeamSharedAndRecentItemsButNotWithoutASelection()
+        {
+            string[] mine = { Unique("删") + ".docx", Unique("删") + ".docx" }, theirs = { Unique("删") + ".docx", Unique("删") + ".docx" };
+            foreach (WorkSpaceEnum ws in new[] { WorkSpaceEnum.PERSON_FILE, WorkSpaceEnum.COMPANY_SUBSPACE, WorkSpaceEnum.OTHERSHARE_SUB })
+            {
+                string folder = Folder(ws);
+                string[] names = ws == WorkSpaceEnum.OTHERSHARE_SUB ? theirs : mine;
+                foreach (string name in names.Concat(new[] { "留.docx" })) NewFile(ws, folder, name);
+                Open(ws, folder);
+                Pick(names);
+                Agree();
+                Send(null, eFileOpt.DeleteFile);
+                Until(() => View.Items.Count == 1 && Toasts().Contains("操作成功！"));
+            }
+            string recent = Unique("近") + ".docx";
+            NewFile(WorkSpaceEnum.PERSON_FILE, Folder(WorkSpaceEnum.PERSON_FILE), recent);
+            Open(WorkSpaceEnum.LASTERVISIT, null);
+            Pick(recent);
+            Agree();
+            Send(null, eFileOpt.DeleteToRecycle);
+            Until(() => !Names().Contains(recent));
+            var asked = new List<string>();
+            Agree(asked);
+            Pick();
+            Send(null, eFileOpt.DeleteFile);
+            Pump(300);
+            Assert.Empty(asked);
+
+            Assert.Subset(new HashSet<string>(Bin("0")), new HashSet<string>(mine.Concat(new[] { recent })));
+            Assert.Subset(new HashSet<string>(Bin("1")), new HashSet<string>(mine));
+            TestServer.Login("lisi");
+            Assert.Subset(new HashSet<string>(Bin("0")), new HashSet<string>(theirs));
+        }
+
+        [Fact]
+        public void TheRecycleBinRestoresDeletesForeverAndEmptiesThePersonalAndTheTeamBin()
+        {
+            string folder = Folder(WorkSpaceEnum.PERSON_FILE), team = Folder(WorkSpaceEnum.COMPANY_SUBSPACE);
+            string[] names = { Unique("回") + ".docx", Unique("回") + ".docx", Unique("回") + ".docx", Unique("回") + ".docx" };
+            string[] ids = names.Select(n => NewFile(WorkSpaceEnum.PERSON_FILE, folder, n)).ToArray();
+            string teamFile = NewFile(WorkSpaceEnum.COMPANY_SUBSPACE, team, Unique("回") + ".docx");
+            Assert.True(RequestHelper.PersonDeleteFile(ids, false).success);
+            Assert.True(RequestHelper.CompanyDeleteFile(new[] { teamFile }, false).success);
+
+            Open(WorkSpaceEnum.RECYCLE, null);
+            Pick(names[0], names[1]);
+            Agree();
+            Send(null, eFileOpt.Restore);
+            Until(() => !Names().Contains(names[0]));
+            Assert.Equal(names.Take(2).OrderBy(n => n), Kids(Personal(folder)));
+            Pick(names[2]);
+            Agree();
+            Send(null, eFileOpt.DeleteFile);
+            Until(() => !Names().Contains(names[2]));
+            Assert.Contains(names[3], Names());
+
+            Agree();
+            Send(null, eFileOpt.DeleteToRecycle);
+            Until(() => View.Items.Count == 0);
+            Assert.Empty(Bin("0"));
+            Assert.NotEmpty(Bin("1"));
+            Open(WorkSpaceEnum.COMPANY_RECYCLE, null);
+            Agree();
+            Send(null, eFileOpt.DeleteToRecycle);
+            Until(() => View.Items.Count == 0);
+            Assert.Empty(Bin("1"));
+        }
+
+        [Fact]
+        public void LockAndUnlockInTheTeamAndTheSharedFolderAndAFileLockedByAnotherIsRefused()
+        {
+            Func<CommonFileInfo> file = () => (CommonFileInfo)View.Items.Cast<ListViewItem>().Single(i => i.Text == "锁.docx").Tag;
+            foreach (WorkSpaceEnum ws in new[] { WorkSpaceEnum.COMPANY_SUBSPACE, WorkSpaceEnum.OTHERSHARE_SUB })
+            {
+                string folder = Folder(ws), id = NewFile(ws, folder, "锁.docx");
+                Open(ws, folder);
+                Pick("锁.docx");
+                Send(0, eFileOpt.LockFile);
+                Until(() => file().lockType == 1);
+                TestServer.Login(ws == WorkSpaceEnum.COMPANY_SUBSPACE ? "admin" : "lisi");
+                Assert.Equal("文件已被张三锁定", (ws == WorkSpaceEnum.COMPANY_SUBSPACE ? RequestHelper.CompanyReName("改.docx", id, false) : RequestHelper.PersonReName("改.docx", id, false)).msg);
+                TestServer.Login("zhangsan");
+                Pick("锁.docx");
+                Send(1, eFileOpt.LockFile);
+                Until(() => file().lockType == 0);
+            }
+            TestServer.Login("lisi");
+            Assert.True(RequestHelper.ShareLockFile(NewFile(WorkSpaceEnum.PERSON_FILE, sharedRoot, Unique("锁") + ".docx")).success);
+            TestServer.Login("zhangsan");
+            Open(WorkSpaceEnum.OTHERSHARE_SUB, sharedRoot);
+            Pick(Names().First(n => n.StartsWith("锁")));
+            Send(0, eFileOpt.LockFile);
+            Until(() => Toasts().Contains("文件已被李四锁定"));
+        }
+
+        /// <summary>A local file of size bytes uploaded to a personal folder, as the upload of job 28 sends it.</summary>
+        private static string Upload(string parentId, string name, int size)
+        {
+            string path = Path.Combine(TestServer.NewLocalFolder("up"), name);
+            File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)i).ToArray());
+            return NewFolder(RequestHelper.UploadFile(0, path, name, parentId, null));
+        }
+
+        /// <summary>Where OpenFileInLocal puts the copy it opens: CLOUDBOX_TEMP\user\folder\name.</summary>
+        private static string TempCopy(string folderId, string name)
+        {
+            return Path.Combine(DirectoryUtils.CLOUDBOX_TEMP, "102", folderId, name);
+        }
+
+        [Fact]
+        public void OpenDownloadsAPersonalOrSharedFileToTheTempFolderButNotAFileOver20MB()
+        {
+            foreach (WorkSpaceEnum ws in new[] { WorkSpaceEnum.PERSON_FILE, WorkSpaceEnum.OTHERSHARE_SUB })
+            {
+                string folder = Folder(ws);
+                NewFile(ws, folder, "文.docx");
+                Open(ws, folder);
+                Pick("文.docx");
+                Send(null, eFileOpt.OpenFileOrFolder);
+                Until(() => File.Exists(TempCopy(folder, "文.docx")));
+            }
+            string big = Folder(WorkSpaceEnum.PERSON_FILE);
+            Upload(big, "大.bin", 20 * 1024 * 1024 + 1);
+            Open(WorkSpaceEnum.PERSON_FILE, big);
+            Pick("大.bin");
+            Send(null, eFileOpt.OpenFileOrFolder);
+            Until(() => Toasts().Contains("文件大小超出限制,请下载到本地再打开！"));
+        }
+
+        /// <summary>
+        /// As an editor does with the copy the list opened: holds it open (the watcher's ticks then wait), saves new text and
+        /// closes it; then the watcher's next tick (run here on another thread, as its timer does) uploads it.
+        /// </summary>
+        private static void Edit(string copy, string fileId, string text)
+        {
+            Until(() => FileEditWatcher.Instance.TaskList.Any(t => t.FileId == fileId) && File.Exists(copy));
+            using (var editor = new FileStream(copy, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            {
+                MethodInfo tick = typeof(FileEditWatcher).GetMethod("timerCheck_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+                System.Threading.Tasks.Task.Run(() => tick.Invoke(FileEditWatcher.Instance, new object[] { null, EventArgs.Empty })).Wait();
+                editor.SetLength(0);
+                byte[] data = System.Text.Encoding.UTF8.GetBytes(text);
+                editor.Write(data, 0, data.Length);
+            }
+            System.Threading.Tasks.Task.Run(() => typeof(FileEditWatcher).GetMethod("timerCheck_Tick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(FileEditWatcher.Instance, new object[] { null, EventArgs.Empty }));
+        }
+
+        private static ResultResponse Personal(string folderId)
+        {
+            return RequestHelper.PersonGetFileList(folderId, -1, 1, null, null, false, false);
+        }
+
+        /// <summary>The server's row of the item called name in a personal folder (null when there is none).</summary>
+        private static JToken Row(string folderId, string name)
+        {
+            return ((JObject)Personal(folderId).data)["datas"].SingleOrDefault(j => (string)j["fileName"] == name);
+        }
+
+        [Fact]
+        public void AnOpenedFileEditedLocallyIsUploadedBackToItsFolderAlsoWhenOpenedFromASearch()
+        {
+            string folder = Folder(WorkSpaceEnum.PERSON_FILE), name = Unique("编") + ".docx";
+            string id = NewFile(WorkSpaceEnum.PERSON_FILE, folder, name);
+            Open(WorkSpaceEnum.PERSON_FILE, folder);
+            Pick(name);
+            Send(null, eFileOpt.OpenFileOrFolder);
+            Edit(TempCopy(folder, name), id, "改过了");
+            Until(() => (long)Row(folder, name)["size"] == 9 && Toasts().Contains(name + " 更新完成"));
+
+            // From the search results (the list in search view, its menu's 打开).
+            string other = Folder(WorkSpaceEnum.PERSON_FILE), found = Unique("搜") + ".docx";
+            id = NewFile(WorkSpaceEnum.PERSON_FILE, other, found);
+            list.IsSearchView = true;
+            Open(WorkSpaceEnum.PERSON_FILE, found);
+            Pick(found);
+            Ui.Field<ToolStripMenuItem>(list, "actionOpen").PerformClick();
+            Edit(TempCopy(other, found), id, "搜到后改过");
+            Until(() => (long)Row(other, found)["size"] == 15 && Toasts().Contains(found + " 更新完成"));
+            Assert.Null(Row("", found));
+        }
+
+        /// <summary>Picks path in the list's folder browser (a modal CommonDialog form under Mono) and confirms it.</summary>
+        private void Browse(string path)
+        {
+            Ui.Field<FolderBrowserDialog>(list, "folderBrowserDialog").SelectedPath = path;
+            WhenOpen<Form>(f =>
+            {
+                if (!(f.Owner == null && f.Text == "Browse For Folder")) return false;
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
+        }
+
+        [Fact]
+        public void RefreshShowsNewItemsAndAnUploadedFolderAppearsAfterTheDelayedReloadButTheDesktopIsRefused()
+        {
+            // The transfer tables, as the login and the main form make them.
+            DirectoryUtils.PrepareEnvironmentForCreatingFile(DirectoryUtils.CLOUDBOX_DB_FILE);
+            CloudBox.DAO.UserInfoDB.Instance.CreateTable();
+            if (CloudBox.DAO.FileTransferDAO.TABLE_FILETRANSFER_INFO == "FileTransferInfo") CloudBox.DAO.UserInfoDB.Instance.CreateFileTransderTable();
+            string folder = Folder(WorkSpaceEnum.PERSON_FILE);
+            Open(WorkSpaceEnum.PERSON_FILE, folder);
+            NewFile(WorkSpaceEnum.PERSON_FILE, folder, "别处建的.docx");
+            Send(null, eFileOpt.Refresh);
+            Until(() => Names().SequenceEqual(new[] { "别处建的.docx" }));
+
+            string local = TestServer.NewLocalFolder("传"), desktop = Path.Combine(TestServer.NewLocalFolder("家"), "Desktop");
+            Directory.CreateDirectory(Path.Combine(local, "子"));
+            Directory.CreateDirectory(desktop);
+            File.WriteAllText(Path.Combine(local, "a.txt"), "a");
+            File.WriteAllText(Path.Combine(local, "子", "b.txt"), "bb");
+            File.WriteAllText(Path.Combine(desktop, "c.txt"), "c");
+            Browse(desktop);
+            Send(null, eFileOpt.Upload_Folder);
+            Browse(local);
+            Send(null, eFileOpt.Upload_Folder);
+            Until(() => Names().Contains(Path.GetFileName(local)));
+            Assert.Equal(new[] { "别处建的.docx", Path.GetFileName(local) }.OrderBy(n => n), Kids(Personal(folder)));
+            string up = (string)Row(folder, Path.GetFileName(local))["id"];
+            Assert.Equal(new[] { "a.txt", "子" }, Kids(Personal(up)));
+            Assert.Equal(new[] { "b.txt" }, Kids(Personal((string)Row(up, "子")["id"])));
         }
     }
 }

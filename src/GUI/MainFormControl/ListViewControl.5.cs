@@ -58,8 +58,8 @@ namespace CloudBox.GUI.MainFormControl
                                 fileId = info.fileId;
                                 fileSize = Convert.ToInt64(info.fileSize);
                                 // The save folder is the parent's id, the last segment of the parent
-                                // id path: for "a/b/c" it is "c".
-                                fileSaveFolder = info.parentIds == null ? "" : info.parentIds.Substring(info.parentIds.LastIndexOf('/') + 1);
+                                // id path: for "/a/b/c/" it is "c" (the personal root "/" gives "").
+                                fileSaveFolder = info.parentIds == null ? "" : info.parentIds.TrimEnd('/').Substring(info.parentIds.TrimEnd('/').LastIndexOf('/') + 1);
                             }
                             else
                             {

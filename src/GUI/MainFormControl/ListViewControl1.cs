@@ -138,12 +138,8 @@ namespace CloudBox.GUI.MainFormControl
                     else
                     {
                         int errorCode = result.errorCode;
-                        // Only a failed Check shows the server message. For other actions, failure
-                        // is not shown here.
-                        if (result.requestType == (int)BackgroundWorkerAction.Check)
-                        {
-                            CommonUtils.ShowMessageBox(msg, MyMessageBoxIcon.Warning, RuntimeContext.GetContext().MainForm); 
-                        }
+                        // A failed action shows the server message (a lock held by another user, say).
+                        CommonUtils.ShowMessageBox(msg, MyMessageBoxIcon.Warning, RuntimeContext.GetContext().MainForm);
                         if (result.data != null)
                         {
                             string resultInfo = CommonUtils.ObjToString(result.data);
