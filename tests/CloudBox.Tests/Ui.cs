@@ -55,5 +55,22 @@ namespace CloudBox.Tests
             };
             timer.Start();
         }
+
+        /// <summary>Answers the next folder browser (FolderBrowserDialogThread shows it on a thread of its own) with path.</summary>
+        public static void WhenFolderAsked(string path)
+        {
+            WhenOpen<Form>(box =>
+            {
+                // Mono's dialog form knows its FolderBrowserDialog as "owner".
+                var dialog = box.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as FolderBrowserDialog;
+                if (dialog == null) return false;
+                box.BeginInvoke((Action)(() =>
+                {
+                    typeof(FolderBrowserDialog).GetField("selectedPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, path);
+                    box.DialogResult = DialogResult.OK;
+                }));
+                return true;
+            });
+        }
     }
 }

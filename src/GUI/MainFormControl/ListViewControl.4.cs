@@ -29,6 +29,8 @@ namespace CloudBox.GUI.MainFormControl
             try
             {
                 WorkSpaceEnum space = RuntimeContext.GetContext().currentWorkSpace;
+                // The shared-with-me root lists the shared items themselves; they download as from a shared folder.
+                if (space == WorkSpaceEnum.OTHER_SHARE) space = WorkSpaceEnum.OTHERSHARE_SUB;
                 //搜索到的文件
                 if (isSearchView)
                 {

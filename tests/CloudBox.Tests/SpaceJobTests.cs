@@ -1,0 +1,453 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CloudBox.Context;
+using CloudBox.DAO;
+using CloudBox.Disk.Object;
+using CloudBox.GUI.Controls;
+using CloudBox.GUI.Dialog;
+using CloudBox.GUI.MainFormControl;
+using CloudBox.Helpers;
+using CloudBox.Utils;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using static CloudBox.Tests.Ui;
+
+namespace CloudBox.Tests
+{
+    /// <summary>
+    /// Account, search, sharing, favourite, recent, team and sync jobs in the real main form against the server stand-in:
+    /// the user's clicks on the main form, its function menu and the workspace menus, dialogs answered from the test.
+    /// </summary>
+    public class SpaceJobTests : IDisposable
+    {
+        private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+        private CloudBoxMainForm form;
+        private ListViewControl list;
+
+        public SpaceJobTests()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList()) f.Dispose();
+        }
+
+        private static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 6); }
+
+        private static string Id(ResultResponse r)
+        {
+            Assert.True(r.success, r.msg);
+            return CommonUtils.ObjToString(((JObject)r.data)["id"]);
+        }
+
+        private static string Upload(string parentId, string name)
+        {
+            string file = Path.Combine(TestServer.NewLocalFolder("up"), name);
+            File.WriteAllText(file, name);
+            return Id(RequestHelper.UploadFile(0, file, name, parentId, null));
+        }
+
+        private static void Share(string fileId, string userId)
+        {
+            Assert.True(RequestHelper.ShareCreate(new[] { new PerView { targetId = userId, type = 0, permission = "011110" } }, fileId).success);
+        }
+
+        /// <summary>As Program does: the login dialog, then the main form on the personal files.</summary>
+        private void Start(string user)
+        {
+            TestServer.Ensure();
+            using (DlgLogin login = new DlgLogin())
+            {
+                login.Show();
+                Field<ComboBox>(login, "comboUserName").Text = user;
+                Field<TextBox>(login, "txtPassword").Text = "secret";
+                Field<Button>(login, "btnOk").PerformClick();
+                Until(() => login.DialogResult == DialogResult.OK);
+            }
+            form = new CloudBoxMainForm();
+            form.Show();
+            list = Field<ListViewControl>(form, "listViewControl");
+            Loaded();
+        }
+
+        /// <summary>Pumps until the list's worker is done.</summary>
+        private void Loaded()
+        {
+            BackgroundWorker worker = Field<BackgroundWorker>(list, "bgWorker");
+            Pump(50);
+            Until(() => !worker.IsBusy);
+            Application.DoEvents();
+        }
+
+        private ListView View { get { return Field<ListView>(list, "fileListView"); } }
+
+        private string[] Names() { return View.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray(); }
+
+        /// <summary>Checks (and selects) the rows of these names, as clicks on their boxes do.</summary>
+        private void Pick(params string[] names)
+        {
+            foreach (ListViewItem item in View.Items) item.Checked = item.Selected = names.Contains(item.Text);
+            Application.DoEvents();
+        }
+
+        /// <summary>A button of the function menu on the left.</summary>
+        private void Menu(string button)
+        {
+            Field<ToolStripButton>(Field<FunctionMenuControl>(form, "functionMenuControl"), button).PerformClick();
+            Loaded();
+        }
+
+        /// <summary>A button or item of the workspace menu shown above the list.</summary>
+        private void Click(string menu, string item)
+        {
+            object o = Field<object>(Field<Control>(form, menu), item);
+            if (o is ToolStripItem) ((ToolStripItem)o).PerformClick(); else ((Button)o).PerformClick();
+        }
+
+        /// <summary>Answers the next confirmation (MyMessageBox "请确认").</summary>
+        private static void Confirm(DialogResult answer)
+        {
+            WhenOpen<Form>(box =>
+            {
+                if (box.Text != "请确认") return false;
+                box.DialogResult = answer;
+                return true;
+            });
+        }
+
+        private static string[] Toasts()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.Text == "八兜提示").SelectMany(f => f.Controls.OfType<Label>()).Select(l => l.Text).ToArray();
+        }
+
+        [Fact]
+        public void TheUserNameShowsTheSpaceAndChangeUserGoesBackToTheLoginForAnother()
+        {
+            TestServer.Login("zhangsan");
+            Id(RequestHelper.PersonCreateFile("space" + Tag(), "", 0));
+            long used = CommonUtils.ObjToInt64(((JObject)RequestHelper.UserSpace().data)["personalUsedSpace"]);
+            Start("zhangsan");
+            Raise(Field<Label>(form, "labelUser"), "OnClick", EventArgs.Empty);
+            UserInfoDlg info = Application.OpenForms.OfType<UserInfoDlg>().Single();
+            Label ratio = Find<Label>(info, "userRatioLabel");
+            Until(() => ratio.Text != "GB|GB");
+            Assert.Equal(CommonUtils.CalculateFileSize(used.ToString()) + "|10GB", ratio.Text);
+            Assert.Equal("张三", Find<Control>(info, "userName").Text);
+
+            Field<ToolStripButton>(info, "tsbChangeUser").PerformClick();
+            Until(() => form.IsDisposed);
+            Assert.True(form.Relogin);
+            // Program shows the login again; another user signs in and gets a main form, and transfer tables, of their own (X25).
+            Start("lisi");
+            Assert.Equal("李四", Field<Label>(form, "labelUser").Text);
+            Assert.Equal("FileTransferInfo103", FileTransferDAO.TABLE_FILETRANSFER_INFO);
+            form.Close();
+        }
+
+        [Fact]
+        public void SearchFindsByPartOfTheNameAndItsMenuOpensDownloadsAndGoesToTheSource()
+        {
+            string key = Tag(), outer = "搜" + key, file = "报告" + key + ".txt";
+            TestServer.Login("zhangsan");
+            string folder = Id(RequestHelper.PersonCreateFold("", outer, false));
+            Upload(Id(RequestHelper.PersonCreateFold(folder, "内", false)), file);
+            Start("zhangsan");
+            Control box = Field<Control>(form, "textSearch");
+            Action search = () => { Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter)); Loaded(); };
+            box.Text = " ";
+            search();
+            Assert.False(list.IsSearchView);
+
+            box.Text = key;
+            search();
+            Assert.True(list.IsSearchView);
+            Assert.Equal(new[] { file, outer }, Names().OrderBy(n => n));
+
+            // The result menu: download the file, then go to the folder holding it.
+            ListViewItem row = View.Items.Cast<ListViewItem>().Single(i => i.Text == file);
+            row.Selected = true;
+            Raise(View, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, row.Bounds.X + 30, row.Bounds.Y + 5, 0));
+            ContextMenuStrip menu = Field<ContextMenuStrip>(list, "menuSearch");
+            Assert.True(menu.Visible);
+            Assert.Equal("预览", Field<ToolStripMenuItem>(list, "actionOpen").Text);
+            Assert.True(Field<ToolStripMenuItem>(list, "actionDownload").Available);
+            menu.Close();
+            string dir = TestServer.NewLocalFolder("search");
+            WhenFolderAsked(dir);
+            Field<ToolStripMenuItem>(list, "actionDownload").PerformClick();
+            Until(() => File.Exists(Path.Combine(dir, file)));
+            Field<ToolStripMenuItem>(list, "actionToSource").PerformClick();
+            Loaded();
+            Assert.False(list.IsSearchView);
+            Assert.Equal(new[] { file }, Names());
+
+            // Opening a folder found lists it.
+            search();
+            View.Items.Cast<ListViewItem>().Single(i => i.Text == outer).Selected = true;
+            Field<ToolStripMenuItem>(list, "actionOpen").PerformClick();
+            Loaded();
+            Assert.Equal(new[] { "内" }, Names());
+            Assert.Equal(WorkSpaceEnum.PERSON_FILE, RuntimeContext.GetContext().currentWorkSpace);
+        }
+
+        [Fact]
+        public void MySharesAreStoppedAndSharesWithMeAreLeft()
+        {
+            string key = Tag();
+            string[] mine = { "我的甲" + key, "我的乙" + key }, theirs = { "他的甲" + key, "他的乙" + key };
+            TestServer.Login("zhangsan");
+            foreach (string name in mine) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "103");
+            TestServer.Login("lisi");
+            foreach (string name in theirs) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "102");
+            Start("zhangsan");
+
+            // My shares have no button of their own: the workspace is set as the function menu sets one.
+            RuntimeContext.GetContext().currentWorkSpace = WorkSpaceEnum.MY_SHARE;
+            CloudBoxHelper.SendMessage(null, eFrom.Update_ListView);
+            Loaded();
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(mine));
+            Pick(mine);
+            Click("menuMyShareFile", "btnCancelShare");
+            Loaded();
+            Until(() => !Names().Intersect(mine).Any());
+
+            Menu("tsbShareFile");
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(theirs));
+            Pick(theirs);
+            Assert.Equal("退出共享", Field<Control>(Field<Control>(form, "menuFile"), "btnDelete").Text);
+            Click("menuFile", "btnDelete");
+            Until(() => !Names().Intersect(theirs).Any());
+        }
+
+        [Fact]
+        public void LinksAreCancelledAfterTheConfirmation()
+        {
+            string key = Tag();
+            string[] names = { "链甲" + key, "链乙" + key };
+            TestServer.Login("zhangsan");
+            foreach (string name in names)
+            {
+                string id = Id(RequestHelper.PersonCreateFold("", name, false));
+                Assert.True(RequestHelper.LinkCreate("000100", new[] { id }, DateTime.Now.AddDays(7), "", "").success);
+            }
+            Start("zhangsan");
+            Menu("tsbShareLink");
+            Pick(names);
+            Confirm(DialogResult.Cancel);
+            Click("menuShareLink", "btnCancelShare");
+            Pump(500);
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(names));
+            Confirm(DialogResult.OK);
+            Click("menuShareLink", "btnCancelShare");
+            Until(() => !Names().Intersect(names).Any());
+        }
+
+        [Fact]
+        public void FavouritesAreAddedOpenedAndCancelled()
+        {
+            string key = Tag(), folder = "收藏夹" + key, file = "收藏" + key + ".docx", gone = "已删夹" + key;
+            TestServer.Login("zhangsan");
+            Id(RequestHelper.PersonCreateFold(Id(RequestHelper.PersonCreateFold("", folder, false)), "里面", false));
+            Id(RequestHelper.PersonCreateFile(file, "", 0));
+            string goneId = Id(RequestHelper.PersonCreateFold("", gone, false));
+            Start("zhangsan");
+            Pick(folder, file, gone);
+            Click("menuFile", "btnFavorite");
+            Until(() => Toasts().Contains("操作成功！"));
+            Menu("tsbMyFavorities");
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string> { folder, file, gone });
+
+            // Opening a favourite folder jumps to it in its own workspace; one deleted meanwhile is refused.
+            Assert.True(RequestHelper.PersonDeleteFile(new[] { goneId }, false).success);
+            Pick(gone);
+            Raise(View, "OnDoubleClick", EventArgs.Empty);
+            Until(() => Toasts().Contains("文件不存在或已被删除"));
+            Pick(folder);
+            Raise(View, "OnDoubleClick", EventArgs.Empty);
+            Until(() => RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.PERSON_FILE);
+            Loaded();
+            Assert.Equal(new[] { "里面" }, Names());
+
+            Menu("tsbMyFavorities");
+            Assert.DoesNotContain(gone, Names());
+            Pick(folder, file);
+            Click("menuMyFavorities", "btnCancel");
+            Until(() => !Names().Contains(folder) && !Names().Contains(file));
+        }
+
+        [Fact]
+        public void RecentItemsAreRemovedOneByOneAndClearedAll()
+        {
+            string key = Tag();
+            string[] names = { "近甲" + key + ".docx", "近乙" + key + ".docx" };
+            TestServer.Login("zhangsan");
+            foreach (string name in names) Id(RequestHelper.PersonCreateFile(name, "", 0));
+            Start("zhangsan");
+            Menu("tsbRecentVisit");
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(names));
+            Pick(names[0]);
+            Confirm(DialogResult.OK);
+            Click("menuFile", "toolRemoveRecord");
+            Until(() => !Names().Contains(names[0]));
+            Assert.Contains(names[1], Names());
+
+            Confirm(DialogResult.Cancel);
+            Click("menuFile", "btnClearAll");
+            Pump(500);
+            Assert.Contains(names[1], Names());
+            Confirm(DialogResult.OK);
+            Click("menuFile", "btnClearAll");
+            Until(() => View.Items.Count == 0);
+            Assert.DoesNotContain(key, RequestHelper.LatestVisitGetDatas(100, 1, "ctime", "DESC").data.ToString());
+        }
+
+        [Fact]
+        public void TeamsAreListedEnteredAndShowTheirActivity()
+        {
+            string key = Tag();
+            string[] teams = { "团甲" + key, "团乙" + key };
+            TestServer.Login("admin");
+            string root = (string)((JObject)RequestHelper.CompanyCreate(teams[0], "101", "10", 0, "11").data)["fileId"];
+            Assert.True(RequestHelper.CompanyCreate(teams[1], "101", "10", 0, "11").success);
+            Id(RequestHelper.CompanyCreateFold(root, "资料", false));
+            Start("zhangsan");
+            ToolStrip strip = Field<ToolStrip>(Field<FunctionMenuControl>(form, "functionMenuControl"), "skinToolStripFuntionMenu");
+            Func<ToolStripItem[]> buttons = () => strip.Items.Cast<ToolStripItem>().Where(i => i.Tag is TeamInfo).ToArray();
+            Menu("tsbEnterpriseSpace");
+            Until(() => buttons().Length > 0);
+            Assert.Subset(new HashSet<string>(buttons().Select(b => ((TeamInfo)b.Tag).libName)), new HashSet<string>(teams));
+
+            buttons().Single(b => ((TeamInfo)b.Tag).libName == teams[0]).PerformClick();
+            Loaded();
+            Assert.Equal(WorkSpaceEnum.COMPANY_SUBSPACE, RuntimeContext.GetContext().currentWorkSpace);
+            Assert.Equal(new[] { "资料" }, Names());
+
+            // The activity panel beside a team folder, shown and hidden by its switch.
+            DynamicView dynamics = Field<DynamicView>(list, "dynamicView");
+            FlowObjectView flow = dynamics.Controls.OfType<FlowObjectView>().Single();
+            Until(() => flow.DataCount() > 0);
+            Assert.Contains(flow.AllDataList().OfType<DynamicObjectInfo>(), d => d.content.Contains("新建了文件夹“资料”"));
+            TableLayoutPanel whole = Field<TableLayoutPanel>(list, "tlpWhole");
+            Raise(Field<Panel>(list, "panelSideBarSwitch"), "OnClick", EventArgs.Empty);
+            Assert.Equal(0, whole.ColumnStyles[1].Width);
+            Raise(Field<Panel>(list, "panelSideBarSwitch"), "OnClick", EventArgs.Empty);
+            Assert.Equal(258, whole.ColumnStyles[1].Width);
+
+            Menu("tsbEnterpriseSpace");
+            Assert.Empty(buttons());
+        }
+
+        [Fact]
+        public void MySyncsListTheLocalRecordsAndGoToTheirCloudFolders()
+        {
+            string key = Tag();
+            TestServer.Login("admin");
+            string root = (string)((JObject)RequestHelper.CompanyCreate("同步团" + key, "101", "10", 0, "11").data)["fileId"];
+            Start("admin");
+            string personal = Id(RequestHelper.PersonCreateFold("", "同步个人" + key, false));
+            Id(RequestHelper.PersonCreateFold(personal, "个人里", false));
+            string team = Id(RequestHelper.CompanyCreateFold(root, "同步团队" + key, false));
+            Id(RequestHelper.CompanyCreateFold(team, "团队里", false));
+            string gone = Id(RequestHelper.PersonCreateFold("", "同步已删" + key, false));
+            var syncs = new List<SyncFoldInfo>();
+            foreach (var s in new[] { Tuple.Create(personal, 0, 0), Tuple.Create(team, 1, 2), Tuple.Create(gone, 0, 1) })
+            {
+                string local = TestServer.NewLocalFolder("sync");
+                JObject j = (JObject)RequestHelper.SyncCreate(s.Item1, s.Item2.ToString(), CommonUtils.GetMachineId(), local).data;
+                var info = new SyncFoldInfo { Id = (string)j["id"], UserId = "101", ParentIds = (string)j["cloudFoldPath"], CloudFoldId = s.Item1,
+                    CloudFoldPath = "/" + key + syncs.Count, LocalFoldPath = local, FoldName = "夹" + key + syncs.Count, OwnerType = s.Item2, SyncType = s.Item3 };
+                Assert.Equal(1, SyncFileDAO.InsertSynInfo(info));
+                syncs.Add(info);
+            }
+            // A sync the server has but this machine has no record of is not listed.
+            string serverOnly = (string)((JObject)RequestHelper.SyncCreate(personal, "0", CommonUtils.GetMachineId(), "/nowhere").data)["id"];
+            Assert.True(RequestHelper.PersonDeleteFile(new[] { gone }, false).success);
+            try
+            {
+                Menu("tsbMysync");
+                Assert.Equal(syncs.Select(s => s.FoldName), Names().Where(n => n.Contains(key)));
+                Assert.Equal(new[] { "/" + key + "0", "双向同步" }, View.Items[Array.IndexOf(Names(), syncs[0].FoldName)].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(c => c.Text));
+                Assert.Equal("同步到本地", View.Items[Array.IndexOf(Names(), syncs[1].FoldName)].SubItems[2].Text);
+
+                Pick(syncs[0].FoldName);
+                Click("menuSyncFile", "toolOpenWebFolder");
+                Loaded();
+                Assert.Equal(WorkSpaceEnum.PERSON_FILE, RuntimeContext.GetContext().currentWorkSpace);
+                Assert.Equal(new[] { "个人里" }, Names());
+
+                Menu("tsbMysync");
+                Pick(syncs[1].FoldName);
+                Click("menuSyncFile", "toolOpenWebFolder");
+                Loaded();
+                Assert.Equal(WorkSpaceEnum.COMPANY_SUBSPACE, RuntimeContext.GetContext().currentWorkSpace);
+                Assert.Equal(new[] { "团队里" }, Names());
+
+                Menu("tsbMysync");
+                Pick(syncs[2].FoldName);
+                Click("menuSyncFile", "toolOpenWebFolder");
+                Until(() => Toasts().Contains("同步文件夹不存在！"));
+                Assert.Equal(WorkSpaceEnum.My_SYNC, RuntimeContext.GetContext().currentWorkSpace);
+            }
+            finally
+            {
+                RequestHelper.SyncDeleteForIds(syncs.Select(s => s.Id).Concat(new[] { serverOnly }).ToArray());
+                syncs.ForEach(s => SyncFileDAO.DeleteSynInfo(s));
+            }
+        }
+
+        [Fact]
+        public void FavouriteRecentAndSharedFoldersAreDownloaded()
+        {
+            string key = Tag(), shared = "共享下" + key, fav = "收下" + key + ".txt", favFolder = "收夹" + key;
+            TestServer.Login("lisi");
+            string sharedId = Id(RequestHelper.PersonCreateFold("", shared, false));
+            Upload(sharedId, "a.txt");
+            Upload(Id(RequestHelper.PersonCreateFold(sharedId, "sub", false)), "b.txt");
+            Share(sharedId, "102");
+            TestServer.Login("zhangsan");
+            string favFolderId = Id(RequestHelper.PersonCreateFold("", favFolder, false));
+            Upload(favFolderId, "c.txt");
+            string favFileId = Upload("", fav);
+            Assert.True(RequestHelper.CollectionCreate(new[] { favFileId, favFolderId }).success);
+            Start("zhangsan");
+            Func<string, string, string> download = (menu, name) =>
+            {
+                string dir = TestServer.NewLocalFolder("down");
+                Pick(name);
+                WhenFolderAsked(dir);
+                Click(menu, "btnDownload");
+                return dir;
+            };
+
+            Menu("tsbMyFavorities");
+            string one = download("menuMyFavorities", fav);
+            Until(() => File.Exists(Path.Combine(one, fav)));
+            Assert.Equal(fav, File.ReadAllText(Path.Combine(one, fav)));
+            string folder = download("menuMyFavorities", favFolder);
+            Until(() => File.Exists(Path.Combine(folder, favFolder, "c.txt")));
+
+            Menu("tsbRecentVisit");
+            string recent = download("menuFile", fav);
+            Until(() => File.Exists(Path.Combine(recent, fav)));
+            // A recent file deleted meanwhile is refused before the folder is asked for.
+            Assert.True(RequestHelper.PersonDeleteFile(new[] { favFileId }, false).success);
+            Pick(fav);
+            Click("menuFile", "btnDownload");
+            Until(() => Toasts().Contains("文件不存在或已被删除"));
+            Pump(300);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Browse For Folder");
+
+            Menu("tsbShareFile");
+            string whole = download("menuFile", shared);
+            Until(() => File.Exists(Path.Combine(whole, shared, "sub", "b.txt")) && File.Exists(Path.Combine(whole, shared, "a.txt")));
+            Assert.Equal("a.txt", File.ReadAllText(Path.Combine(whole, shared, "a.txt")));
+        }
+    }
+}
