@@ -254,11 +254,13 @@ namespace CloudBox.Tests
         {
             string key = Tag(), folder = "收藏夹" + key, file = "收藏" + key + ".docx", gone = "已删夹" + key;
             TestServer.Login("zhangsan");
-            Id(RequestHelper.PersonCreateFold(Id(RequestHelper.PersonCreateFold("", folder, false)), "里面", false));
+            string folderId = Id(RequestHelper.PersonCreateFold(Id(RequestHelper.PersonCreateFold("", "上层" + key, false)), folder, false));
+            Id(RequestHelper.PersonCreateFold(folderId, "里面", false));
+            Assert.True(RequestHelper.CollectionCreate(new[] { folderId }).success);
             Id(RequestHelper.PersonCreateFile(file, "", 0));
             string goneId = Id(RequestHelper.PersonCreateFold("", gone, false));
             Start("zhangsan");
-            Pick(folder, file, gone);
+            Pick(file, gone);
             Click("menuFile", "btnFavorite");
             Until(() => Toasts().Contains("操作成功！"));
             Menu("tsbMyFavorities");
@@ -274,6 +276,7 @@ namespace CloudBox.Tests
             Until(() => RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.PERSON_FILE);
             Loaded();
             Assert.Equal(new[] { "里面" }, Names());
+            Assert.True(Field<ToolStripButton>(Field<FunctionMenuControl>(form, "functionMenuControl"), "tsbPersonalFile").Checked);
 
             Menu("tsbMyFavorities");
             Assert.DoesNotContain(gone, Names());
@@ -405,17 +408,15 @@ namespace CloudBox.Tests
         [Fact]
         public void FavouriteRecentAndSharedFoldersAreDownloaded()
         {
-            string key = Tag(), shared = "共享下" + key, fav = "收下" + key + ".txt", favFolder = "收夹" + key;
+            string key = Tag(), shared = "共享下" + key, fav = "收下" + key + ".txt";
             TestServer.Login("lisi");
             string sharedId = Id(RequestHelper.PersonCreateFold("", shared, false));
             Upload(sharedId, "a.txt");
             Upload(Id(RequestHelper.PersonCreateFold(sharedId, "sub", false)), "b.txt");
             Share(sharedId, "102");
             TestServer.Login("zhangsan");
-            string favFolderId = Id(RequestHelper.PersonCreateFold("", favFolder, false));
-            Upload(favFolderId, "c.txt");
             string favFileId = Upload("", fav);
-            Assert.True(RequestHelper.CollectionCreate(new[] { favFileId, favFolderId }).success);
+            Assert.True(RequestHelper.CollectionCreate(new[] { favFileId, sharedId }).success);
             Start("zhangsan");
             Func<string, string, string> download = (menu, name) =>
             {
@@ -426,12 +427,13 @@ namespace CloudBox.Tests
                 return dir;
             };
 
+            // A favourite is checked where it is now (X1); a folder shared with me (X5) is walked down.
             Menu("tsbMyFavorities");
             string one = download("menuMyFavorities", fav);
             Until(() => File.Exists(Path.Combine(one, fav)));
             Assert.Equal(fav, File.ReadAllText(Path.Combine(one, fav)));
-            string folder = download("menuMyFavorities", favFolder);
-            Until(() => File.Exists(Path.Combine(folder, favFolder, "c.txt")));
+            string folder = download("menuMyFavorities", shared);
+            Until(() => File.Exists(Path.Combine(folder, shared, "sub", "b.txt")) && File.Exists(Path.Combine(folder, shared, "a.txt")));
 
             Menu("tsbRecentVisit");
             string recent = download("menuFile", fav);

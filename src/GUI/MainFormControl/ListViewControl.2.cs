@@ -347,12 +347,13 @@ namespace CloudBox.GUI.MainFormControl
                                     // parentIds is split on '/'. The leading slash makes the first
                                     // part empty.
                                     List<string> parentList = parent.parentIds.Split('/').ToList<string>();
-                                    // The company id is the first segment after the split, and is
-                                    // kept only when the split gives more than two parts. For
+                                    // In a team folder the company id is the first segment after the
+                                    // split, kept only when the split gives more than two parts. For
                                     // example "/12/34/" splits into "", "12", "34", "" and gives
                                     // "12". "/12/" gives "", "12", "" and also "12". "/12" gives
-                                    // "", "12" and so an empty id.
-                                    string comId = parentList.Count > 2 ? parentList[1] : string.Empty;
+                                    // "", "12" and so an empty id. Elsewhere that segment is a plain
+                                    // folder, so the id is empty and the workspace's own button is checked.
+                                    string comId = workSpace == WorkSpaceEnum.COMPANY_SUBSPACE && parentList.Count > 2 ? parentList[1] : string.Empty;
                                     CloudBoxHelper.SendMessage(comId, eFrom.Change_FunctionControlState);
                                 }
                                 allList.Clear();
