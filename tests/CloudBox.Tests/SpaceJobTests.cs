@@ -9,6 +9,7 @@ using CloudBox.Context;
 using CloudBox.DAO;
 using CloudBox.Disk.Object;
 using CloudBox.GUI.Controls;
+using CloudBox.GUI.Controls.FileTransferControl;
 using CloudBox.GUI.Dialog;
 using CloudBox.GUI.MainFormControl;
 using CloudBox.Helpers;
@@ -86,6 +87,12 @@ namespace CloudBox.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Pumps until the downloads have left the transfer list, as they do a few seconds after they end.</summary>
+        private static void Downloaded()
+        {
+            Until(() => FileTransferManage.Instance.DownloadTaskList.Count == 0);
+        }
+
         private ListView View { get { return Field<ListView>(list, "fileListView"); } }
 
         private string[] Names() { return View.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray(); }
@@ -130,16 +137,16 @@ namespace CloudBox.Tests
         [Fact]
         public void TheUserNameShowsTheSpaceAndChangeUserGoesBackToTheLoginForAnother()
         {
-            TestServer.Login("zhangsan");
+            TestServer.Login("admin");
             Id(RequestHelper.PersonCreateFile("space" + Tag(), "", 0));
             long used = CommonUtils.ObjToInt64(((JObject)RequestHelper.UserSpace().data)["personalUsedSpace"]);
-            Start("zhangsan");
+            Start("admin");
             Raise(Field<Label>(form, "labelUser"), "OnClick", EventArgs.Empty);
             UserInfoDlg info = Application.OpenForms.OfType<UserInfoDlg>().Single();
             Label ratio = Find<Label>(info, "userRatioLabel");
             Until(() => ratio.Text != "GB|GB");
-            Assert.Equal(CommonUtils.CalculateFileSize(used.ToString()) + "|10GB", ratio.Text);
-            Assert.Equal("张三", Find<Control>(info, "userName").Text);
+            Assert.Equal(CommonUtils.CalculateFileSize(used.ToString()) + "|20GB", ratio.Text);
+            Assert.Equal("管理员", Find<Control>(info, "userName").Text);
 
             Field<ToolStripButton>(info, "tsbChangeUser").PerformClick();
             Until(() => form.IsDisposed);
@@ -155,10 +162,10 @@ namespace CloudBox.Tests
         public void SearchFindsByPartOfTheNameAndItsMenuOpensDownloadsAndGoesToTheSource()
         {
             string key = Tag(), outer = "搜" + key, file = "报告" + key + ".txt";
-            TestServer.Login("zhangsan");
+            TestServer.Login("admin");
             string folder = Id(RequestHelper.PersonCreateFold("", outer, false));
             Upload(Id(RequestHelper.PersonCreateFold(folder, "内", false)), file);
-            Start("zhangsan");
+            Start("admin");
             Control box = Field<Control>(form, "textSearch");
             Action search = () => { Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter)); Loaded(); };
             box.Text = " ";
@@ -183,6 +190,7 @@ namespace CloudBox.Tests
             WhenFolderAsked(dir);
             Field<ToolStripMenuItem>(list, "actionDownload").PerformClick();
             Until(() => File.Exists(Path.Combine(dir, file)));
+            Downloaded();
             Field<ToolStripMenuItem>(list, "actionToSource").PerformClick();
             Loaded();
             Assert.False(list.IsSearchView);
@@ -202,11 +210,11 @@ namespace CloudBox.Tests
         {
             string key = Tag();
             string[] mine = { "我的甲" + key, "我的乙" + key }, theirs = { "他的甲" + key, "他的乙" + key };
-            TestServer.Login("zhangsan");
+            TestServer.Login("admin");
             foreach (string name in mine) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "103");
             TestServer.Login("lisi");
-            foreach (string name in theirs) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "102");
-            Start("zhangsan");
+            foreach (string name in theirs) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "101");
+            Start("admin");
 
             // My shares have no button of their own: the workspace is set as the function menu sets one.
             RuntimeContext.GetContext().currentWorkSpace = WorkSpaceEnum.MY_SHARE;
@@ -231,13 +239,13 @@ namespace CloudBox.Tests
         {
             string key = Tag();
             string[] names = { "链甲" + key, "链乙" + key };
-            TestServer.Login("zhangsan");
+            TestServer.Login("admin");
             foreach (string name in names)
             {
                 string id = Id(RequestHelper.PersonCreateFold("", name, false));
                 Assert.True(RequestHelper.LinkCreate("000100", new[] { id }, DateTime.Now.AddDays(7), "", "").success);
             }
-            Start("zhangsan");
+            Start("admin");
             Menu("tsbShareLink");
             Pick(names);
             Confirm(DialogResult.Cancel);
@@ -253,13 +261,13 @@ namespace CloudBox.Tests
         public void FavouritesAreAddedOpenedAndCancelled()
         {
             string key = Tag(), folder = "收藏夹" + key, file = "收藏" + key + ".docx", gone = "已删夹" + key;
-            TestServer.Login("zhangsan");
+            TestServer.Login("admin");
             string folderId = Id(RequestHelper.PersonCreateFold(Id(RequestHelper.PersonCreateFold("", "上层" + key, false)), folder, false));
             Id(RequestHelper.PersonCreateFold(folderId, "里面", false));
             Assert.True(RequestHelper.CollectionCreate(new[] { folderId }).success);
             Id(RequestHelper.PersonCreateFile(file, "", 0));
             string goneId = Id(RequestHelper.PersonCreateFold("", gone, false));
-            Start("zhangsan");
+            Start("admin");
             Pick(file, gone);
             Click("menuFile", "btnFavorite");
             Until(() => Toasts().Contains("操作成功！"));
@@ -290,9 +298,9 @@ namespace CloudBox.Tests
         {
             string key = Tag();
             string[] names = { "近甲" + key + ".docx", "近乙" + key + ".docx" };
-            TestServer.Login("zhangsan");
+            TestServer.Login("admin");
             foreach (string name in names) Id(RequestHelper.PersonCreateFile(name, "", 0));
-            Start("zhangsan");
+            Start("admin");
             Menu("tsbRecentVisit");
             Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(names));
             Pick(names[0]);
@@ -317,10 +325,10 @@ namespace CloudBox.Tests
             string key = Tag();
             string[] teams = { "团甲" + key, "团乙" + key };
             TestServer.Login("admin");
-            string root = (string)((JObject)RequestHelper.CompanyCreate(teams[0], "101", "10", 0, "11").data)["fileId"];
-            Assert.True(RequestHelper.CompanyCreate(teams[1], "101", "10", 0, "11").success);
+            string root = (string)((JObject)RequestHelper.CompanyCreate(teams[0], "101", "10", 0, "12").data)["fileId"];
+            Assert.True(RequestHelper.CompanyCreate(teams[1], "101", "10", 0, "12").success);
             Id(RequestHelper.CompanyCreateFold(root, "资料", false));
-            Start("zhangsan");
+            Start("lisi");
             ToolStrip strip = Field<ToolStrip>(Field<FunctionMenuControl>(form, "functionMenuControl"), "skinToolStripFuntionMenu");
             Func<ToolStripItem[]> buttons = () => strip.Items.Cast<ToolStripItem>().Where(i => i.Tag is TeamInfo).ToArray();
             Menu("tsbEnterpriseSpace");
@@ -413,11 +421,11 @@ namespace CloudBox.Tests
             string sharedId = Id(RequestHelper.PersonCreateFold("", shared, false));
             Upload(sharedId, "a.txt");
             Upload(Id(RequestHelper.PersonCreateFold(sharedId, "sub", false)), "b.txt");
-            Share(sharedId, "102");
-            TestServer.Login("zhangsan");
+            Share(sharedId, "101");
+            TestServer.Login("admin");
             string favFileId = Upload("", fav);
             Assert.True(RequestHelper.CollectionCreate(new[] { favFileId, sharedId }).success);
-            Start("zhangsan");
+            Start("admin");
             Func<string, string, string> download = (menu, name) =>
             {
                 string dir = TestServer.NewLocalFolder("down");
@@ -450,6 +458,7 @@ namespace CloudBox.Tests
             string whole = download("menuFile", shared);
             Until(() => File.Exists(Path.Combine(whole, shared, "sub", "b.txt")) && File.Exists(Path.Combine(whole, shared, "a.txt")));
             Assert.Equal("a.txt", File.ReadAllText(Path.Combine(whole, shared, "a.txt")));
+            Downloaded();
         }
     }
 }
