@@ -22,7 +22,8 @@ namespace CloudBox.Tests
 {
     /// <summary>
     /// Account, search, sharing, favourite, recent, team and sync jobs in the real main form against the server stand-in:
-    /// the user's clicks on the main form, its function menu and the workspace menus, dialogs answered from the test.
+    /// the user's clicks on the main form, its function menu and the workspace menus, dialogs answered from the test. Signed in
+    /// as admin (101) with lisi (103) on the other side, so the user of the sync and transfer tests keeps its own syncs and transfers.
     /// </summary>
     public class SpaceJobTests : IDisposable
     {
