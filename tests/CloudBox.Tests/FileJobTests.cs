@@ -477,6 +477,8 @@ namespace CloudBox.Tests
         [Fact]
         public void AnOpenedFileEditedLocallyIsUploadedBackToItsFolderAlsoWhenOpenedFromASearch()
         {
+            // The edit watcher runs as the main form starts it after login (a main form closed earlier stopped it).
+            FileEditWatcher.Instance.fileSystemWatcher.EnableRaisingEvents = true;
             string folder = Folder(WorkSpaceEnum.PERSON_FILE), name = Unique("编") + ".docx";
             string id = NewFile(WorkSpaceEnum.PERSON_FILE, folder, name);
             Open(WorkSpaceEnum.PERSON_FILE, folder);
