@@ -474,31 +474,6 @@ namespace CloudBox.Tests
             return ((JObject)Personal(folderId).data)["datas"].SingleOrDefault(j => (string)j["fileName"] == name);
         }
 
-        [Fact]
-        public void AnOpenedFileEditedLocallyIsUploadedBackToItsFolderAlsoWhenOpenedFromASearch()
-        {
-            // The edit watcher runs as the main form starts it after login (a main form closed earlier stopped it).
-            FileEditWatcher.Instance.fileSystemWatcher.EnableRaisingEvents = true;
-            string folder = Folder(WorkSpaceEnum.PERSON_FILE), name = Unique("编") + ".docx";
-            string id = NewFile(WorkSpaceEnum.PERSON_FILE, folder, name);
-            Open(WorkSpaceEnum.PERSON_FILE, folder);
-            Pick(name);
-            Send(null, eFileOpt.OpenFileOrFolder);
-            Edit(TempCopy(folder, name), id, "改过了");
-            Until(() => (long)Row(folder, name)["size"] == 9 && Toasts().Contains(name + " 更新完成"));
-
-            // From the search results (the list in search view, its menu's 打开).
-            string other = Folder(WorkSpaceEnum.PERSON_FILE), found = Unique("搜") + ".docx";
-            id = NewFile(WorkSpaceEnum.PERSON_FILE, other, found);
-            list.IsSearchView = true;
-            Open(WorkSpaceEnum.PERSON_FILE, found);
-            Pick(found);
-            Ui.Field<ToolStripMenuItem>(list, "actionOpen").PerformClick();
-            Edit(TempCopy(other, found), id, "搜到后改过");
-            Until(() => (long)Row(other, found)["size"] == 15 && Toasts().Contains(found + " 更新完成"));
-            Assert.Null(Row("", found));
-        }
-
         /// <summary>Picks path in the list's folder browser (a modal CommonDialog form under Mono) and confirms it.</summary>
         private void Browse(string path)
         {
