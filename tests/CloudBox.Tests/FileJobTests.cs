@@ -444,25 +444,6 @@ namespace CloudBox.Tests
             Until(() => Toasts().Contains("文件大小超出限制,请下载到本地再打开！"));
         }
 
-        /// <summary>
-        /// As an editor does with the copy the list opened: holds it open (the watcher's ticks then wait), saves new text and
-        /// closes it; then the watcher's next tick (run here on another thread, as its timer does) uploads it.
-        /// </summary>
-        private static void Edit(string copy, string fileId, string text)
-        {
-            Until(() => FileEditWatcher.Instance.TaskList.Any(t => t.FileId == fileId) && File.Exists(copy));
-            using (var editor = new FileStream(copy, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
-            {
-                MethodInfo tick = typeof(FileEditWatcher).GetMethod("timerCheck_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
-                System.Threading.Tasks.Task.Run(() => tick.Invoke(FileEditWatcher.Instance, new object[] { null, EventArgs.Empty })).Wait();
-                editor.SetLength(0);
-                byte[] data = System.Text.Encoding.UTF8.GetBytes(text);
-                editor.Write(data, 0, data.Length);
-            }
-            System.Threading.Tasks.Task.Run(() => typeof(FileEditWatcher).GetMethod("timerCheck_Tick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(FileEditWatcher.Instance, new object[] { null, EventArgs.Empty }));
-        }
-
         private static ResultResponse Personal(string folderId)
         {
             return RequestHelper.PersonGetFileList(folderId, -1, 1, null, null, false, false);
