@@ -20,10 +20,10 @@ namespace CloudBox.NamedPipeServerImpl
         public const string SYNCING = "syncing";
         public const string NONE = "none";
         private static readonly ILog log = LogManager.GetLogger(typeof(IconOverlayServer));
-        private Thread thread;
+        private static Thread thread;
 
         /// <summary>
-        /// 建不了管道时（如平台不支持）只记日志并返回
+        /// 每次登录的同步线程都会调用；一个进程只起一个服务。建不了管道时（如平台不支持）只记日志并返回
         /// </summary>
         public void Start()
         {

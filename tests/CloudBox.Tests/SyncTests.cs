@@ -216,20 +216,24 @@ namespace CloudBox.Tests
             File.WriteAllText(local + "\\gone.txt", "gone");
             string foldId = NewCloudFolder("", Path.GetFileName(local));
             CreateSync(foldId, local, SyncType.BOTH);
-            WaitFor(() => CloudNames(foldId).Count == 2);
+            RuntimeContext context = RuntimeContext.GetContext();
+            // synced: both files up and the server's echoes of the uploads handled
+            WaitFor(() => CloudNames(foldId).Count == 2 && context.DownstreamQ.Count == 0 && context.UpstreamQ.Count == 0 && context.CurrentCommand == null);
 
-            // stop: pause the engine and forget the units; change the folder while nothing runs
+            // stop: pause the engine and forget the units and their queues, as a logout does; change the folder while nothing runs
             sync.PauseSync();
-            WaitFor(() => RuntimeContext.GetContext().IsPaused && RuntimeContext.GetContext().CurrentCommand == null);
-            RuntimeContext.GetContext().syncFoldUnitList = new List<SyncFoldUnit>();
+            WaitFor(() => context.IsPaused && context.CurrentCommand == null);
+            context.syncFoldUnitList = new List<SyncFoldUnit>();
+            context.UpstreamQ.Clear();
+            context.DownstreamQ.Clear();
             File.Delete(local + "\\gone.txt");
             File.WriteAllText(local + "\\new.txt", "new");
 
             // start: units rebuilt from SyncfileInfo and their own tables, then the first pass syncs them
             Assert.True(SyncFileModel.LoadSyncListData());
-            SyncFoldUnit unit = RuntimeContext.GetContext().syncFoldUnitList.Single(u => u.syncFoldInfo.CloudFoldId == foldId);
+            SyncFoldUnit unit = context.syncFoldUnitList.Single(u => u.syncFoldInfo.CloudFoldId == foldId);
             Assert.NotNull(unit.SearchFileObject(local + "\\gone.txt"));
-            RuntimeContext.GetContext().IsPaused = false;
+            context.IsPaused = false;
             WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "keep.txt", "new.txt" }));
         }
     }
