@@ -2369,7 +2369,7 @@ namespace CloudBox.Helpers
                 {
                     FileInfo tmpFileInfo = new FileInfo(filePath);
                     String tmpName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".tmp";
-                    String tmppath = DirectoryUtils.CLOUDBOX_TEMP + "\\" + RuntimeContext.GetContext().UserInfo.userId;
+                    String tmppath = Path.Combine(DirectoryUtils.CLOUDBOX_TEMP, RuntimeContext.GetContext().UserInfo.userId);
                     if (!Directory.Exists(tmppath))
                     {
                         Directory.CreateDirectory(tmppath);
@@ -2377,7 +2377,7 @@ namespace CloudBox.Helpers
                     // The temp name is the original file name followed by a yyyyMMddHHmmssffff
                     // stamp and ".tmp". The stamp makes two uploads of the same file at different
                     // moments use different copies.
-                    filePath = tmppath + "\\" + tmpFileInfo.Name + tmpName;
+                    filePath = Path.Combine(tmppath, tmpFileInfo.Name + tmpName);
                     tmpFileInfo.CopyTo(filePath);
                 }
                 // The size test chooses between two strategies. Below 2 GiB (2,147,483,648 bytes)

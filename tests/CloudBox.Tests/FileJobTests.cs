@@ -444,6 +444,40 @@ namespace CloudBox.Tests
             Until(() => Toasts().Contains("文件大小超出限制,请下载到本地再打开！"));
         }
 
+        [Fact]
+        public void AnOpenedFileEditedAfterTheFirstCheckIsUploadedBack()
+        {
+            // The edit watcher as the main form starts it (one closed earlier stopped it and dropped its tasks), its 10 s check
+            // run every half second here; with no main form the upload's message goes over the open forms.
+            FileEditWatcher watcher = FileEditWatcher.Instance;
+            System.Timers.Timer check = Ui.Field<System.Timers.Timer>(watcher, "checkTimer");
+            bool watching = watcher.fileSystemWatcher.EnableRaisingEvents;
+            CloudBoxMainForm mainForm = RuntimeContext.GetContext().MainForm;
+            RuntimeContext.GetContext().MainForm = null;
+            lock (watcher.TaskList) watcher.TaskList.Clear();
+            watcher.fileSystemWatcher.EnableRaisingEvents = true;
+            check.Interval = 500;
+            try
+            {
+                string folder = Folder(WorkSpaceEnum.PERSON_FILE), name = Unique("编") + ".txt", id = Upload(folder, name, 3);
+                Open(WorkSpaceEnum.PERSON_FILE, folder);
+                Pick(name);
+                Send(null, eFileOpt.OpenFileOrFolder);
+                // Saved once a check has found the copy unchanged; the watcher's report of the change marks it for the next.
+                Until(() => watcher.TaskList.Any(t => t.FileId == id && !t.IsValid));
+                File.WriteAllText(TempCopy(folder, name), "改过了");
+                Until(() => (long)Row(folder, name)["size"] == 9 && Toasts().Contains(name + " 更新完成"));
+                Until(() => View.Items.Cast<ListViewItem>().Any(i => i.Text == name && ((CommonFileInfo)i.Tag).size == 9));
+            }
+            finally
+            {
+                check.Interval = 10000;
+                lock (watcher.TaskList) watcher.TaskList.Clear();
+                watcher.fileSystemWatcher.EnableRaisingEvents = watching;
+                RuntimeContext.GetContext().MainForm = mainForm;
+            }
+        }
+
         private static ResultResponse Personal(string folderId)
         {
             return RequestHelper.PersonGetFileList(folderId, -1, 1, null, null, false, false);

@@ -227,7 +227,7 @@ namespace CloudBox.GUI.MainFormControl
                 string fileName_noCopy = fileName;
                 // Temp files are kept per user and then per parent folder, so two users or two
                 // folders with the same file name never share a local path.
-                string downloadFolder = DirectoryUtils.CLOUDBOX_TEMP + "\\" + RuntimeContext.GetContext().UserInfo.userId + "\\" + fileSaveFolder + "\\";
+                string downloadFolder = Path.Combine(DirectoryUtils.CLOUDBOX_TEMP, RuntimeContext.GetContext().UserInfo.userId, fileSaveFolder) + Path.DirectorySeparatorChar;
                 //如果本地存在这个文件
                 FileInfo f = new FileInfo(downloadFolder + fileName_noCopy);
                 if (f.Exists)
