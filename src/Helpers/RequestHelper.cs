@@ -2944,6 +2944,11 @@ namespace CloudBox.Helpers
                                     sw.Start();
                                 }
                             }
+                            // What the block read since the last report is reported when it ends.
+                            if (bgw != null)
+                            {
+                                bgw.ReportProgress(1, performanceCounter);
+                            }
                             // Each block must deliver exactly limit bytes. A short or long block
                             // makes skip unreliable, so the partial file is deleted in the finally
                             // block and the next attempt starts from zero.

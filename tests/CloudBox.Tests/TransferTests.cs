@@ -106,9 +106,13 @@ namespace CloudBox.Tests
 
             view.ShowList(ObjectType.Download);
             string copy = Path.Combine(dir, "copy.bin");
-            Download(up.FileId, copy, up.TotalSize);
-            Wait(() => ftm.CompleteTaskList.Any(c => c.FileName == copy && c.IsDownloadFile()));
+            DownloadFileTask down = Download(up.FileId, copy, up.TotalSize);
+            Control row = null;
+            Wait(() => (row = row ?? down.TaskView) != null && ftm.CompleteTaskList.Any(c => c.FileName == copy && c.IsDownloadFile()));
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(copy));
+            // Its row counted every block, each faster than the one-second report.
+            Assert.Equal(up.TotalSize, down.ExecuteSize);
+            Assert.Equal("6.0MB/6.0MB", row.Controls.Find("labelSize", true).Single().Text);
 
             view.ShowList(ObjectType.Complete);
             Assert.Equal(ftm.GetCompleteTaskCount(), Rows("completeView"));
