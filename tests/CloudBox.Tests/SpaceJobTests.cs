@@ -236,7 +236,7 @@ namespace CloudBox.Tests
         }
 
         [Fact]
-        public void LinksAreCancelledAfterTheConfirmation()
+        public void LinksAreEditedAndCancelledAfterTheConfirmation()
         {
             string key = Tag();
             string[] names = { "链甲" + key, "链乙" + key };
@@ -248,6 +248,19 @@ namespace CloudBox.Tests
             }
             Start("admin");
             Menu("tsbShareLink");
+            // An edited link's row shows its new expiry and note at once.
+            DateTime expiry = DateTime.Today.AddDays(30).AddHours(12);
+            Pick(names[0]);
+            WhenOpen<DlgShareLink>(dlg =>
+            {
+                Find<DateTimePicker>(dlg, "dtpValid").Value = expiry;
+                Find<TextBox>(dlg, "txtContent").Text = "note" + key;
+                Find<Button>(dlg, "OKBtn").PerformClick();
+                return true;
+            });
+            Click("menuShareLink", "btnEditShare");
+            Until(() => View.Items.Cast<ListViewItem>().Any(i => i.Text == names[0] && i.SubItems[2].Text == expiry.ToString("yyyy-MM-dd HH:mm:ss")
+                && ((ShareLinkFileInfo)i.Tag).outLinkInfo == "note" + key));
             Pick(names);
             Confirm(DialogResult.Cancel);
             Click("menuShareLink", "btnCancelShare");

@@ -99,8 +99,11 @@ namespace CloudBox.GUI.MainFormControl
 
                                 info.outLinkInfo = outLink;
                                 // Shown modally, so this completion handler blocks until the
-                                // dialog closes.
-                                new Dialog.DlgShareLink(info, isUpLoad, isDownLoad, listId.ToArray()) { DlgType = 1, StartPosition = FormStartPosition.CenterParent }.ShowDialog();
+                                // dialog closes; the list is reloaded when the edit was saved.
+                                if (DialogResult.OK == new Dialog.DlgShareLink(info, isUpLoad, isDownLoad, listId.ToArray()) { DlgType = 1, StartPosition = FormStartPosition.CenterParent }.ShowDialog())
+                                {
+                                    RefreshView();
+                                }
                             }
                         }
                         else if (result.requestType == (int)BackgroundWorkerAction.Check)
