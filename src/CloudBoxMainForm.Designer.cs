@@ -23,6 +23,9 @@ namespace CloudBox
             this.panelMain = new System.Windows.Forms.Panel();
             this.listViewControl = new CloudBox.GUI.MainFormControl.ListViewControl();
             this.panelMenu = new System.Windows.Forms.Panel();
+            this.toolSpaceSwitch = new System.Windows.Forms.ToolStrip();
+            this.tsbSpaceFirst = new System.Windows.Forms.ToolStripButton();
+            this.tsbSpaceSecond = new System.Windows.Forms.ToolStripButton();
             this.menuFile = new CloudBox.GUI.Menu.MenuFile();
             this.menuMyFavorities = new CloudBox.GUI.Menu.MenuMyFavorities();
             this.menuMyShareFile = new CloudBox.GUI.Menu.MenuMyShareFile();
@@ -111,6 +114,17 @@ namespace CloudBox
                 menu.Dock = System.Windows.Forms.DockStyle.Fill;
                 menu.Visible = false;
             }
+            // toolSpaceSwitch: the two lists of the shared space or of the recycle bin, shown by LoadList
+            this.toolSpaceSwitch.BackColor = System.Drawing.Color.White;
+            this.toolSpaceSwitch.Dock = System.Windows.Forms.DockStyle.Top;
+            this.toolSpaceSwitch.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.toolSpaceSwitch.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsbSpaceFirst, this.tsbSpaceSecond });
+            this.toolSpaceSwitch.Name = "toolSpaceSwitch";
+            this.toolSpaceSwitch.Visible = false;
+            this.tsbSpaceFirst.Name = "tsbSpaceFirst";
+            this.tsbSpaceFirst.Click += new System.EventHandler(this.tsbSpace_Click);
+            this.tsbSpaceSecond.Name = "tsbSpaceSecond";
+            this.tsbSpaceSecond.Click += new System.EventHandler(this.tsbSpace_Click);
             // functionMenuControl
             // 
             this.functionMenuControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(247)))), ((int)(((byte)(250)))));
@@ -123,6 +137,7 @@ namespace CloudBox
             // 
             this.panelMain.Controls.Add(this.listViewControl);
             this.panelMain.Controls.Add(this.panelMenu);
+            this.panelMain.Controls.Add(this.toolSpaceSwitch);
             this.panelMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelMain.Name = "panelMain";
             this.panelMain.TabIndex = 2;
@@ -164,6 +179,9 @@ namespace CloudBox
         private System.Windows.Forms.Panel panelMain;
         private CloudBox.GUI.MainFormControl.ListViewControl listViewControl;
         private System.Windows.Forms.Panel panelMenu;
+        private System.Windows.Forms.ToolStrip toolSpaceSwitch;
+        private System.Windows.Forms.ToolStripButton tsbSpaceFirst;
+        private System.Windows.Forms.ToolStripButton tsbSpaceSecond;
         private CloudBox.GUI.Menu.MenuFile menuFile;
         private CloudBox.GUI.Menu.MenuMyFavorities menuMyFavorities;
         private CloudBox.GUI.Menu.MenuMyShareFile menuMyShareFile;

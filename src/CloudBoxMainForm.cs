@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using CloudBox.Constants;
 using CloudBox.Context;
 using CloudBox.DAO;
 using CloudBox.Disk;
@@ -177,7 +178,30 @@ namespace CloudBox
             listViewControl.InitHeaderBar();
             listViewControl.InitListView(id);
             ChangeMenuBar(null);
+            ShowSpaceSwitch();
             listViewControl.DoWorkStart(id);
+        }
+
+        /// <summary>
+        /// Over the shared space and the recycle bins: the switch between the two lists of each, the current one checked.
+        /// </summary>
+        private void ShowSpaceSwitch()
+        {
+            WorkSpaceEnum ws = RuntimeContext.GetContext().currentWorkSpace;
+            bool share = ws == WorkSpaceEnum.OTHER_SHARE || ws == WorkSpaceEnum.OTHERSHARE_SUB || ws == WorkSpaceEnum.MY_SHARE || ws == WorkSpaceEnum.MYSHARE_SUB;
+            toolSpaceSwitch.Visible = share || ws == WorkSpaceEnum.RECYCLE || ws == WorkSpaceEnum.COMPANY_RECYCLE;
+            tsbSpaceFirst.Text = share ? CommonConstant.OTHER_SHARE : CommonConstant.RECYCLE;
+            tsbSpaceFirst.Tag = share ? WorkSpaceEnum.OTHER_SHARE : WorkSpaceEnum.RECYCLE;
+            tsbSpaceSecond.Text = share ? CommonConstant.MY_SHARE : CommonConstant.COMPANY_RECYCLE;
+            tsbSpaceSecond.Tag = share ? WorkSpaceEnum.MY_SHARE : WorkSpaceEnum.COMPANY_RECYCLE;
+            tsbSpaceFirst.Checked = ws == WorkSpaceEnum.OTHER_SHARE || ws == WorkSpaceEnum.OTHERSHARE_SUB || ws == WorkSpaceEnum.RECYCLE;
+            tsbSpaceSecond.Checked = !tsbSpaceFirst.Checked;
+        }
+
+        private void tsbSpace_Click(object sender, EventArgs e)
+        {
+            RuntimeContext.GetContext().currentWorkSpace = (WorkSpaceEnum)((ToolStripItem)sender).Tag;
+            CloudBoxHelper.SendMessage(null, eFrom.Update_ListView);
         }
 
         /// <summary>
@@ -291,7 +315,7 @@ namespace CloudBox
         private void DoFileTransfer(object objectType)
         {
             transferView.ShowList((ObjectType)objectType);
-            panelMenu.Visible = false;
+            panelMenu.Visible = toolSpaceSwitch.Visible = false;
             transferView.BringToFront();
         }
 

@@ -350,14 +350,12 @@ namespace CloudBox.Tests
         }
 
         [Fact]
-        public void TheRecycleBinRestoresDeletesForeverAndEmptiesThePersonalAndTheTeamBin()
+        public void TheRecycleBinRestoresDeletesForeverAndEmptiesThePersonalBin()
         {
-            string folder = Folder(WorkSpaceEnum.PERSON_FILE), team = Folder(WorkSpaceEnum.COMPANY_SUBSPACE);
+            string folder = Folder(WorkSpaceEnum.PERSON_FILE);
             string[] names = { Unique("回") + ".docx", Unique("回") + ".docx", Unique("回") + ".docx", Unique("回") + ".docx" };
             string[] ids = names.Select(n => NewFile(WorkSpaceEnum.PERSON_FILE, folder, n)).ToArray();
-            string teamFile = NewFile(WorkSpaceEnum.COMPANY_SUBSPACE, team, Unique("回") + ".docx");
             Assert.True(RequestHelper.PersonDeleteFile(ids, false).success);
-            Assert.True(RequestHelper.CompanyDeleteFile(new[] { teamFile }, false).success);
 
             Open(WorkSpaceEnum.RECYCLE, null);
             Pick(names[0], names[1]);
@@ -375,12 +373,6 @@ namespace CloudBox.Tests
             Send(null, eFileOpt.DeleteToRecycle);
             Until(() => View.Items.Count == 0);
             Assert.Empty(Bin("0"));
-            Assert.NotEmpty(Bin("1"));
-            Open(WorkSpaceEnum.COMPANY_RECYCLE, null);
-            Agree();
-            Send(null, eFileOpt.DeleteToRecycle);
-            Until(() => View.Items.Count == 0);
-            Assert.Empty(Bin("1"));
         }
 
         [Fact]

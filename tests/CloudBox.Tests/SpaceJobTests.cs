@@ -112,6 +112,17 @@ namespace CloudBox.Tests
             Loaded();
         }
 
+        /// <summary>An item of the switch above the list (我收到的/我共享的, 个人回收站/企业回收站); it shows checked then.</summary>
+        private void Switch(string name)
+        {
+            ToolStrip strip = Field<ToolStrip>(form, "toolSpaceSwitch");
+            Assert.True(strip.Visible);
+            ToolStripButton item = strip.Items.OfType<ToolStripButton>().Single(i => i.Text == name);
+            item.PerformClick();
+            Loaded();
+            Assert.True(item.Checked);
+        }
+
         /// <summary>A button or item of the workspace menu shown above the list.</summary>
         private void Click(string menu, string item)
         {
@@ -217,22 +228,47 @@ namespace CloudBox.Tests
             foreach (string name in theirs) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "101");
             Start("admin");
 
-            // My shares have no button of their own: the workspace is set as the function menu sets one.
-            RuntimeContext.GetContext().currentWorkSpace = WorkSpaceEnum.MY_SHARE;
-            CloudBoxHelper.SendMessage(null, eFrom.Update_ListView);
-            Loaded();
+            Menu("tsbShareFile");
+            Switch("我共享的");
             Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(mine));
             Pick(mine);
             Click("menuMyShareFile", "btnCancelShare");
             Loaded();
             Until(() => !Names().Intersect(mine).Any());
 
-            Menu("tsbShareFile");
+            Switch("我收到的");
             Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(theirs));
             Pick(theirs);
             Assert.Equal("退出共享", Field<Control>(Field<Control>(form, "menuFile"), "btnDelete").Text);
             Click("menuFile", "btnDelete");
             Until(() => !Names().Intersect(theirs).Any());
+        }
+
+        [Fact]
+        public void TheTeamBinIsOpenedByTheSwitchRestoresAndIsEmptiedAlone()
+        {
+            string key = Tag(), mine = "个回" + key + ".docx";
+            string[] names = { "团回甲" + key + ".docx", "团回乙" + key + ".docx" };
+            TestServer.Login("admin");
+            string root = (string)((JObject)RequestHelper.CompanyCreate("回收团" + key, "101", "10", 0, "11").data)["fileId"];
+            Assert.True(RequestHelper.CompanyDeleteFile(names.Select(n => Id(RequestHelper.CompanyCreateFile(n, root, 0))).ToArray(), false).success);
+            Assert.True(RequestHelper.PersonDeleteFile(new[] { Id(RequestHelper.PersonCreateFile(mine, "", 0)) }, false).success);
+            Start("admin");
+            Menu("tsbRecycleBin");
+            Switch("企业回收站");
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(names));
+            Pick(names[0]);
+            Confirm(DialogResult.OK);
+            Click("menuRecycle", "btnRecoveryFile");
+            Until(() => !Names().Contains(names[0]));
+            JToken restored = ((JObject)RequestHelper.CompanyGetList(root, -1, 1, null, null, false, false).data)["datas"];
+            Assert.Equal(new[] { names[0] }, restored.Select(j => (string)j["fileName"]));
+
+            Confirm(DialogResult.OK);
+            Click("menuRecycle", "btnClearAll");
+            Until(() => View.Items.Count == 0);
+            Switch("个人回收站");
+            Assert.Contains(mine, Names());
         }
 
         [Fact]
