@@ -130,7 +130,7 @@ namespace CloudBox
             this.functionMenuControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(247)))), ((int)(((byte)(250)))));
             this.functionMenuControl.Dock = System.Windows.Forms.DockStyle.Left;
             this.functionMenuControl.Name = "functionMenuControl";
-            this.functionMenuControl.Size = new System.Drawing.Size(184, 612);
+            this.functionMenuControl.Size = new System.Drawing.Size(240, 612);
             this.functionMenuControl.TabIndex = 1;
             // 
             // panelMain

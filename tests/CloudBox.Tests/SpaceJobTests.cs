@@ -393,6 +393,49 @@ namespace CloudBox.Tests
         }
 
         [Fact]
+        public void TheAdminIconAndATeamsGearOpenTheTeamDialog()
+        {
+            string name = "齿轮团" + Tag();
+            TestServer.Login("admin");
+            string id = (string)((JObject)RequestHelper.CompanyCreate(name, "101", "10", 0, "11").data)["id"];
+            Start("admin");
+            FunctionMenuControl menu = Field<FunctionMenuControl>(form, "functionMenuControl");
+            ToolStrip strip = Field<ToolStrip>(menu, "skinToolStripFuntionMenu");
+            Menu("tsbEnterpriseSpace");
+            Until(() => strip.Items.Cast<ToolStripItem>().Any(i => i.Tag is TeamInfo && ((TeamInfo)i.Tag).id == id));
+            // A press on the icon drawn at the right of a button: the pointer there on the screen, the press raised on the strip.
+            Func<ToolStripItem, DlgCreateTeam> press = item =>
+            {
+                DlgCreateTeam opened = null;
+                WhenOpen<DlgCreateTeam>(dlg =>
+                {
+                    if (dlg.DlyType == 1 && Find<TextBox>(dlg, "txtTeamName").Text == "") return false;
+                    opened = dlg;
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                System.Drawing.Point at = item.Bounds.Location + new System.Drawing.Size(190, 20);
+                Assert.True(strip.ClientRectangle.Contains(at), "the icon lies outside the menu");
+                Cursor.Position = strip.PointToScreen(at);
+                Pump(100);
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+                Raise(strip, "OnMouseMove", e);
+                Raise(strip, "OnMouseDown", e);
+                Assert.NotNull(opened);
+                return opened;
+            };
+            using (DlgCreateTeam create = press(Field<ToolStripItem>(menu, "tsbEnterpriseSpace")))
+            {
+                Assert.Equal(0, create.DlyType);
+            }
+            using (DlgCreateTeam edit = press(strip.Items.Cast<ToolStripItem>().Single(i => i.Tag is TeamInfo && ((TeamInfo)i.Tag).id == id)))
+            {
+                Assert.Equal(id, edit.TeamId);
+                Assert.Equal(name, Find<TextBox>(edit, "txtTeamName").Text);
+            }
+        }
+
+        [Fact]
         public void MySyncsListTheLocalRecordsAndGoToTheirCloudFolders()
         {
             string key = Tag();

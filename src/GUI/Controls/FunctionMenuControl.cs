@@ -45,8 +45,8 @@ namespace CloudBox.GUI.Controls
         {
             InitializeComponent();
             // These hit rectangles must stay on the same coordinates the Paint handlers use for
-            // the arrow and the admin icon. MouseDown locations are compared against them
-            // directly.
+            // the arrow and the admin icon. MouseDown compares the press, taken relative to the
+            // item, against them.
             rectOpen = new Rectangle(new Point(pointX1, pointY1), new Size(14, 14));
             rectSetting = new Rectangle(new Point(pointX2, pointY2), new Size(14, 14));
         }
@@ -135,7 +135,7 @@ namespace CloudBox.GUI.Controls
                 {
                     return;
                 }
-                Point point = e.Location;
+                Point point = skinToolStripFuntionMenu.PointToClient(Control.MousePosition) - (Size)toolstrip.Bounds.Location;
                 if (rectSetting.Contains(point)&&!CommonUtils.WindowExists("团队空间"))
                 {
                     if (RuntimeContext.GetContext().UserInfo.isAdmin)
@@ -203,7 +203,7 @@ namespace CloudBox.GUI.Controls
         /// <param name="e"></param>
         private void tsbEnterpriseSpace_MouseDown(object sender, MouseEventArgs e)
         {
-            Point point = e.Location;
+            Point point = skinToolStripFuntionMenu.PointToClient(Control.MousePosition) - (Size)tsbEnterpriseSpace.Bounds.Location;
             // Presses on the arrow return here, but the Click handler still runs and toggles the
             // list.
             if (rectOpen.Contains(point))
