@@ -41,6 +41,8 @@ namespace CloudBoxServer
         readonly XmppServer xmpp;
         public int HttpPort { get; private set; }
         public int XmppPort { get { return xmpp.Port; } }
+        /// <summary>Raised with the path of each call ("/company/get") as it comes in; Main writes them to its output.</summary>
+        public event Action<string> Called;
 
         /// <summary>httpPort 0 picks a free port; xmppPort 0 too (known after Start). The seed defaults to seed.json beside the assembly.</summary>
         public Server(int httpPort, string dataFolder, int xmppPort = 5222, string seedFile = null)
@@ -76,6 +78,7 @@ namespace CloudBoxServer
                 if (path.StartsWith("/cloudbox")) path = path.Substring(9);
                 var seg = path.Trim('/').Split('/');
                 r.Path = seg.Length > 1 ? "/" + seg[0] + "/" + seg[1] : path; if (seg.Length > 2) r.Tail = seg[2];
+                Called?.Invoke(r.Path);
                 r.P.Add(HttpUtility.ParseQueryString(uri.Query.TrimStart('?')));
                 byte[] body; using (var ms = new MemoryStream()) { c.Request.InputStream.CopyTo(ms); body = ms.ToArray(); }
                 string ct = c.Request.ContentType ?? "";
@@ -139,6 +142,7 @@ namespace CloudBoxServer
         {
             if (args.Length < 2) { Console.Error.WriteLine("usage: mono CloudBoxServer.exe <httpPort> <dataFolder> [xmppPort]"); Environment.Exit(2); }
             var s = new Server(int.Parse(args[0]), args[1], args.Length > 2 ? int.Parse(args[2]) : 5222);
+            s.Called += path => { Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff ") + path); Console.Out.Flush(); };
             s.Start();
             Console.WriteLine("listening http " + s.HttpPort + " xmpp " + s.XmppPort); Console.Out.Flush();
             Thread.Sleep(Timeout.Infinite);

@@ -23,7 +23,8 @@ namespace CloudBox.Tests
     /// <summary>
     /// Account, search, sharing, favourite, recent, team and sync jobs in the real main form against the server stand-in:
     /// the user's clicks on the main form, its function menu and the workspace menus, dialogs answered from the test. Signed in
-    /// as admin (101) with lisi (103) on the other side, so the user of the sync and transfer tests keeps its own syncs and transfers.
+    /// as admin (101) with lisi (103) on the other side, so the user of the sync and transfer tests keeps its own syncs and transfers;
+    /// wangwu (104) sees no team.
     /// </summary>
     public class SpaceJobTests : IDisposable
     {
@@ -433,6 +434,27 @@ namespace CloudBox.Tests
                 Assert.Equal(id, edit.TeamId);
                 Assert.Equal(name, Find<TextBox>(edit, "txtTeamName").Text);
             }
+        }
+
+        [Fact]
+        public void AnEmptyTeamListIsFetchedOnce()
+        {
+            CloudBoxServer.Server server = TestServer.Ensure();
+            int gets = 0;
+            Action<string> count = path => { if (path == "/company/get") Interlocked.Increment(ref gets); };
+            // 王五's department has no team.
+            Start("wangwu");
+            server.Called += count;
+            try
+            {
+                Menu("tsbEnterpriseSpace");
+                Pump(1000);
+            }
+            finally
+            {
+                server.Called -= count;
+            }
+            Assert.Equal(1, gets);
         }
 
         [Fact]

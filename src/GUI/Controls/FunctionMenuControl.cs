@@ -394,7 +394,9 @@ namespace CloudBox.GUI.Controls
                                 }
                             }
                         }
-                        UpdateTeamView(true);
+                        // Shown only while the list is still expanded, and only when there are teams:
+                        // UpdateTeamView(true) fetches an empty list anew, which came back here without end.
+                        if (!ifTeamListDisplay && teamInfoList.Count > 0) UpdateTeamView(true);
                     }
                     else
                     {
