@@ -23,7 +23,8 @@ namespace CloudBox.Tests
     /// <summary>
     /// Account, search, sharing, favourite, recent, team and sync jobs in the real main form against the server stand-in:
     /// the user's clicks on the main form, its function menu and the workspace menus, dialogs answered from the test. Signed in
-    /// as admin (101) with lisi (103) on the other side, so the user of the sync and transfer tests keeps its own syncs and transfers.
+    /// as admin (101) with lisi (103) on the other side, so the user of the sync and transfer tests keeps its own syncs and transfers;
+    /// wangwu (104) sees no team.
     /// </summary>
     public class SpaceJobTests : IDisposable
     {
@@ -110,6 +111,17 @@ namespace CloudBox.Tests
         {
             Field<ToolStripButton>(Field<FunctionMenuControl>(form, "functionMenuControl"), button).PerformClick();
             Loaded();
+        }
+
+        /// <summary>An item of the switch above the list (我收到的/我共享的, 个人回收站/企业回收站); it shows checked then.</summary>
+        private void Switch(string name)
+        {
+            ToolStrip strip = Field<ToolStrip>(form, "toolSpaceSwitch");
+            Assert.True(strip.Visible);
+            ToolStripButton item = strip.Items.OfType<ToolStripButton>().Single(i => i.Text == name);
+            item.PerformClick();
+            Loaded();
+            Assert.True(item.Checked);
         }
 
         /// <summary>A button or item of the workspace menu shown above the list.</summary>
@@ -217,22 +229,47 @@ namespace CloudBox.Tests
             foreach (string name in theirs) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "101");
             Start("admin");
 
-            // My shares have no button of their own: the workspace is set as the function menu sets one.
-            RuntimeContext.GetContext().currentWorkSpace = WorkSpaceEnum.MY_SHARE;
-            CloudBoxHelper.SendMessage(null, eFrom.Update_ListView);
-            Loaded();
+            Menu("tsbShareFile");
+            Switch("我共享的");
             Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(mine));
             Pick(mine);
             Click("menuMyShareFile", "btnCancelShare");
             Loaded();
             Until(() => !Names().Intersect(mine).Any());
 
-            Menu("tsbShareFile");
+            Switch("我收到的");
             Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(theirs));
             Pick(theirs);
             Assert.Equal("退出共享", Field<Control>(Field<Control>(form, "menuFile"), "btnDelete").Text);
             Click("menuFile", "btnDelete");
             Until(() => !Names().Intersect(theirs).Any());
+        }
+
+        [Fact]
+        public void TheTeamBinIsOpenedByTheSwitchRestoresAndIsEmptiedAlone()
+        {
+            string key = Tag(), mine = "个回" + key + ".docx";
+            string[] names = { "团回甲" + key + ".docx", "团回乙" + key + ".docx" };
+            TestServer.Login("admin");
+            string root = (string)((JObject)RequestHelper.CompanyCreate("回收团" + key, "101", "10", 0, "11").data)["fileId"];
+            Assert.True(RequestHelper.CompanyDeleteFile(names.Select(n => Id(RequestHelper.CompanyCreateFile(n, root, 0))).ToArray(), false).success);
+            Assert.True(RequestHelper.PersonDeleteFile(new[] { Id(RequestHelper.PersonCreateFile(mine, "", 0)) }, false).success);
+            Start("admin");
+            Menu("tsbRecycleBin");
+            Switch("企业回收站");
+            Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(names));
+            Pick(names[0]);
+            Confirm(DialogResult.OK);
+            Click("menuRecycle", "btnRecoveryFile");
+            Until(() => !Names().Contains(names[0]));
+            JToken restored = ((JObject)RequestHelper.CompanyGetList(root, -1, 1, null, null, false, false).data)["datas"];
+            Assert.Equal(new[] { names[0] }, restored.Select(j => (string)j["fileName"]));
+
+            Confirm(DialogResult.OK);
+            Click("menuRecycle", "btnClearAll");
+            Until(() => View.Items.Count == 0);
+            Switch("个人回收站");
+            Assert.Contains(mine, Names());
         }
 
         [Fact]
@@ -367,6 +404,70 @@ namespace CloudBox.Tests
 
             Menu("tsbEnterpriseSpace");
             Assert.Empty(buttons());
+        }
+
+        [Fact]
+        public void TheAdminIconAndATeamsGearOpenTheTeamDialog()
+        {
+            string name = "齿轮团" + Tag();
+            TestServer.Login("admin");
+            string id = (string)((JObject)RequestHelper.CompanyCreate(name, "101", "10", 0, "11").data)["id"];
+            Start("admin");
+            FunctionMenuControl menu = Field<FunctionMenuControl>(form, "functionMenuControl");
+            ToolStrip strip = Field<ToolStrip>(menu, "skinToolStripFuntionMenu");
+            Menu("tsbEnterpriseSpace");
+            Until(() => strip.Items.Cast<ToolStripItem>().Any(i => i.Tag is TeamInfo && ((TeamInfo)i.Tag).id == id));
+            // A press on the icon drawn at the right of a button: the pointer there on the screen, the press raised on the strip.
+            Func<ToolStripItem, DlgCreateTeam> press = item =>
+            {
+                DlgCreateTeam opened = null;
+                WhenOpen<DlgCreateTeam>(dlg =>
+                {
+                    if (dlg.DlyType == 1 && Find<TextBox>(dlg, "txtTeamName").Text == "") return false;
+                    opened = dlg;
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                System.Drawing.Point at = item.Bounds.Location + new System.Drawing.Size(190, 20);
+                Assert.True(strip.ClientRectangle.Contains(at), "the icon lies outside the menu");
+                Cursor.Position = strip.PointToScreen(at);
+                Pump(100);
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+                Raise(strip, "OnMouseMove", e);
+                Raise(strip, "OnMouseDown", e);
+                Assert.NotNull(opened);
+                return opened;
+            };
+            using (DlgCreateTeam create = press(Field<ToolStripItem>(menu, "tsbEnterpriseSpace")))
+            {
+                Assert.Equal(0, create.DlyType);
+            }
+            using (DlgCreateTeam edit = press(strip.Items.Cast<ToolStripItem>().Single(i => i.Tag is TeamInfo && ((TeamInfo)i.Tag).id == id)))
+            {
+                Assert.Equal(id, edit.TeamId);
+                Assert.Equal(name, Find<TextBox>(edit, "txtTeamName").Text);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyTeamListIsFetchedOnce()
+        {
+            CloudBoxServer.Server server = TestServer.Ensure();
+            int gets = 0;
+            Action<string> count = path => { if (path == "/company/get") Interlocked.Increment(ref gets); };
+            // 王五's department has no team.
+            Start("wangwu");
+            server.Called += count;
+            try
+            {
+                Menu("tsbEnterpriseSpace");
+                Pump(1000);
+            }
+            finally
+            {
+                server.Called -= count;
+            }
+            Assert.Equal(1, gets);
         }
 
         [Fact]
