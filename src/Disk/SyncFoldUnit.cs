@@ -691,6 +691,12 @@ namespace CloudBox.Disk
                     Record(node, null);
                     return SyncScanFold(node.LocalPath);
                 }
+                if (Up && !File.Exists(node.LocalPath) && node.FileLocationType == CloudConstants.FILE_TYPE_NET_AND_LOCAL
+                    && !string.IsNullOrEmpty(node.Hash) && string.Equals(node.Hash, node.CloudFileInfo.hash, StringComparison.OrdinalIgnoreCase))
+                {
+                    // 云端仍是已同步的这一版（如服务器推回本机刚上传的文件），本地已删除或移走：由本地的改动上行，不再下载
+                    return SyncResult.Success;
+                }
                 return Download(node);
             }
             catch (Exception e)

@@ -219,6 +219,7 @@ namespace CloudBox.Tests
             RuntimeContext context = RuntimeContext.GetContext();
             // synced: both files up and the server's echoes of the uploads handled
             WaitFor(() => CloudNames(foldId).Count == 2 && context.DownstreamQ.Count == 0 && context.UpstreamQ.Count == 0 && context.CurrentCommand == null);
+            string goneId = CloudNames(foldId)["gone.txt"];
 
             // stop: pause the engine and forget the units and their queues, as a logout does; change the folder while nothing runs
             sync.PauseSync();
@@ -229,10 +230,13 @@ namespace CloudBox.Tests
             File.Delete(local + "\\gone.txt");
             File.WriteAllText(local + "\\new.txt", "new");
 
-            // start: units rebuilt from SyncfileInfo and their own tables, then the first pass syncs them
+            // start: units rebuilt from SyncfileInfo and their own tables, then the first pass syncs them; a late push of the
+            // synced version of the file deleted here (as the server echoes an upload) doesn't bring it back
             Assert.True(SyncFileModel.LoadSyncListData());
             SyncFoldUnit unit = context.syncFoldUnitList.Single(u => u.syncFoldInfo.CloudFoldId == foldId);
             Assert.NotNull(unit.SearchFileObject(local + "\\gone.txt"));
+            sync.fsListener.PushToDownPreamble(unit, "[changed]", foldId, new object[] { goneId });
+            WaitFor(() => context.DownstreamQ.Count == 1);
             context.IsPaused = false;
             WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "keep.txt", "new.txt" }));
         }
