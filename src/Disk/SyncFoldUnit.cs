@@ -944,6 +944,11 @@ namespace CloudBox.Disk
                 node.LocalLastWriteTime = CommonUtils.ConvertDateTimeToLong(fi.LastWriteTime);
                 node.Hash = hash ?? "";
             }
+            else if (node.IsFile() && hash != null)
+            {
+                // 刚上传的这一版，本地已移走或删除：仍记下它的 hash
+                node.Hash = hash;
+            }
             node.FileLocationType = CloudConstants.FILE_TYPE_NET_AND_LOCAL;
             SyncFileDAO.SqlInsertFileObject(tableName, node);
         }

@@ -26,6 +26,8 @@ namespace CloudBox.Tests
     public class FileJobTests : IDisposable
     {
         private static string teamRoot, teamName, sharedRoot, sharedName;
+        // Before any of the program's classes: its data folder is fixed on first use.
+        private static readonly CloudBoxServer.Server server = TestServer.Ensure();
         private static readonly FieldInfo fileSend = typeof(CloudBoxHelper).GetField("fileSend", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly object others = fileSend.GetValue(null);
         private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();

@@ -19,6 +19,8 @@ namespace CloudBox.Tests
     /// </summary>
     public class TransferTests : IDisposable
     {
+        // Before any of the program's classes: its data folder is fixed on first use.
+        private static readonly CloudBoxServer.Server server = TestServer.Ensure();
         private readonly Form form = new Form { Width = 1000, Height = 500 };
         private readonly TransferView view = new TransferView { Dock = DockStyle.Fill };
         private readonly SendHandler mainForm;
