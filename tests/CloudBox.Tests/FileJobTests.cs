@@ -27,7 +27,11 @@ namespace CloudBox.Tests
     {
         private static string teamRoot, teamName, sharedRoot, sharedName;
         // Before any of the program's classes: its data folder is fixed on first use.
-        private static readonly CloudBoxServer.Server server = TestServer.Ensure();
+        static FileJobTests()
+        {
+            TestServer.Ensure();
+        }
+
         private static readonly FieldInfo fileSend = typeof(CloudBoxHelper).GetField("fileSend", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly object others = fileSend.GetValue(null);
         private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();

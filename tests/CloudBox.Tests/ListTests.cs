@@ -22,7 +22,11 @@ namespace CloudBox.Tests
     public class ListTests : IDisposable
     {
         // Before any of the program's classes: its data folder is fixed on first use.
-        private static readonly CloudBoxServer.Server server = TestServer.Ensure();
+        static ListTests()
+        {
+            TestServer.Ensure();
+        }
+
         private readonly SynchronizationContext previousContext = SynchronizationContext.Current;
         private readonly Form form = new Form { Width = 1000, Height = 640 };
         private readonly ListViewControl list = new ListViewControl { Dock = DockStyle.Fill };

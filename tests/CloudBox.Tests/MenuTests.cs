@@ -11,7 +11,11 @@ namespace CloudBox.Tests
     public class MenuTests
     {
         // Before any of the program's classes: its data folder is fixed on first use.
-        private static readonly CloudBoxServer.Server server = TestServer.Ensure();
+        static MenuTests()
+        {
+            TestServer.Ensure();
+        }
+
         private static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);

@@ -20,7 +20,11 @@ namespace CloudBox.Tests
     public class TransferTests : IDisposable
     {
         // Before any of the program's classes: its data folder is fixed on first use.
-        private static readonly CloudBoxServer.Server server = TestServer.Ensure();
+        static TransferTests()
+        {
+            TestServer.Ensure();
+        }
+
         private readonly Form form = new Form { Width = 1000, Height = 500 };
         private readonly TransferView view = new TransferView { Dock = DockStyle.Fill };
         private readonly SendHandler mainForm;
