@@ -306,6 +306,7 @@ namespace CloudBox.Disk
                 if (!Ok(r))
                 {
                     log.Info("sync upload " + path + " failed: " + (r == null ? "" : r.msg));
+                    RecordError(path, r == null ? "" : r.msg);
                     return SyncResult.Failed;
                 }
                 CommonFileInfo info = r.data is JObject ? CommonUtils.ParseCommonFileInfoObject(r.data) : null;
@@ -511,7 +512,7 @@ namespace CloudBox.Disk
         }
 
         /// <summary>
-        /// 同一文件夹内的本地改名，在云端改名。跨文件夹的移动返回 false（由调用者改为上传或扫描）。
+        /// 本地改名，在云端改名；文件移到另一文件夹时先在云端移过去。文件夹跨文件夹的移动返回 false（由调用者改为扫描）。
         /// </summary>
         public bool SyncRenameFile(string oldPath, string newPath)
         {
@@ -522,12 +523,31 @@ namespace CloudBox.Disk
                 {
                     return SearchFileObject(newPath) != null;
                 }
-                if (node == rootFile || !Up || DirOf(oldPath) != DirOf(newPath))
+                bool moved = DirOf(oldPath) != DirOf(newPath);
+                if (node == rootFile || !Up || moved && node.IsFold())
                 {
                     return false;
                 }
                 string newName = NameOf(newPath);
                 int type = syncFoldInfo.OwnerType;
+                if (moved)
+                {
+                    FileObject fold = EnsureFold(DirOf(newPath));
+                    string[] ids = new string[] { node.Id };
+                    ResultResponse m = fold == null ? null : type == 0 ? RequestHelper.PersonMoveFile(ids, fold.Id)
+                        : type == 1 ? RequestHelper.CompanyMoveFile(ids, fold.Id)
+                        : RequestHelper.ShareMoveFile(ids, fold.Id);
+                    if (!Ok(m))
+                    {
+                        return false;
+                    }
+                    Attach(fold, node);
+                    SaveTree(node);
+                    if (newName == node.FileName)
+                    {
+                        return true;
+                    }
+                }
                 ResultResponse r = type == 0 ? RequestHelper.PersonReName(newName, node.Id, true)
                     : type == 1 ? RequestHelper.CompanyReName(newName, node.Id, true)
                     : RequestHelper.ShareReName(newName, node.Id, true);
@@ -940,6 +960,16 @@ namespace CloudBox.Disk
             }
             node.FileLocationType = CloudConstants.FILE_TYPE_NET_AND_LOCAL;
             SyncFileDAO.SqlInsertFileObject(tableName, node);
+        }
+
+        /// <summary>
+        /// 同步失败记入 SyncErrorInfo；同步记录（DlgSyncErrorView）按本同步的云端文件夹id列出
+        /// </summary>
+        private void RecordError(string path, string msg)
+        {
+            SyncFileDAO.InsertSynErrorInfo(new SyncErrorInfo { parentId = syncFoldInfo.CloudFoldId, fileName = NameOf(path), localPath = path,
+                cloudPath = rootFile.CloudFileInfo.filePath + path.Substring(rootFile.LocalPath.Length).Replace('\\', '/'),
+                errorTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), failMsg = msg });
         }
 
         /// <summary>
