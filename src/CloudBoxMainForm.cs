@@ -176,6 +176,7 @@ namespace CloudBox
             listViewControl.CurrentPage = 1;
             listViewControl.InitHeaderBar();
             listViewControl.InitListView(id);
+            listViewControl.UpdateSyncStatusVisible(RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.My_SYNC);
             ChangeMenuBar(null);
             listViewControl.DoWorkStart(id);
         }
