@@ -24,7 +24,7 @@ namespace CloudBox.GUI.Dialog
         private TreeNode loadingNode;
 
         /// <summary>
-        /// 选中文件夹的路径（不含空间名），如 "/a/b"；个人文件根目录为空
+        /// 选中文件夹的路径（不含空间名），如 "/a/b"；个人文件根目录为 "/"
         /// </summary>
         public string CloudPath { get; set; }
         public string Permission { get; set; }
@@ -169,7 +169,7 @@ namespace CloudBox.GUI.Dialog
             SelectFileId = folder != null ? folder.id : team != null ? team.fileId : "";
             // The personal root belongs to the user.
             Permission = folder != null ? folder.permission : team != null ? team.permission : "111110";
-            CloudPath = node.Parent == null ? "" : node.FullPath.Substring(node.FullPath.IndexOf('/'));
+            CloudPath = node.Parent == null ? "/" : node.FullPath.Substring(node.FullPath.IndexOf('/'));
             DialogResult = DialogResult.OK;
         }
     }
