@@ -241,8 +241,21 @@ namespace CloudBox.Tests
                 return true;
             });
             // btnSelect1 is a GlassButton (a picture box): raise its Click as a mouse click does.
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Control>(setting, "btnSelect1"), new object[] { EventArgs.Empty });
+            Action<Control> click = button => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+            click(Find<Control>(setting, "btnSelect1"));
             Assert.Equal(">" + name, setting.Controls.Find("txtFolder1", true)[0].Text);
+
+            // A local folder can sync into the personal root: the root's path shows, so OK doesn't find it empty.
+            var toCloud = Show(new DlgSyncSetting(0));
+            WhenOpen<DlgSelectFolder>(picker =>
+            {
+                TreeView tree = Find<TreeView>(picker, "treeFolders");
+                tree.SelectedNode = tree.Nodes[0];
+                Find<Button>(picker, "OKBtn").PerformClick();
+                return true;
+            });
+            click(Find<Control>(toCloud, "btnSelect2"));
+            Assert.Equal(">", toCloud.Controls.Find("txtFolder2", true)[0].Text);
         }
 
         [Fact]

@@ -98,6 +98,13 @@ namespace CloudBox.Tests
 
         private string[] Names() { return View.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray(); }
 
+        /// <summary>The sync status bar, in the pager's place below the list.</summary>
+        private bool SyncBar()
+        {
+            Control bar = Field<SyncStatusControl>(list, "syncStatusControl");
+            return bar != null && bar.Visible && Field<TableLayoutPanel>(list, "tlpWhole").Contains(bar);
+        }
+
         /// <summary>Checks (and selects) the rows of these names, as clicks on their boxes do.</summary>
         private void Pick(params string[] names)
         {
@@ -381,9 +388,15 @@ namespace CloudBox.Tests
             // A sync the server has but this machine has no record of is not listed.
             string serverOnly = (string)((JObject)RequestHelper.SyncCreate(personal, "0", CommonUtils.GetMachineId(), "/nowhere").data)["id"];
             Assert.True(RequestHelper.PersonDeleteFile(new[] { gone }, false).success);
+            bool hadSync = RuntimeContext.GetContext().IsHasSync;
             try
             {
+                // After a start the sync engine's first report (SyncFoldUnit.NotifySyncStatusChange) comes while the personal
+                // files show: the status bar shows in 我的同步 only.
+                CloudBoxHelper.SendFileOptMsg(new string[] { "2", "同步完成" }, eFileOpt.UpdateSyncStatus);
+                Assert.False(SyncBar());
                 Menu("tsbMysync");
+                Assert.True(SyncBar());
                 Assert.Equal(syncs.Select(s => s.FoldName), Names().Where(n => n.Contains(key)));
                 Assert.Equal(new[] { "/" + key + "0", "双向同步" }, View.Items[Array.IndexOf(Names(), syncs[0].FoldName)].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(c => c.Text));
                 Assert.Equal("同步到本地", View.Items[Array.IndexOf(Names(), syncs[1].FoldName)].SubItems[2].Text);
@@ -393,6 +406,7 @@ namespace CloudBox.Tests
                 Loaded();
                 Assert.Equal(WorkSpaceEnum.PERSON_FILE, RuntimeContext.GetContext().currentWorkSpace);
                 Assert.Equal(new[] { "个人里" }, Names());
+                Assert.False(SyncBar());
 
                 Menu("tsbMysync");
                 Pick(syncs[1].FoldName);
@@ -409,6 +423,7 @@ namespace CloudBox.Tests
             }
             finally
             {
+                RuntimeContext.GetContext().IsHasSync = hadSync;
                 RequestHelper.SyncDeleteForIds(syncs.Select(s => s.Id).Concat(new[] { serverOnly }).ToArray());
                 syncs.ForEach(s => SyncFileDAO.DeleteSynInfo(s));
             }

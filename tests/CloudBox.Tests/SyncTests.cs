@@ -119,9 +119,12 @@ namespace CloudBox.Tests
             string local = TestServer.NewLocalFolder("up");
             File.WriteAllText(local + "\\a.txt", "alpha");
             File.WriteAllText(local + "\\b.txt", "beta");
+            File.WriteAllText(local + "\\b?.txt", "refused");
             string foldId = NewCloudFolder("", Path.GetFileName(local));
             CreateSync(foldId, local, SyncType.BOTH);
             WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "a.txt", "b.txt" }));
+            // the upload the server refused is in the sync's error log, as 同步失败记录 lists it
+            WaitFor(() => SyncFileDAO.GetAllSynErrorInfo(foldId).Any(e => e.fileName == "b?.txt" && e.failMsg == "文件名不合法"));
             WaitFor(() => AskOverlay(local + "\\a.txt") == IconOverlayServer.SYNCED);
             Assert.Equal(IconOverlayServer.NONE, AskOverlay(TestServer.Root));
 
@@ -134,6 +137,17 @@ namespace CloudBox.Tests
 
             File.Delete(local + "\\d.txt");
             WaitFor(() => !CloudNames(foldId).ContainsKey("d.txt"));
+
+            // a file moved into another folder as one Renamed event (the Mono here reports Deleted and Created instead, so
+            // the folder's watch is off while it moves) is moved on the server too
+            Directory.CreateDirectory(local + "\\sub");
+            WaitFor(() => CloudNames(foldId).ContainsKey("sub"));
+            string subId = CloudNames(foldId)["sub"], aId = CloudNames(foldId)["a.txt"];
+            Engine().RemoveWatchRoot(local);
+            File.Move(local + "\\a.txt", local + "\\sub\\a.txt");
+            LocalChange(local + "\\a.txt", local + "\\sub\\a.txt", WatcherChangeTypes.Renamed);
+            WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
+            Assert.Equal(aId, CloudNames(subId)["a.txt"]);
         }
 
         [Fact]
