@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using CloudBox.Context;
@@ -101,6 +102,9 @@ namespace CloudBox.Tests
             RuntimeContext.GetContext().UpstreamQ.Enqueue(command);
         }
 
+        [DllImport("libc")]
+        private static extern int rename(string oldPath, string newPath);
+
         private static string AskOverlay(string path)
         {
             using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", IconOverlayServer.PIPE_NAME, PipeDirection.InOut))
@@ -138,14 +142,12 @@ namespace CloudBox.Tests
             File.Delete(local + "\\d.txt");
             WaitFor(() => !CloudNames(foldId).ContainsKey("d.txt"));
 
-            // a file moved into another folder as one Renamed event (the Mono here reports Deleted and Created instead, so
-            // the folder's watch is off while it moves) is moved on the server too
+            // a file moved into another folder as a file manager or mv moves it (rename(2), one Renamed event across folders;
+            // File.Move here links and unlinks) is moved on the server too
             Directory.CreateDirectory(local + "\\sub");
             WaitFor(() => CloudNames(foldId).ContainsKey("sub"));
             string subId = CloudNames(foldId)["sub"], aId = CloudNames(foldId)["a.txt"];
-            Engine().RemoveWatchRoot(local);
-            File.Move(local + "\\a.txt", local + "\\sub\\a.txt");
-            LocalChange(local + "\\a.txt", local + "\\sub\\a.txt", WatcherChangeTypes.Renamed);
+            Assert.Equal(0, rename(local + "/a.txt", local + "/sub/a.txt"));
             WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
             Assert.Equal(aId, CloudNames(subId)["a.txt"]);
         }
