@@ -37,7 +37,7 @@ namespace CloudBox.Tests
                 if (engine == null)
                 {
                     DirectoryUtils.PrepareEnvironmentForCreatingFile(DirectoryUtils.CLOUDBOX_DB_FILE);
-                    SyncInfoDB.Instance.CreateTable();
+                    UserInfoDB.Instance.CreateTable();   // as the login dialog prepares the database (SyncErrorInfo too)
                     engine = new SyncThread();
                     engine.Init();
                     engine.StartSync();
