@@ -177,6 +177,7 @@ namespace CloudBox
             listViewControl.CurrentPage = 1;
             listViewControl.InitHeaderBar();
             listViewControl.InitListView(id);
+            listViewControl.UpdateSyncStatusVisible(RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.My_SYNC);
             ChangeMenuBar(null);
             ShowSpaceSwitch();
             listViewControl.DoWorkStart(id);

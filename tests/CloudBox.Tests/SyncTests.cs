@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using CloudBox.Context;
@@ -36,7 +37,7 @@ namespace CloudBox.Tests
                 if (engine == null)
                 {
                     DirectoryUtils.PrepareEnvironmentForCreatingFile(DirectoryUtils.CLOUDBOX_DB_FILE);
-                    SyncInfoDB.Instance.CreateTable();
+                    UserInfoDB.Instance.CreateTable();   // as the login dialog prepares the database (SyncErrorInfo too)
                     engine = new SyncThread();
                     engine.Init();
                     engine.StartSync();
@@ -101,6 +102,9 @@ namespace CloudBox.Tests
             RuntimeContext.GetContext().UpstreamQ.Enqueue(command);
         }
 
+        [DllImport("libc")]
+        private static extern int rename(string oldPath, string newPath);
+
         private static string AskOverlay(string path)
         {
             using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", IconOverlayServer.PIPE_NAME, PipeDirection.InOut))
@@ -119,9 +123,12 @@ namespace CloudBox.Tests
             string local = TestServer.NewLocalFolder("up");
             File.WriteAllText(local + "\\a.txt", "alpha");
             File.WriteAllText(local + "\\b.txt", "beta");
+            File.WriteAllText(local + "\\b?.txt", "refused");
             string foldId = NewCloudFolder("", Path.GetFileName(local));
             CreateSync(foldId, local, SyncType.BOTH);
             WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "a.txt", "b.txt" }));
+            // the upload the server refused is in the sync's error log, as 同步失败记录 lists it
+            WaitFor(() => SyncFileDAO.GetAllSynErrorInfo(foldId).Any(e => e.fileName == "b?.txt" && e.failMsg == "文件名不合法"));
             WaitFor(() => AskOverlay(local + "\\a.txt") == IconOverlayServer.SYNCED);
             Assert.Equal(IconOverlayServer.NONE, AskOverlay(TestServer.Root));
 
@@ -134,6 +141,15 @@ namespace CloudBox.Tests
 
             File.Delete(local + "\\d.txt");
             WaitFor(() => !CloudNames(foldId).ContainsKey("d.txt"));
+
+            // a file moved into another folder as a file manager or mv moves it (rename(2), one Renamed event across folders;
+            // File.Move here links and unlinks) is moved on the server too
+            Directory.CreateDirectory(local + "\\sub");
+            WaitFor(() => CloudNames(foldId).ContainsKey("sub"));
+            string subId = CloudNames(foldId)["sub"], aId = CloudNames(foldId)["a.txt"];
+            Assert.Equal(0, rename(local + "/a.txt", local + "/sub/a.txt"));
+            WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
+            Assert.Equal(aId, CloudNames(subId)["a.txt"]);
         }
 
         [Fact]
