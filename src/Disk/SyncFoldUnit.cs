@@ -978,6 +978,11 @@ namespace CloudBox.Disk
         /// </summary>
         private void RecordError(string path, string msg)
         {
+            // 重试与每次启动都会再失败：同一文件同一原因只记一条
+            if (SyncFileDAO.GetAllSynErrorInfo(syncFoldInfo.CloudFoldId).Exists(e => e.localPath == path && e.failMsg == msg))
+            {
+                return;
+            }
             SyncFileDAO.InsertSynErrorInfo(new SyncErrorInfo { parentId = syncFoldInfo.CloudFoldId, fileName = NameOf(path), localPath = path,
                 cloudPath = rootFile.CloudFileInfo.filePath + path.Substring(rootFile.LocalPath.Length).Replace('\\', '/'),
                 errorTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), failMsg = msg });

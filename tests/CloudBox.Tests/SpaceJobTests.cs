@@ -521,6 +521,7 @@ namespace CloudBox.Tests
                 Assert.Equal(WorkSpaceEnum.PERSON_FILE, RuntimeContext.GetContext().currentWorkSpace);
                 Assert.Equal(new[] { "个人里" }, Names());
                 Assert.False(SyncBar());
+                Assert.Equal(40, Field<TableLayoutPanel>(list, "tlpWhole").RowStyles[3].Height);   // the pager's row again
 
                 Menu("tsbMysync");
                 Pick(syncs[1].FoldName);

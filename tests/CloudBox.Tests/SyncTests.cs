@@ -150,6 +150,8 @@ namespace CloudBox.Tests
             Assert.Equal(0, rename(local + "/a.txt", local + "/sub/a.txt"));
             WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
             Assert.Equal(aId, CloudNames(subId)["a.txt"]);
+            // the refused file, tried again and again, stays one record
+            Assert.Single(SyncFileDAO.GetAllSynErrorInfo(foldId), e => e.fileName == "b?.txt");
         }
 
         [Fact]

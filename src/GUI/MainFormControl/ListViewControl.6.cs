@@ -460,6 +460,8 @@ namespace CloudBox.GUI.MainFormControl
                         tlpWhole.Controls.Remove(syncStatusControl);
                     }
                     tlpWhole.Controls.Add(pagerControl1, 0, 3);
+                    // The pager's own row height again (the status panel set it to 72).
+                    tlpWhole.RowStyles[3].Height = 40;
                 }
                 pagerControl1.Visible = false;
             }
