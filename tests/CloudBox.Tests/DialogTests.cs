@@ -23,6 +23,12 @@ namespace CloudBox.Tests
     /// </summary>
     public class DialogTests : IDisposable
     {
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
+        static DialogTests()
+        {
+            TestServer.Ensure();
+        }
+
         private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
 
         public DialogTests()

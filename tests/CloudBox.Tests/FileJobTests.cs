@@ -26,7 +26,7 @@ namespace CloudBox.Tests
     public class FileJobTests : IDisposable
     {
         private static string teamRoot, teamName, sharedRoot, sharedName;
-        // Before any of the program's classes: its data folder is fixed on first use.
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
         static FileJobTests()
         {
             TestServer.Ensure();

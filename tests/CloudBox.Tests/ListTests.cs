@@ -21,7 +21,7 @@ namespace CloudBox.Tests
     /// </summary>
     public class ListTests : IDisposable
     {
-        // Before any of the program's classes: its data folder is fixed on first use.
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
         static ListTests()
         {
             TestServer.Ensure();

@@ -10,7 +10,7 @@ namespace CloudBox.Tests
 {
     public class MenuTests
     {
-        // Before any of the program's classes: its data folder is fixed on first use.
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
         static MenuTests()
         {
             TestServer.Ensure();

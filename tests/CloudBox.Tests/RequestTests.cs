@@ -11,6 +11,12 @@ namespace CloudBox.Tests
 {
     public class RequestTests
     {
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
+        static RequestTests()
+        {
+            TestServer.Ensure();
+        }
+
         private static JObject Upload(string localPath, string parentId)
         {
             ResultResponse result = RequestHelper.UploadFile(0, localPath, null, parentId, null);

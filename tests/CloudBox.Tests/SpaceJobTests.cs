@@ -28,6 +28,12 @@ namespace CloudBox.Tests
     /// </summary>
     public class SpaceJobTests : IDisposable
     {
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
+        static SpaceJobTests()
+        {
+            TestServer.Ensure();
+        }
+
         private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
         private CloudBoxMainForm form;
         private ListViewControl list;

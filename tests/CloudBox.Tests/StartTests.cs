@@ -21,6 +21,12 @@ namespace CloudBox.Tests
     /// </summary>
     public class StartTests
     {
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
+        static StartTests()
+        {
+            TestServer.Ensure();
+        }
+
         public StartTests()
         {
             TestServer.Ensure();

@@ -27,6 +27,12 @@ namespace CloudBox.Tests
     /// </summary>
     public class SyncTests
     {
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
+        static SyncTests()
+        {
+            TestServer.Ensure();
+        }
+
         private static SyncThread engine;
 
         private static SyncThread Engine()

@@ -9,8 +9,8 @@ namespace CloudBox.Tests
 {
     /// <summary>
     /// One server stand-in for the whole test run, reached as the program reaches its server: through the HTTP proxy setting.
-    /// The program's data folder (ApplicationData) is a fresh temp folder: Ensure runs before a test touches the program's
-    /// classes (DirectoryUtils fixes the folder on first use), else runs would share ~/.config/CloudBox.
+    /// The program's data folder (ApplicationData) is a fresh temp folder: each test class's static constructor runs Ensure before
+    /// the program's classes are touched (DirectoryUtils fixes the folder on first use), else runs would share ~/.config/CloudBox.
     /// </summary>
     internal static class TestServer
     {

@@ -19,7 +19,7 @@ namespace CloudBox.Tests
     /// </summary>
     public class TransferTests : IDisposable
     {
-        // Before any of the program's classes: its data folder is fixed on first use.
+        // Before any of the program's classes: its data folder is fixed on first use (under Mono, as soon as a method using it is compiled).
         static TransferTests()
         {
             TestServer.Ensure();
