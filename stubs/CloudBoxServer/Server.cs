@@ -100,9 +100,10 @@ namespace CloudBoxServer
             var o = c.Response;
             try
             {
-                // Each reply ends its connection: Mono's listener drops a kept-alive one after about 100 requests, and the
-                // client's next request on it failed (ReceiveFailure).
+                // Each reply ends its connection, and says so to a proxied client too: Mono's HttpWebRequest, reaching this server
+                // as its proxy, reads Proxy-Connection, not Connection, and would send its next request on the closed connection.
                 o.KeepAlive = false;
+                o.AppendHeader("Proxy-Connection", "close");
                 if (r.SetCookie != null) o.AppendHeader("Set-Cookie", r.SetCookie);
                 var x = reply as Raw; var b = x == null ? Encoding.UTF8.GetBytes(((JObject)reply).ToString(Formatting.None)) : x.Bytes;
                 o.ContentType = x == null ? "application/json;charset=UTF-8" : x.Type;

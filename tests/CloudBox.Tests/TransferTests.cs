@@ -128,6 +128,24 @@ namespace CloudBox.Tests
         }
 
         [Fact]
+        public void AnUploadWhoseWorkerThrowsIsPausedAndTheNextQueuedOneStillGoesUp()
+        {
+            view.ShowList(ObjectType.Upload);
+            string gone = NewFile("gone.bin", 1000);
+            var failing = new UploadFileTask(gone, WorkSpaceEnum.PERSON_FILE);
+            failing.Execute("", "");
+            File.Delete(gone);   // its worker's RequestHelper.UploadFile throws
+            var next = new UploadFileTask(NewFile("next.bin", 2000), WorkSpaceEnum.PERSON_FILE);
+            next.Execute("", "");
+            ftm.AddUploadTask(failing, false, true, false);
+            ftm.AddUploadTask(next, false, true, false);
+            ftm.StartUploadTask();
+            Wait(() => next.TransferStatus == TransferStatusEnum.Completed);
+            Assert.Equal(TransferStatusEnum.Pause, failing.TransferStatus);
+            ClickRow(failing, "btnDelete");
+        }
+
+        [Fact]
         public void PauseAndResumeFromTheRowFinishTheTransfer()
         {
             view.ShowList(ObjectType.Upload);

@@ -366,9 +366,6 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                         this.TaskViewUpdateUI();
                     }
                 }
-
-                //完成后自动开始其他任务
-                FileTransferManage.Instance.StartOneNewUpTask();
             }
             catch (Exception ex)
             {
@@ -381,6 +378,8 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 this.TaskViewUpdateUI();
                 log.Info(ex.Message, ex);
             }
+            //完成后自动开始其他任务，无论成败
+            FileTransferManage.Instance.StartOneNewUpTask();
         }
 
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
