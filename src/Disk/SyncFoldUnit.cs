@@ -978,14 +978,14 @@ namespace CloudBox.Disk
         /// </summary>
         private void RecordError(string path, string msg)
         {
-            // 重试与每次启动都会再失败：同一文件同一原因只记一条
-            if (SyncFileDAO.GetAllSynErrorInfo(syncFoldInfo.CloudFoldId).Exists(e => e.localPath == path && e.failMsg == msg))
+            // 重试与每次启动都会再失败：同一文件同一原因只记一条（按云端路径比，扫描与监视给出的本地路径分隔符不同）
+            string cloudPath = rootFile.CloudFileInfo.filePath + path.Substring(rootFile.LocalPath.Length).Replace('\\', '/');
+            if (SyncFileDAO.GetAllSynErrorInfo(syncFoldInfo.CloudFoldId).Exists(e => e.cloudPath == cloudPath && e.failMsg == msg))
             {
                 return;
             }
             SyncFileDAO.InsertSynErrorInfo(new SyncErrorInfo { parentId = syncFoldInfo.CloudFoldId, fileName = NameOf(path), localPath = path,
-                cloudPath = rootFile.CloudFileInfo.filePath + path.Substring(rootFile.LocalPath.Length).Replace('\\', '/'),
-                errorTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), failMsg = msg });
+                cloudPath = cloudPath, errorTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), failMsg = msg });
         }
 
         /// <summary>

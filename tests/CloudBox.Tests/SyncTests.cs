@@ -131,14 +131,16 @@ namespace CloudBox.Tests
             File.WriteAllText(local + "\\b.txt", "beta");
             File.WriteAllText(local + "\\b?.txt", "refused");
             string foldId = NewCloudFolder("", Path.GetFileName(local));
-            CreateSync(foldId, local, SyncType.BOTH);
+            SyncFoldUnit unit = CreateSync(foldId, local, SyncType.BOTH);
             WaitFor(() => CloudNames(foldId).Keys.OrderBy(n => n).SequenceEqual(new[] { "a.txt", "b.txt" }));
             // the upload the server refused is in the sync's error log, as 同步失败记录 lists it
             WaitFor(() => SyncFileDAO.GetAllSynErrorInfo(foldId).Any(e => e.fileName == "b?.txt" && e.failMsg == "文件名不合法"));
             WaitFor(() => AskOverlay(local + "\\a.txt") == IconOverlayServer.SYNCED);
             Assert.Equal(IconOverlayServer.NONE, AskOverlay(TestServer.Root));
 
-            // From here on the folder's watchers turn each local change into sync work.
+            // From here on the folder's watchers turn each local change into sync work (a refused one is logged as well).
+            File.WriteAllText(local + "\\e?.txt", "refused");
+            WaitFor(() => SyncFileDAO.GetAllSynErrorInfo(foldId).Any(e => e.fileName == "e?.txt"));
             File.WriteAllText(local + "\\c.txt", "gamma");
             WaitFor(() => CloudNames(foldId).ContainsKey("c.txt"));
 
@@ -156,8 +158,12 @@ namespace CloudBox.Tests
             Assert.Equal(0, rename(local + "/a.txt", local + "/sub/a.txt"));
             WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
             Assert.Equal(aId, CloudNames(subId)["a.txt"]);
-            // the refused file, tried again and again, stays one record
+            // each refused file, tried again and again and scanned again as at the next start, stays one record
+            RuntimeContext context = RuntimeContext.GetContext();
+            unit.RequestSync();
+            WaitFor(() => context.UpstreamQ.Count == 0 && context.DownstreamQ.Count == 0 && context.CurrentCommand == null);
             Assert.Single(SyncFileDAO.GetAllSynErrorInfo(foldId), e => e.fileName == "b?.txt");
+            Assert.Single(SyncFileDAO.GetAllSynErrorInfo(foldId), e => e.fileName == "e?.txt");
         }
 
         [Fact]
