@@ -125,7 +125,7 @@ namespace CloudBox.Tests
         [Fact]
         public void LocalFolderGoesUpAndLocalChangesFollow()
         {
-            Engine();
+            SyncThread sync = Engine();
             string local = TestServer.NewLocalFolder("up");
             File.WriteAllText(local + "\\a.txt", "alpha");
             File.WriteAllText(local + "\\b.txt", "beta");
@@ -158,10 +158,13 @@ namespace CloudBox.Tests
             Assert.Equal(0, rename(local + "/a.txt", local + "/sub/a.txt"));
             WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
             Assert.Equal(aId, CloudNames(subId)["a.txt"]);
-            // each refused file, tried again and again and scanned again as at the next start, stays one record
+            // each refused file, tried again and again and scanned again (the scan a start queues, run here while the engine is
+            // paused), stays one record
             RuntimeContext context = RuntimeContext.GetContext();
-            unit.RequestSync();
-            WaitFor(() => context.UpstreamQ.Count == 0 && context.DownstreamQ.Count == 0 && context.CurrentCommand == null);
+            sync.PauseSync();
+            WaitFor(() => context.IsPaused && context.CurrentCommand == null);
+            unit.SyncScanFold(local);
+            context.IsPaused = false;
             Assert.Single(SyncFileDAO.GetAllSynErrorInfo(foldId), e => e.fileName == "b?.txt");
             Assert.Single(SyncFileDAO.GetAllSynErrorInfo(foldId), e => e.fileName == "e?.txt");
         }
