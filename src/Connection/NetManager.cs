@@ -245,7 +245,7 @@ namespace CloudBox.Connection
                     fileStream.Position = blockStart;
 
                     long sum = 0;
-                    while ((bytes = fileStream.Read(buffer, 0, buffer.Length)) != 0 && sum < blockEnd - blockStart)
+                    while (sum < blockEnd - blockStart && (bytes = fileStream.Read(buffer, 0, (int)Math.Min(buffer.Length, blockEnd - blockStart - sum))) != 0)
                     {
                         requestStream.Write(buffer, 0, bytes);
                         sum += bytes;
