@@ -142,13 +142,20 @@ namespace CloudBox.DAO
             DBFuture<object> future = new DBFuture<object>();
             this.AddTaskToQ(delegate
             {
-                this.CloseThreadLocalConn();
-                if (File.Exists(dataBaseFilePath))
+                try
                 {
-                    File.Delete(dataBaseFilePath);
-                }
+                    this.CloseThreadLocalConn();
+                    if (File.Exists(dataBaseFilePath))
+                    {
+                        File.Delete(dataBaseFilePath);
+                    }
 
-                future.Set(null);
+                    future.Set(null);
+                }
+                catch (Exception exception)
+                {
+                    future.SetException(exception);
+                }
             });
             future.Get();
         }
@@ -301,10 +308,17 @@ namespace CloudBox.DAO
             DBFuture<object> future = new DBFuture<object>();
             this.AddTaskToQ(delegate
             {
-                this.CloseThreadLocalConn();
-                DirectoryUtils.PrepareEnvironmentForCreatingFile(dataBaseFilePath);
-                SQLiteConnection.CreateFile(dataBaseFilePath);
-                future.Set(null);
+                try
+                {
+                    this.CloseThreadLocalConn();
+                    DirectoryUtils.PrepareEnvironmentForCreatingFile(dataBaseFilePath);
+                    SQLiteConnection.CreateFile(dataBaseFilePath);
+                    future.Set(null);
+                }
+                catch (Exception exception)
+                {
+                    future.SetException(exception);
+                }
             });
             if (log.IsDebugEnabled)
             {
