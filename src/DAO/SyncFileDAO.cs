@@ -68,7 +68,7 @@ namespace CloudBox.DAO
                     cmd.CommandText = "create table if not exists " + tableName + "(id VARCHAR(64) primary key,parentId VARCHAR(64) default '',fileType short default 1,fileName text default '',fileSize long default 0,hash VARCHAR(64) default '',localPath text default '', localCreationTime long default 0, localWriteTime long default 0)";
                 }
                 cmd.ExecuteNonQuery();
-                return cmd.ExecuteNonQuery() == 1;
+                return true;
             };
         }
 
@@ -95,13 +95,13 @@ namespace CloudBox.DAO
             {
                 cmd.CommandText = String.Format("DROP TABLE IF EXISTS {0}", tableName);
                 cmd.ExecuteNonQuery();
-                return cmd.ExecuteNonQuery() == 1;
+                return true;
             };
         }
 
         public static List<String> SqlSearchFileObjectId(String tableName)
         {
-            return UserInfoDB.Instance.ExecuteSQLRequest<List<String>>(SearchFileObjectIdOp(tableName), false);
+            return SyncInfoDB.Instance.ExecuteSQLRequest<List<String>>(SearchFileObjectIdOp(tableName), false);
         }
 
         private static SQLOperator.SqlOperation<List<String>> SearchFileObjectIdOp(String talbeName)
@@ -391,7 +391,6 @@ namespace CloudBox.DAO
             {
                 cmd.CommandText = "delete from " + tableName + " where id=@fileId";
                 cmd.Parameters.AddWithValue("@fileId", fileId);
-                cmd.ExecuteNonQuery();
                 return cmd.ExecuteNonQuery() == 1;
             };
         }
@@ -410,7 +409,6 @@ namespace CloudBox.DAO
             {
                 cmd.CommandText = "delete from " + tableName + " where localPath=@filePath";
                 cmd.Parameters.AddWithValue("@filePath", filePath);
-                cmd.ExecuteNonQuery();
                 return cmd.ExecuteNonQuery() == 1;
             };
         }
