@@ -114,16 +114,26 @@ namespace CloudBox.Disk {
         }
 
         /// <summary>
-        /// Returns the first unit, in list order, whose root LocalPath occurs as a substring of
-        /// path. Returns null when none does.
+        /// Returns the first unit, in list order, whose root LocalPath is path itself or a folder
+        /// containing path. Returns null when none does.
         /// </summary>
         public SyncFoldUnit GetSyncUnitFromPath(String path) {
             foreach (SyncFoldUnit syncFold in RuntimeContext.GetContext().syncFoldUnitList) {
-                if (syncFold != null && syncFold.rootFile != null && !String.IsNullOrEmpty(syncFold.rootFile.LocalPath) && path.Contains(syncFold.rootFile.LocalPath)) {
+                if (syncFold != null && syncFold.rootFile != null && !String.IsNullOrEmpty(syncFold.rootFile.LocalPath) && IsUnderRoot(path, syncFold.rootFile.LocalPath)) {
                     return syncFold;
                 }
             }
             return null;
+        }
+
+        private static bool IsUnderRoot(String path, String root) {
+            string trimmed = root.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            if (!path.StartsWith(trimmed, StringComparison.Ordinal)) {
+                return false;
+            }
+            return path.Length == trimmed.Length
+                || path[trimmed.Length] == Path.DirectorySeparatorChar
+                || path[trimmed.Length] == Path.AltDirectorySeparatorChar;
         }
     }
 }

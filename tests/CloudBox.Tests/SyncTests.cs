@@ -158,6 +158,15 @@ namespace CloudBox.Tests
             Assert.Equal(0, rename(local + "/a.txt", local + "/sub/a.txt"));
             WaitFor(() => !CloudNames(foldId).ContainsKey("a.txt") && CloudNames(subId).ContainsKey("a.txt"));
             Assert.Equal(aId, CloudNames(subId)["a.txt"]);
+            // a synced folder beside this one, whose name begins with this one's, keeps its own changes
+            string beside = local + "2";
+            Directory.CreateDirectory(beside);
+            File.WriteAllText(beside + "\\f.txt", "phi");
+            string besideId = NewCloudFolder("", Path.GetFileName(beside));
+            CreateSync(besideId, beside, SyncType.BOTH);
+            WaitFor(() => AskOverlay(beside + "\\f.txt") == IconOverlayServer.SYNCED);
+            File.WriteAllText(beside + "\\g.txt", "gamma");
+            WaitFor(() => CloudNames(besideId).ContainsKey("g.txt"));
             // each refused file, tried again and again and scanned again (the scan a start queues, run here while the engine is
             // paused), stays one record
             RuntimeContext context = RuntimeContext.GetContext();
