@@ -225,7 +225,7 @@ namespace CloudBox.GUI.Controls.ExtendedControls
                             img = ImageList.Images[e.Node.ImageIndex];
                         }
                     }
-                    else if (!string.IsNullOrEmpty(e.Node.ImageKey))
+                    else if (!string.IsNullOrEmpty(e.Node.ImageKey) && ImageList != null)
                     {
                         img = ImageList.Images[e.Node.ImageKey];
                     }
@@ -297,7 +297,7 @@ namespace CloudBox.GUI.Controls.ExtendedControls
                             img = ImageList.Images[e.Node.ImageIndex];
                         }
                     }
-                    else if (!string.IsNullOrEmpty(e.Node.ImageKey))
+                    else if (!string.IsNullOrEmpty(e.Node.ImageKey) && ImageList != null)
                     {
                         img = ImageList.Images[e.Node.ImageKey];
                     }
