@@ -296,12 +296,18 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 }
                 if (task.IsUploadFile())
                 {
-                    uploadTaskList.Remove(task);
+                    lock (uploadTaskList)
+                    {
+                        uploadTaskList.Remove(task);
+                    }
                     updata.Add(task);
                 }
                 else
                 {
-                    downloadTaskList.Remove(task);
+                    lock (downloadTaskList)
+                    {
+                        downloadTaskList.Remove(task);
+                    }
                     downdata.Add(task);
                 }
                 FileTransferDAO.DeleteFileTransferObject(task.Id);
@@ -691,12 +697,15 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             int tranningNum = 0;
             if (!isUpPausing)
             {
-                foreach (TransferTask task in uploadTaskList)
+                lock (uploadTaskList)
                 {
-                    if (task != null && task.TransferStatus == TransferStatusEnum.Running)
+                    foreach (TransferTask task in uploadTaskList)
                     {
-                        tranningNum++;
-                        break;
+                        if (task != null && task.TransferStatus == TransferStatusEnum.Running)
+                        {
+                            tranningNum++;
+                            break;
+                        }
                     }
                 }
             }
@@ -706,13 +715,16 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             // scan there.
             if (tranningNum == 0)
             {
-                foreach (TransferTask task in uploadTaskList)
+                lock (uploadTaskList)
                 {
-                    if (task != null && task.TransferStatus == TransferStatusEnum.NotBegin)
+                    foreach (TransferTask task in uploadTaskList)
                     {
-                        task.Start();
-                        task.ResultType = ResultTypeEnum.Unknow;
-                        break;//如果开始一个传输任务，则跳出循环，否则一下子都开始传输了
+                        if (task != null && task.TransferStatus == TransferStatusEnum.NotBegin)
+                        {
+                            task.Start();
+                            task.ResultType = ResultTypeEnum.Unknow;
+                            break;//如果开始一个传输任务，则跳出循环，否则一下子都开始传输了
+                        }
                     }
                 }
 
@@ -741,12 +753,15 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             int tranningNum = 0;
             if (!isDownPausing)
             {
-                foreach (TransferTask task in downloadTaskList)
+                lock (downloadTaskList)
                 {
-                    if (task != null && task.TransferStatus == TransferStatusEnum.Running)
+                    foreach (TransferTask task in downloadTaskList)
                     {
-                        tranningNum++;
-                        break;
+                        if (task != null && task.TransferStatus == TransferStatusEnum.Running)
+                        {
+                            tranningNum++;
+                            break;
+                        }
                     }
                 }
             }
@@ -755,13 +770,16 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             // stops the scan there.
             if (tranningNum == 0)
             {
-                foreach (TransferTask task in downloadTaskList)
+                lock (downloadTaskList)
                 {
-                    if (task != null && task.TransferStatus == TransferStatusEnum.NotBegin)
+                    foreach (TransferTask task in downloadTaskList)
                     {
-                        task.Start();
-                        task.ResultType = ResultTypeEnum.Unknow;
-                        break;
+                        if (task != null && task.TransferStatus == TransferStatusEnum.NotBegin)
+                        {
+                            task.Start();
+                            task.ResultType = ResultTypeEnum.Unknow;
+                            break;
+                        }
                     }
                 }
 
@@ -968,10 +986,16 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 finally
                 {
                     isRunning = false;
-                    // Turning the timer off after each batch makes it fire once per batch even
-                    // though AutoReset is true. RemoveTask enables it again when the next
-                    // completed task arrives.
-                    transferTimer.Enabled = false;
+                    // Turning the timer off after a batch when nothing else is queued makes it
+                    // fire once per batch even though AutoReset is true. RemoveTask enables it
+                    // again when the next completed task arrives.
+                    lock (needRemoveTaskList)
+                    {
+                        if (needRemoveTaskList.Count == 0)
+                        {
+                            transferTimer.Enabled = false;
+                        }
+                    }
                 }
             }
         }
