@@ -30,8 +30,7 @@ namespace CloudBox.GUI.Dialog
         {
             InitializeComponent();
 
-            // The handler stays attached to the static event after the dialog closes, so a later
-            // PERSONNEL message can still overwrite selectUserInfo.
+            // The handler stays attached to the static event until the dialog is disposed.
             CloudBoxHelper.perOptSend += ReceiveParam;
 
         }
@@ -127,6 +126,10 @@ namespace CloudBox.GUI.Dialog
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                CloudBoxHelper.perOptSend -= ReceiveParam;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

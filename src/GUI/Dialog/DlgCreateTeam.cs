@@ -69,6 +69,7 @@ namespace CloudBox.GUI.Dialog
                 managerId = dlgManager.SelectUserInfo.id;
                 txtManager.Text = dlgManager.SelectUserInfo.name;
             }
+            dlgManager.Dispose();
         }
 
         private void btnDept_Click(object sender, EventArgs e)

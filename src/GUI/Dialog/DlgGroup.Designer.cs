@@ -13,6 +13,10 @@ namespace CloudBox.GUI.Dialog
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                CloudBox.Helpers.CloudBoxHelper.perOptSend -= ReceiveParam;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

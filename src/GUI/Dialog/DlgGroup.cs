@@ -91,8 +91,7 @@ namespace CloudBox.GUI.Dialog
         public DlgGroup()
         {
             InitializeComponent();
-            // The handler is attached to a static event and is not detached in the code shown, so
-            // the helper keeps a reference to this dialog after it closes.
+            // The handler stays attached to the static event until the dialog is disposed.
             CloudBoxHelper.perOptSend += new SendPerOptHandler(ReceiveParam);
         }
 

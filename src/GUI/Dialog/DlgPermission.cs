@@ -242,6 +242,7 @@ namespace CloudBox.GUI.Dialog
             }
             finally
             {
+                dlgGroup.Dispose();
                 CloudBoxHelper.perOptSend += ReceiveParam;
             }
         }
