@@ -345,7 +345,7 @@ namespace CloudBox.GUI.Dialog
 
         private void bgWorkerSearch_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // With no loaded list or with empty text, the full tree is shown again.
+            // With an empty loaded list or with empty text, the full tree is shown again.
             if (userList != null && userList.Count > 0 && !String.IsNullOrEmpty(txtSearchContent.Text))
             {
                 string searchKey = txtSearchContent.Text;
@@ -357,7 +357,7 @@ namespace CloudBox.GUI.Dialog
                 }
                 GenerateDepartTree(userList, true);
             }
-            else
+            else if (userList != null)
             {
                 GenerateDepartTree(userList);
             }
