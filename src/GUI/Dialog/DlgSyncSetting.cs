@@ -68,6 +68,10 @@ namespace CloudBox.GUI.Dialog
 
         private void BtnOK_Click(object sender, EventArgs e)
         {
+            if (bgWorker != null && bgWorker.IsBusy)
+            {
+                return;
+            }
             if (string.IsNullOrEmpty(txtFolder1.Text) || string.IsNullOrEmpty(txtFolder2.Text))
             {
                 CommonUtils.ShowMessageBox("同步目录不能为空！", MessageBox.MyMessageBoxIcon.Warning, this);
