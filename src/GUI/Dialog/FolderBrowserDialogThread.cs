@@ -24,14 +24,29 @@ namespace CloudBox.GUI.Dialog
         public void Show()
         {
             // A thread starts only once, so a second Show throws.
-            t.Start(this);
+            t.Start(new OwnerWindow(sourceControl.Handle));
+        }
+
+        private sealed class OwnerWindow : IWin32Window
+        {
+            private readonly IntPtr handle;
+
+            public OwnerWindow(IntPtr handle)
+            {
+                this.handle = handle;
+            }
+
+            public IntPtr Handle
+            {
+                get { return handle; }
+            }
         }
 
 
         private void ShowOFD(Object o)
         {
             var folderBrowserDialog = new FolderBrowserDialog { Description = title };
-            var result = folderBrowserDialog.ShowDialog(sourceControl);
+            var result = folderBrowserDialog.ShowDialog((IWin32Window)o);
             if (result == DialogResult.OK)
             {
                 if (handle != null)
