@@ -95,6 +95,17 @@ namespace CloudBox.GUI.FileEditWatcher
             this.IsUploading = false;
             try
             {
+                if (e.Error != null)
+                {
+                    log.Info(e.Error.Message, e.Error);
+                    CommonUtils.SyncBeginInvoke(RuntimeContext.GetContext().MainForm, delegate()
+                    {
+                        CommonUtils.ShowMessageBox(Path.GetFileName(fileName) + " 更新失败", MyMessageBoxIcon.Error, RuntimeContext.GetContext().MainForm);
+                    }
+                    );
+                    this.IsValid = true;
+                    return;
+                }
                 ResultResponse response = (ResultResponse)e.Result;
                 if (response == null)
                 {
