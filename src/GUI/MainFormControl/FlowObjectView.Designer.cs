@@ -573,6 +573,30 @@ namespace CloudBox.GUI.MainFormControl
                         var fItem = control as MessageItem;
                         fItem.ResetData(messageInfo);
                     }
+                    else if (ObjectType == Helpers.ObjectType.Dynamics || ObjectType == Helpers.ObjectType.Permission)
+                    {
+                        var fItem = control as CloudBox.GUI.Controls.DynamicItemControl;
+                        fItem.ResetData(item, ObjectType, imageList, i);
+                    }
+                    else if (ObjectType == Helpers.ObjectType.PermissionSelect || ObjectType == Helpers.ObjectType.GroupSelect)
+                    {
+                        UserPermissionItem newItem = null;
+                        if (item is CloudBox.Helpers.PermissionObjectInfo)
+                            newItem = new UserPermissionItem((CloudBox.Helpers.PermissionObjectInfo)item);
+                        else if (item is CloudBox.Helpers.UserInfo)
+                            newItem = new UserPermissionItem((CloudBox.Helpers.UserInfo)item);
+                        if (newItem != null)
+                        {
+                            if (matchSize)
+                            {
+                                newItem.Width = this.Width - newItem.Padding.Left - newItem.Padding.Right - 3;
+                            }
+                            flowLayoutContent.Controls.Remove(control);
+                            control.Dispose();
+                            flowLayoutContent.Controls.Add(newItem);
+                            flowLayoutContent.Controls.SetChildIndex(newItem, i);
+                        }
+                    }
                 }
                 else
                 {
@@ -746,16 +770,16 @@ namespace CloudBox.GUI.MainFormControl
         /// </summary>
         public void RemoveAll()
         {
-            foreach (var item in this.flowLayoutContent.Controls)
+            foreach (var item in new System.Collections.ArrayList(this.flowLayoutContent.Controls))
             {
                 var control = item as Control;
                 if (control != null)
                 {
                     if (this.ObjectType == Helpers.ObjectType.Message)
                     {
-                        control.Dispose();
                         var messageControl=control as MessageItem;
                         messageControl.RemoveAll();
+                        control.Dispose();
                     }
                 }
             }
@@ -805,7 +829,10 @@ namespace CloudBox.GUI.MainFormControl
                         pageCount = 1;
                     if (pageCount > PageCount())
                         pageCount = PageCount();
-                    this.PageNo = pageCount - 1;
+                    if (isSearchView)
+                        this.PageNo_Search = pageCount - 1;
+                    else
+                        this.PageNo = pageCount - 1;
                     UpdateView();
                 }
                 catch (Exception)
