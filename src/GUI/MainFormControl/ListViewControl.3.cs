@@ -37,7 +37,7 @@ namespace CloudBox.GUI.MainFormControl
                 {
                     if (item == null)
                     {
-                        return;
+                        continue;
                     }
                     var listItem = new ListViewItem();
                     // Large-icon view cuts names longer than 20 characters to the first 20 plus
@@ -64,11 +64,14 @@ namespace CloudBox.GUI.MainFormControl
                     listItem.SubItems.Add(listitemTime);
                     fileListView.Items.Add(listItem);
                 }
-                fileListView.EndUpdate();
             }
             catch (Exception ex)
             {
                 log.Info(ex.Message, ex);
+            }
+            finally
+            {
+                fileListView.EndUpdate();
             }
         }
 
@@ -142,7 +145,7 @@ namespace CloudBox.GUI.MainFormControl
                     {
                         if (item == null)
                         {
-                            return;
+                            continue;
                         }
                         var listItem = new ListViewItem();
                         listItem.Text = (fileListView.View == View.LargeIcon ? (item.fileName.Length > 20 ? item.fileName.Substring(0, 20) + "..." : item.fileName) : item.fileName);
@@ -168,7 +171,7 @@ namespace CloudBox.GUI.MainFormControl
                     {
                         if (item == null)
                         {
-                            return;
+                            continue;
                         }
                         var listItem = new ListViewItem();
                         // Names in OTHER_SHARE are never shortened, even in large-icon view.
@@ -188,11 +191,14 @@ namespace CloudBox.GUI.MainFormControl
                         fileListView.Items.Add(listItem);
                     }
                 }
-                fileListView.EndUpdate();
             }
             catch (Exception ex)
             {
                 log.Info(ex.Message, ex);
+            }
+            finally
+            {
+                fileListView.EndUpdate();
             }
         }
 
@@ -210,7 +216,7 @@ namespace CloudBox.GUI.MainFormControl
                     {
                         if (item == null)
                         {
-                            return;
+                            continue;
                         }
                         var listItem = new ListViewItem();
                         listItem.Text = (fileListView.View == View.LargeIcon ? (item.fileName.Length > 20 ? item.fileName.Substring(0, 20) + "..." : item.fileName) : item.fileName);
@@ -254,11 +260,14 @@ namespace CloudBox.GUI.MainFormControl
                         fileListView.Items.Add(listItem);
                     }
                 }
-                fileListView.EndUpdate();
             }
             catch (Exception ex)
             {
                 log.Info(ex.Message, ex);
+            }
+            finally
+            {
+                fileListView.EndUpdate();
             }
         }
 
@@ -292,11 +301,14 @@ namespace CloudBox.GUI.MainFormControl
                         fileListView.Items.Add(listItem);
                     }
                 }
-                fileListView.EndUpdate();
             }
             catch (Exception ex)
             {
                 log.Info(ex.Message, ex);
+            }
+            finally
+            {
+                fileListView.EndUpdate();
             }
         }
 
@@ -312,7 +324,7 @@ namespace CloudBox.GUI.MainFormControl
                     {
                         if (item == null)
                         {
-                            return;
+                            continue;
                         }
                         var listItem = new ListViewItem();
                         listItem.Text = (fileListView.View == View.LargeIcon ? (item.fileName.Length > 20 ? item.fileName.Substring(0, 20) + "..." : item.fileName) : item.fileName);
@@ -336,11 +348,14 @@ namespace CloudBox.GUI.MainFormControl
                         fileListView.Items.Add(listItem);
                     }
                 }
-                fileListView.EndUpdate();
             }
             catch (Exception ex)
             {
                 log.Info(ex.Message, ex);
+            }
+            finally
+            {
+                fileListView.EndUpdate();
             }
         }
 
@@ -356,7 +371,7 @@ namespace CloudBox.GUI.MainFormControl
                     {
                         if (item == null)
                         {
-                            return;
+                            continue;
                         }
                         var listItem = new ListViewItem();
                         listItem.Text = (fileListView.View == View.LargeIcon ? (item.fileName.Length > 20 ? item.fileName.Substring(0, 20) + "..." : item.fileName) : item.fileName);
@@ -375,11 +390,14 @@ namespace CloudBox.GUI.MainFormControl
                         fileListView.Items.Add(listItem);
                     }
                 }
-                fileListView.EndUpdate();
             }
             catch (Exception ex)
             {
                 log.Info(ex.Message, ex);
+            }
+            finally
+            {
+                fileListView.EndUpdate();
             }
         }
         #endregion
@@ -412,7 +430,7 @@ namespace CloudBox.GUI.MainFormControl
                 orderControl1.Visible = true;
                 orderControl2.Visible = true;
                 orderControl3.Visible = true;
-                if (orderControl4 != null || RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.SHARE_LINK)
+                if (orderControl4 != null && RuntimeContext.GetContext().currentWorkSpace == WorkSpaceEnum.SHARE_LINK)
                 {
                     orderControl4.Visible = true;
                 }
