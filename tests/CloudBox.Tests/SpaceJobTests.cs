@@ -232,12 +232,14 @@ namespace CloudBox.Tests
         }
 
         [Fact]
-        public void MySharesAreStoppedAndSharesWithMeAreLeft()
+        public void MySharesAreDownloadedAndStoppedAndSharesWithMeAreLeft()
         {
             string key = Tag();
             string[] mine = { "我的甲" + key, "我的乙" + key }, theirs = { "他的甲" + key, "他的乙" + key };
             TestServer.Login("admin");
-            foreach (string name in mine) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "103");
+            string[] mineIds = mine.Select(name => Id(RequestHelper.PersonCreateFold("", name, false))).ToArray();
+            Upload(mineIds[0], "a.txt");
+            foreach (string id in mineIds) Share(id, "103");
             TestServer.Login("lisi");
             foreach (string name in theirs) Share(Id(RequestHelper.PersonCreateFold("", name, false)), "101");
             Start("admin");
@@ -245,6 +247,12 @@ namespace CloudBox.Tests
             Menu("tsbShareFile");
             Switch("我共享的");
             Assert.Subset(new HashSet<string>(Names()), new HashSet<string>(mine));
+            string dir = TestServer.NewLocalFolder("down");
+            Pick(mine[0]);
+            WhenFolderAsked(dir);
+            Click("menuMyShareFile", "btnDownload");
+            Until(() => File.Exists(Path.Combine(dir, mine[0], "a.txt")));
+            Downloaded();
             Pick(mine);
             Click("menuMyShareFile", "btnCancelShare");
             Loaded();

@@ -173,13 +173,13 @@ namespace CloudBox.GUI.MainFormControl
                             {
                                 cfileTag.localPath = savePath + "\\" + cfileTag.fileName;
                                 List<object> childFileList = new List<object>();
-                                childFileList = GetFileList(cfileTag, WorkSpaceEnum.MYSHARE_SUB);
+                                childFileList = GetFileList(cfileTag, WorkSpaceEnum.MY_SHARE);
                                 foreach (object o in childFileList)
                                 {
                                     CommonFileInfo item = o as CommonFileInfo;
                                     if (item != null)
                                     {
-                                        DownloadFileTask task = new DownloadFileTask(item.localPath, space);
+                                        DownloadFileTask task = new DownloadFileTask(item.localPath, WorkSpaceEnum.MYSHARE_SUB);
                                         task.RequestType = isOpen ? DownLoadTaskType.OPEN : DownLoadTaskType.FILE;
                                         task.ParentIds = item.parentIds;
                                         task.Execute("", item.id, item.size, false);
