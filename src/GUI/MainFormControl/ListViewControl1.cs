@@ -558,6 +558,7 @@ namespace CloudBox.GUI.MainFormControl
                     break;
 
                 case WorkSpaceEnum.RECYCLE:
+                case WorkSpaceEnum.COMPANY_RECYCLE:
                     orderControl2.HeadText = "原路径"; orderControl2.SortField = "path"; tlpHeadBar.ColumnStyles[2].Width = 160;
                     orderControl3.HeadText = "删除时间"; orderControl3.SortField = "deletetime"; tlpHeadBar.ColumnStyles[3].Width = 240;
                     tlpHeadBar.ColumnStyles[4].Width = 0; tlpHeadBar.ColumnStyles[6].Width = 0; sortField = "deletetime";
