@@ -2478,7 +2478,7 @@ namespace CloudBox.Helpers
                             {
                                 return result;
                             }
-                            else if (result.msg.Equals("上传已中断"))
+                            else if ("上传已中断".Equals(result.msg))
                             {
                                 return result;
                             }
