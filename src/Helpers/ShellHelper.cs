@@ -2,7 +2,6 @@ using log4net;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
-using System.Web;
 
 namespace CloudBox.Helpers
 {
@@ -112,9 +111,9 @@ namespace CloudBox.Helpers
 
         public static void OpenEmailClient(String body)
         {
-            // UrlPathEncode turns spaces into %20 rather than "+", which a mail client could show
+            // EscapeDataString turns spaces into %20 rather than "+", which a mail client could show
             // literally.
-            String path = string.Format("mailto:?body={0}", HttpUtility.UrlPathEncode(body));
+            String path = string.Format("mailto:?body={0}", Uri.EscapeDataString(body));
 
             try
             {
