@@ -185,7 +185,7 @@ namespace CloudBox.Utils
                 if (FileIsOpened(filPath) == true)
                 {
                     FileInfo srcFile = new FileInfo(filPath);
-                    bakFile = Path.GetDirectoryName(filPath) + Path.GetFileName(filPath) + ".tmp";
+                    bakFile = Path.Combine(Path.GetDirectoryName(filPath), Path.GetFileName(filPath) + ".tmp");
                     // CopyTo without overwrite throws if the target exists, so a leftover copy is
                     // removed first.
                     if (File.Exists(bakFile))
@@ -1562,8 +1562,11 @@ namespace CloudBox.Utils
 
                 // Control.FromHandle maps back only windows created in this process. The found
                 // form is brought to the front.
-                Form form = (Form)Control.FromHandle(ptr);
-                form.Activate();
+                Form form = Control.FromHandle(ptr) as Form;
+                if (form != null)
+                {
+                    form.Activate();
+                }
                 return true;
             }
 
@@ -1691,7 +1694,7 @@ namespace CloudBox.Utils
                     // matches whole entries; for example, ".ba." is not found in ".bat.". The
                     // match is case-sensitive.
                     if ((RuntimeContext.GetContext().uploadLimitDocType + ".")
-                        .IndexOf(fileType + ".") > 0)
+                        .IndexOf(fileType + ".") >= 0)
                     {
                         return FileLimitedType.UNVALIDFORMAT;
                     }
