@@ -177,7 +177,7 @@ namespace CloudBox.Tests
             Field<ToolStripButton>(info, "tsbChangeUser").PerformClick();
             Until(() => form.IsDisposed);
             Assert.True(form.Relogin);
-            // Program shows the login again; another user signs in and gets a main form, and transfer tables, of their own (X25).
+            // Program shows the login again; another user signs in and gets a main form, and transfer tables, of their own.
             Start("lisi");
             Assert.Equal("李四", Field<Label>(form, "labelUser").Text);
             Assert.Equal("FileTransferInfo103", FileTransferDAO.TABLE_FILETRANSFER_INFO);
@@ -580,7 +580,7 @@ namespace CloudBox.Tests
                 return dir;
             };
 
-            // A favourite is checked where it is now (X1); a folder shared with me (X5) is walked down.
+            // A favourite is checked where it is now; a folder shared with me is walked down.
             Menu("tsbMyFavorities");
             string one = download("menuMyFavorities", fav);
             Until(() => File.Exists(Path.Combine(one, fav)));

@@ -192,7 +192,7 @@ namespace CloudBox.Tests
             WaitFor(() => File.Exists(local + "\\x.txt") && File.Exists(local + "\\sub\\y.txt"));
             Assert.Equal("y1", File.ReadAllText(local + "\\sub\\y.txt"));
 
-            // the watcher's echo of the download: an up-command in a download-only unit must not hold up the queue (X11)
+            // the watcher's echo of the download: an up-command in a download-only unit must not hold up the queue
             LocalChange(local + "\\x.txt", local + "\\x.txt", WatcherChangeTypes.Changed);
             Upload(foldId, "z.txt", "z1");
             WaitFor(() => File.Exists(local + "\\z.txt"));
