@@ -113,7 +113,7 @@ namespace CloudBox.GUI.FileEditWatcher
                 }
                 uploadSuccess = response.success;
                 msg = response.msg;
-                CloudBoxMainForm mainForm = (CloudBoxMainForm)RuntimeContext.GetContext().MainForm;
+                CloudBoxMainForm mainForm = RuntimeContext.GetContext().MainForm;
                 // The message box is posted to the main form's UI thread; uploadSuccess is
                 // captured by the delegate, so it must not be reassigned after this point.
                 CommonUtils.SyncBeginInvoke(mainForm, delegate()
