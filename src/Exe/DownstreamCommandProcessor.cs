@@ -219,8 +219,14 @@ internal class DownstreamCommandProcessor
 
       }catch(Exception e)
       {
-          // Exceptions are swallowed here; a command that throws is not queued again.
-          e.ToString();
+          // A command that throws is logged and, like a failed one, retried while CanRedo allows it.
+          log.Error("Downstream command failed: " + command, e);
+          if (command != null && command.CanRedo())
+          {
+              DownstreamCommand toRedo = command.Clone();
+              toRedo.FailedRetryCount += 1;
+              RuntimeContext.GetContext().DownstreamQ.EnqueueFailedCommand(toRedo);
+          }
       }
 
     }

@@ -75,8 +75,8 @@ namespace CloudBox.Exe
             ICommand result = null;
             try
             {
-              // The command is kept in the context and fetched only when none is set. An exception
-              // before it is cleared leaves it in place, so it runs again on the next pass.
+              // The command is kept in the context and fetched only when none is set. One that
+              // throws is logged and cleared, so it does not hold up the others.
               if (RuntimeContext.GetContext().CurrentCommand == null)
               {
                   result = GetNextAvailableCommand();
@@ -164,7 +164,8 @@ namespace CloudBox.Exe
 
             }catch(Exception e)
             {
-
+                log.Error("ExecuteCommand failed: " + result, e);
+                RuntimeContext.GetContext().CurrentCommand = null;
             }
         }
 
@@ -191,8 +192,8 @@ namespace CloudBox.Exe
                 FileObject temp = fileObject.Children[i];
                 if (fileId.Equals(temp.Id))
                     return true;
-                if (temp.Children.Count > 0)
-                    return isInSyncUnit(fileId, temp);
+                if (temp.Children.Count > 0 && isInSyncUnit(fileId, temp))
+                    return true;
             }
             return false;
         }
@@ -262,9 +263,11 @@ namespace CloudBox.Exe
                     }
                     // On the first pass after a start or a pause, every unit gets its watcher and
                     // a sync request. An exception from one unit is ignored, so the other units
-                    // still get theirs.
+                    // still get theirs. The flag is cleared first, so a pause raised meanwhile
+                    // sets it again.
                     if (isAkeyFlag)
                     {
+                        isAkeyFlag = false;
                         for (int i = 0; i < RuntimeContext.GetContext().syncFoldUnitList.Count; i++)
                         {
                             SyncFoldUnit unit = RuntimeContext.GetContext().syncFoldUnitList[i];
@@ -280,7 +283,6 @@ namespace CloudBox.Exe
                                 catch (Exception ex) { }
                             }
                         }
-                        isAkeyFlag = false;
                         //保留选中根文件夹显示绿色勾
                         CloudBoxHelper.SendFileOptMsg("true", eFileOpt.UpdateLocalIcon);
                     }

@@ -41,6 +41,7 @@ namespace CloudBox.Exe
         //----------------------------------
         private XmppClientConnection XmppCon;
         private volatile bool stopped;
+        private volatile bool disconnected;
 
         public XmppThread(SyncThread syncThread)
         {
@@ -63,6 +64,12 @@ namespace CloudBox.Exe
             while (!stopped)
             {
                 Thread.Sleep(1000);
+                // A dropped connection is opened again, so the pushes keep coming.
+                if (disconnected && !stopped)
+                {
+                    disconnected = false;
+                    this.connect();
+                }
             }
             this.XmppCon.Close();
         }
@@ -143,6 +150,7 @@ namespace CloudBox.Exe
         private void XmppCon_OnXmppConnectionStateChanged(object sender, XmppConnectionState state)
         {
             string str = state.ToString();
+            disconnected = state == XmppConnectionState.Disconnected;
             System.Diagnostics.Debug.WriteLine("XmppCon_OnXmppConnectionStateChanged");
         }
 
@@ -192,11 +200,13 @@ namespace CloudBox.Exe
         private void XmppCon_OnSocketError(object sender, Exception ex)
         {
             System.Diagnostics.Debug.WriteLine("XmppCon_OnSocketError");
+            log.Info("XmppCon_OnSocketError: " + ex.Message, ex);
         }
 
         private void XmppCon_OnError(object sender, Exception ex)
         {
             System.Diagnostics.Debug.WriteLine("XmppCon_OnError");
+            log.Info("XmppCon_OnError: " + ex.Message, ex);
         }
 
         private void XmppCon_OnClose(object sender)

@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -185,12 +187,15 @@ namespace CloudBox.Tests
             string foldName = "down" + Guid.NewGuid().ToString("N").Substring(0, 6);
             string foldId = NewCloudFolder("", foldName);
             string xId = Upload(foldId, "x.txt", "x1");
-            Upload(NewCloudFolder(foldId, "sub"), "y.txt", "y1");
+            string yId = Upload(NewCloudFolder(foldId, "sub"), "y.txt", "y1");
+            string qId = Upload(NewCloudFolder(foldId, "sub2"), "q.txt", "q1");
             string local = TestServer.NewLocalFolder("downparent") + "\\" + foldName;
             Directory.CreateDirectory(local);
             SyncFoldUnit unit = CreateSync(foldId, local, SyncType.DOWN_ONLY);
-            WaitFor(() => File.Exists(local + "\\x.txt") && File.Exists(local + "\\sub\\y.txt"));
+            WaitFor(() => File.Exists(local + "\\x.txt") && File.Exists(local + "\\sub\\y.txt") && File.Exists(local + "\\sub2\\q.txt"));
             Assert.Equal("y1", File.ReadAllText(local + "\\sub\\y.txt"));
+            // an id is found under either sub-folder, whichever comes first
+            Assert.True(Engine().IsSyncing(yId) && Engine().IsSyncing(qId));
 
             // the watcher's echo of the download: an up-command in a download-only unit must not hold up the queue
             LocalChange(local + "\\x.txt", local + "\\x.txt", WatcherChangeTypes.Changed);
@@ -214,6 +219,16 @@ namespace CloudBox.Tests
             Assert.True(RequestHelper.ShareUnLockFile(xId).success);
             RuntimeContext.GetContext().Cookies = mine;
             WaitFor(() => !new FileInfo(local + "\\w.txt").IsReadOnly);
+
+            // the server drops the push connection: it is opened again and the pushes go on
+            CloudBoxServer.XmppServer xmpp = (CloudBoxServer.XmppServer)typeof(CloudBoxServer.Server).GetField("xmpp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TestServer.Ensure());
+            IList connections = (IList)typeof(CloudBoxServer.XmppServer).GetField("connections", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(xmpp);
+            List<object> open;
+            lock (connections) open = connections.Cast<object>().ToList();
+            open.ForEach(c => typeof(CloudBoxServer.XmppServer).GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { c }));
+            WaitFor(() => xmpp.IsOnline(RuntimeContext.GetContext().UserInfo.userId));
+            Upload(foldId, "v.txt", "v1");
+            WaitFor(() => File.Exists(local + "\\v.txt"));
         }
 
         [Fact]
