@@ -24,6 +24,8 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         int requestType;
         private FileTransferItem transferItem;
         private DateTime startTime = DateTime.Now;
+        // TotalTime when this run started.
+        private long totalTimeAtStart;
         //实时计算传输速度
         double executeSecond;
         long executeData;
@@ -162,6 +164,7 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             try
             {
                 startTime = DateTime.Now;
+                totalTimeAtStart = TotalTime;
                 // A new run counts its bytes afresh; the worker reports the resume offset as LastExecuteSize.
                 ExecuteSize = LastExecuteSize = 0;
                 TransferStatus = TransferStatusEnum.Running;
@@ -201,9 +204,8 @@ namespace CloudBox.GUI.Controls.FileTransferControl
                 }
                 TimeSpan sp = DateTime.Now - startTime;
                 executeSecond = sp.TotalSeconds;
-                // Adds the whole time since startTime on every report, not just the time since the
-                // previous report.
-                TotalTime += (long)executeSecond;
+                // The time of the earlier runs plus the time since startTime.
+                TotalTime = totalTimeAtStart + (long)executeSecond;
                 if (transferItem != null)
                 {
 

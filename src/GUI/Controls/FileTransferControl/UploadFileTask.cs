@@ -62,6 +62,10 @@ namespace CloudBox.GUI.Controls.FileTransferControl
         private long uploadedData;
 
         private DateTime startTime = DateTime.Now;
+        /// <summary>
+        /// TotalTime when this run started.
+        /// </summary>
+        private long totalTimeAtStart;
 
         private long returnSize;
 
@@ -146,6 +150,7 @@ namespace CloudBox.GUI.Controls.FileTransferControl
             try
             {
                 this.startTime = DateTime.Now;
+                this.totalTimeAtStart = this.TotalTime;
                 // A new run counts its bytes afresh; the worker reports the resume offset as LastExecuteSize.
                 ExecuteSize = LastExecuteSize = 0;
                 this.TransferStatus = TransferStatusEnum.Running;
@@ -193,9 +198,8 @@ namespace CloudBox.GUI.Controls.FileTransferControl
 
                 TimeSpan timeSpan = DateTime.Now - this.startTime;
                 this.uploadedSecond = timeSpan.TotalSeconds;
-                // Each report adds the whole time elapsed since Start, not the time since the
-                // previous report, so TotalTime grows faster than real time.
-                this.TotalTime += (long)uploadedSecond;
+                // TotalTime is the time of the earlier runs plus the time elapsed since Start.
+                this.TotalTime = this.totalTimeAtStart + (long)uploadedSecond;
                 if (this.transferItem != null)
                 {
                     if (percent != 2)
