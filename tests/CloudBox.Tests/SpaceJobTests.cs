@@ -360,6 +360,17 @@ namespace CloudBox.Tests
 
             Menu("tsbMyFavorities");
             Assert.DoesNotContain(gone, Names());
+            // 分享链接 from a favourite's menu takes the selected row: a row that is checked only asks for no link.
+            bool asked = false;
+            WhenOpen<DlgShareLink>(d => { asked = true; d.Close(); return true; });
+            Pick(file);
+            View.SelectedItems.Clear();
+            Click("menuMyFavorities", "toolSharelink");
+            Pump(300);
+            Assert.False(asked);
+            Pick(file);
+            Click("menuMyFavorities", "toolSharelink");
+            Until(() => asked);
             Pick(folder, file);
             Click("menuMyFavorities", "btnCancel");
             Until(() => !Names().Contains(folder) && !Names().Contains(file));
@@ -495,6 +506,11 @@ namespace CloudBox.Tests
         public void MySyncsListTheLocalRecordsAndGoToTheirCloudFolders()
         {
             string key = Tag();
+            TestServer.Login("lisi");
+            string lisi = RuntimeContext.GetContext().Cookies;
+            string theirs = Id(RequestHelper.PersonCreateFold("", "同步他的" + key, false));
+            Id(RequestHelper.PersonCreateFold(theirs, "他的里", false));
+            Share(theirs, "101");
             TestServer.Login("admin");
             string root = (string)((JObject)RequestHelper.CompanyCreate("同步团" + key, "101", "10", 0, "11").data)["fileId"];
             Start("admin");
@@ -504,7 +520,7 @@ namespace CloudBox.Tests
             Id(RequestHelper.CompanyCreateFold(team, "团队里", false));
             string gone = Id(RequestHelper.PersonCreateFold("", "同步已删" + key, false));
             var syncs = new List<SyncFoldInfo>();
-            foreach (var s in new[] { Tuple.Create(personal, 0, 0), Tuple.Create(team, 1, 2), Tuple.Create(gone, 0, 1) })
+            foreach (var s in new[] { Tuple.Create(personal, 0, 0), Tuple.Create(team, 1, 2), Tuple.Create(gone, 0, 1), Tuple.Create(theirs, 2, 0) })
             {
                 string local = TestServer.NewLocalFolder("sync");
                 JObject j = (JObject)RequestHelper.SyncCreate(s.Item1, s.Item2.ToString(), CommonUtils.GetMachineId(), local).data;
@@ -549,6 +565,23 @@ namespace CloudBox.Tests
                 Click("menuSyncFile", "toolOpenWebFolder");
                 Until(() => Toasts().Contains("同步文件夹不存在！"));
                 Assert.Equal(WorkSpaceEnum.My_SYNC, RuntimeContext.GetContext().currentWorkSpace);
+
+                // A folder shared with me is refused while its share is off, and opened in the shared space once it is back.
+                string mine = RuntimeContext.GetContext().Cookies;
+                RuntimeContext.GetContext().Cookies = lisi;
+                Assert.True(RequestHelper.ShareDeleteShare(new[] { theirs }).success);
+                RuntimeContext.GetContext().Cookies = mine;
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "八兜提示").ToList()) box.Dispose();
+                Pick(syncs[3].FoldName);
+                Click("menuSyncFile", "toolOpenWebFolder");
+                Until(() => Toasts().Contains("同步文件夹不存在！"));
+                RuntimeContext.GetContext().Cookies = lisi;
+                Share(theirs, "101");
+                RuntimeContext.GetContext().Cookies = mine;
+                Click("menuSyncFile", "toolOpenWebFolder");
+                Loaded();
+                Assert.Equal(WorkSpaceEnum.OTHERSHARE_SUB, RuntimeContext.GetContext().currentWorkSpace);
+                Assert.Equal(new[] { "他的里" }, Names());
             }
             finally
             {

@@ -86,6 +86,8 @@ namespace CloudBox.GUI.MainFormControl
                                 return;
                             }
                         }
+                    } else {
+                        return;
                     }
                 } else {
                     // For normal lists the link covers every checked item. A single
@@ -325,8 +327,8 @@ namespace CloudBox.GUI.MainFormControl
                     return;
                 }
                 WorkSpaceEnum eWorkSpace = WorkSpaceEnum.NONE;
+                int ownerType = syncFile.OwnerType;
                 // OwnerType 2 is sent to the server as 0 after being mapped to OTHERSHARE_SUB.
-                // This changes the SyncFoldInfo object itself.
                 if (syncFile.OwnerType == 0 || syncFile.OwnerType == 2) {
                     //1.个人文件夹
                     if (syncFile.OwnerType == 0) {
@@ -334,12 +336,12 @@ namespace CloudBox.GUI.MainFormControl
                     } else if (syncFile.OwnerType == 2) {
                         eWorkSpace = WorkSpaceEnum.OTHERSHARE_SUB;
                     }
-                    syncFile.OwnerType = 0;
+                    ownerType = 0;
                 } else if (syncFile.OwnerType == 1) {
                     eWorkSpace = WorkSpaceEnum.COMPANY_SUBSPACE;
                 }
                 try {
-                    ResultResponse response = RequestHelper.CheckOpenFile(syncFile.CloudFoldId, syncFile.ParentIds, syncFile.OwnerType.ToString());
+                    ResultResponse response = RequestHelper.CheckOpenFile(syncFile.CloudFoldId, syncFile.ParentIds, ownerType.ToString());
                     if (response == null) {
                         CommonUtils.ShowMessageBox("同步文件夹不存在！", MyMessageBoxIcon.Warning, RuntimeContext.GetContext().MainForm);
                         return;
