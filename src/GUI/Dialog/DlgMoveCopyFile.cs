@@ -391,6 +391,8 @@ namespace CloudBox.GUI.Dialog
                 this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 log.Debug(ex.Message, ex);
             }
+            // A node selected while the listing ran is taken up now.
+            this.selectPerNode = this.treeViewPer.SelectedNode;
         }
 
         /// <summary>
@@ -434,6 +436,8 @@ namespace CloudBox.GUI.Dialog
                 this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 log.Debug(ex.Message, ex);
             }
+            // A node selected while the listing ran is taken up now.
+            this.selectComNode = this.treeViewCom.SelectedNode;
         }
 
         private void bgWorker2_DoWork(object sender, DoWorkEventArgs e)
@@ -479,6 +483,8 @@ namespace CloudBox.GUI.Dialog
                 this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 log.Debug(ex.Message, ex);
             }
+            // A node selected while the listing ran is taken up now.
+            this.selectShareNode = this.treeViewShare.SelectedNode;
         }
 
         private void bgWorker3_DoWork(object sender, DoWorkEventArgs e)
@@ -948,7 +954,7 @@ namespace CloudBox.GUI.Dialog
         /// </summary>
         private void treeViewPer_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            this.selectPerNode = this.treeViewPer.SelectedNode;
+            if (!bgWorker1.IsBusy) this.selectPerNode = this.treeViewPer.SelectedNode;
 
             if (this.selectPerNode != null && this.selectPerNode.GetNodeCount(true) == 0 && !bgWorker1.IsBusy)
             {
@@ -959,7 +965,7 @@ namespace CloudBox.GUI.Dialog
 
         private void treeViewCom_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            this.selectComNode = this.treeViewCom.SelectedNode;
+            if (!bgWorker2.IsBusy) this.selectComNode = this.treeViewCom.SelectedNode;
 
             if (this.selectComNode != null && this.selectComNode.GetNodeCount(true) == 0 && !bgWorker2.IsBusy)
             {
@@ -969,7 +975,7 @@ namespace CloudBox.GUI.Dialog
 
         private void treeViewShare_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            this.selectShareNode = this.treeViewShare.SelectedNode;
+            if (!bgWorker3.IsBusy) this.selectShareNode = this.treeViewShare.SelectedNode;
 
             if (this.selectShareNode != null && this.selectShareNode.GetNodeCount(true) == 0 && !bgWorker3.IsBusy)
             {
@@ -982,17 +988,17 @@ namespace CloudBox.GUI.Dialog
         /// </summary>
         private void treeViewPer_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            this.selectPerNode = this.treeViewPer.SelectedNode;
+            if (!bgWorker1.IsBusy) this.selectPerNode = this.treeViewPer.SelectedNode;
         }
 
         private void treeViewCom_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            this.selectComNode = this.treeViewCom.SelectedNode;
+            if (!bgWorker2.IsBusy) this.selectComNode = this.treeViewCom.SelectedNode;
         }
 
         private void treeViewShare_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            this.selectShareNode = this.treeViewShare.SelectedNode;
+            if (!bgWorker3.IsBusy) this.selectShareNode = this.treeViewShare.SelectedNode;
         }
 
         #region designer生成的代码
