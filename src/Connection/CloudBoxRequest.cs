@@ -214,11 +214,9 @@ namespace CloudBox.Connection
 				dictionary.Add("code", code);
 			}
 			dictionary.Add("_token_", token);
-			return new CloudBoxRequest
-			{
-				method = "GET",
-				url = "http://box.example/cloudbox/user/login" + CloudBoxRequest.ConstructURLParameters(dictionary)
-			};
+			CloudBoxRequest result = new CloudBoxRequest();
+			CloudBoxRequest.ConfigDefaultPostRequest(result, "/user/login", dictionary);
+			return result;
 		}
 		public static CloudBoxRequest MakeLoginOut()
 		{

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using CloudBox.Connection;
 using CloudBox.Context;
 using CloudBox.DAO;
 using CloudBox.GUI.Controls;
@@ -81,6 +82,10 @@ namespace CloudBox.Tests
             UserLoginInfo user = RuntimeContext.GetContext().UserInfo;
             Assert.Equal(new[] { "103", "lisi", "李四", "secret" }, new[] { user.userId, user.userName, user.userNickName, user.password });
             Assert.Contains(UserInfoDAO.GetAllLoginUser(), u => u.userName == "lisi");
+            // The password goes in the body of a POST, not in the URL.
+            CloudBoxRequest request = CloudBoxRequest.MakeLoginRequest("lisi", "secret", false, null);
+            Assert.Equal("POST", request.Method);
+            Assert.DoesNotContain("passwd", request.URL);
 
             CloudBoxMainForm form = new CloudBoxMainForm();
             form.Show();
